@@ -1,0 +1,61 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Draws radar dots for named objects, one dot per name.
+/// </summary>
+public class RadarPoint : MonoBehaviour
+{
+	public Dictionary<string, GameObject> m_dictionary;
+
+	public GameObject point;
+
+	Transform someRP;
+	Vector2 newPos;
+	Vector2 newPosOut;
+
+	int FourToOne;
+
+	void Start ()
+	{
+		m_dictionary = new Dictionary<string, GameObject> ();
+		newPosOut = new Vector2 (9999f, 9999f);
+	}
+
+	/// <summary>
+	/// Acts only on every fourth call; the first call for a name only creates its dot, parked
+	/// off-screen.
+	/// </summary>
+	public void makePoint (string goName, Vector3 vec)
+	{
+		if (BaseState.isPause) {
+			return;
+		}
+		FourToOne++;
+		try {
+			if (FourToOne == 4) {
+				FourToOne = 0;
+				if (m_dictionary != null && m_dictionary.ContainsKey (goName)) {
+					someRP = m_dictionary [goName].transform;
+					// Objects beyond 2000 on x are hidden by moving the dot off the radar.
+					if (vec.x > 2000 || vec.x < -2000) {
+						someRP.localPosition = newPosOut;
+					} else {
+						// World x and z map to radar x and y at 0.03 scale, e.g. x 1000 becomes
+						// 30.
+						newPos = new Vector2 (vec.x * 0.03f, vec.z * 0.03f);
+						someRP.localPosition = newPos;
+					}
+				} else {
+					GameObject GObj = Instantiate (point) as GameObject;
+					m_dictionary.Add (goName, GObj);
+					GObj.transform.parent = this.transform;
+					GObj.transform.localPosition = new Vector3 (9000f, 9000f, 0f);
+					GObj.transform.localScale = new Vector3 (1f, 1f, 1f);
+				}
+			}
+		} catch (System.Exception e) {
+			Debug.LogError ("M_:  " + m_dictionary + "\n E: " + e);
+		}
+	}
+}

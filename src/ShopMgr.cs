@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class ShopMgr : MonoBehaviour {
+
+    public Transform[] m_GoodsItem;
+
+	void Start () 
+	{   
+        // Item i shows BaseState.SGs[i], so SGs must hold at least as many goods as there are
+        // items.
+        for (int i = 0; i < m_GoodsItem.Length; i++)
+        {
+            //代表物件的价格
+            m_GoodsItem[i].FindChild("jiage").GetComponent<UILabel>().text = "￥" + BaseState.SGs[i].GoodsPrices.ToString();
+            m_GoodsItem[i].FindChild("name").GetComponent<UILabel>().text = BaseState.SGs[i].GoodsNumber.ToString();
+            //设置图标
+            UISprite tempUS = null;
+            // Icon sizes differ per type: gold 48, diamond 40. Type 3 keeps the icon set in the
+            // scene.
+            if (BaseState.SGs[i].GoodsType == "1")//gold
+            {
+                tempUS = m_GoodsItem[i].FindChild("Tex_Sprite").GetComponent<UISprite>();
+                tempUS.spriteName = "Label_Gold";
+                tempUS.width = 48;
+                tempUS.height = 48;
+            }
+            if (BaseState.SGs[i].GoodsType == "2")//钻石
+            {
+                m_GoodsItem[i].FindChild("Tex_Sprite").GetComponent<UISprite>().spriteName = "Label_Power";
+                tempUS = m_GoodsItem[i].FindChild("Tex_Sprite").GetComponent<UISprite>();
+                tempUS.width = 40;
+                tempUS.height = 40;
+            }
+            if (BaseState.SGs[i].GoodsType == "3")//道具
+            {
+            }
+            
+        }  
+	}
+}

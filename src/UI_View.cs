@@ -1,0 +1,283 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Drives the battle HUD and keeps the list of sight markers used to pick bomb targets.
+/// </summary>
+public class UI_View : MonoBehaviour
+{
+	public UILabel speedUI;
+	public UILabel lianjiUI;
+	public UILabel lianjiUIW;
+
+	public UILabel highUI;
+	public UILabel killUI;
+	public UILabel killUICopy;
+	public UILabel scoreUI;
+	public UILabel timeUI;
+	public bool KOTureBig;
+
+	private Transform KOT;
+	private float koNumScale = 1f;
+
+	public Transform lianjiT;
+	public GameObject Altimeter;
+
+	int a;
+	float speed;
+
+	public float gameTime=0;
+
+	float TimeM1;
+
+	public TweenScale TS;
+
+	FlyControl FC;
+	public GameObject FrontSight;
+
+	public Dictionary<string,GameObject> m_dictionary;
+	public Dictionary<GameObject,GameObject> m_dictionaryBomb;
+	public string[] m_dictionaryString;
+	Transform some;
+	float overTime;
+	Vector2 mePixel;
+
+	AudioBase AB;
+
+	float xx=1;
+
+	float UIROOTMANUALHEIGHT;
+	float UIROOTMANUALWIDTH;
+	float SW;
+	float SH;
+
+	public int killEnemyNum;
+	FrontSightSport FS;
+
+	public UIRoot me;
+
+	Color m_Red = new Color (255f, 0, 0);
+
+	string goName;
+	int iCount;
+	int iCountMaxNum;
+	int iBombNum;
+
+	GameObject BombTick;
+	EnemyAI EA;
+	Vector3 vTick;
+	int aerf;
+	void Start ()
+	{
+		AB = GameObject.FindWithTag ("audio").GetComponent<AudioBase> ();
+		TS.enabled = false;
+		timeUI.transform.localScale = new Vector3 (1,1,1);
+
+
+		SW = Screen.width;
+		SH = Screen.height;
+		UIROOTMANUALHEIGHT = GameObject.FindWithTag ("UIROOT").GetComponent<UIRoot> ().manualHeight;
+		// Guards divide by zero; UI width follows the screen aspect at the UIRoot manual height.
+		if (Screen.height != 0) {
+			UIROOTMANUALWIDTH = UIROOTMANUALHEIGHT * (SW / SH);
+		} else {
+			UIROOTMANUALWIDTH = 0;
+		}
+		mePixel = new Vector2 (UIROOTMANUALWIDTH * 0.5f, UIROOTMANUALHEIGHT * 0.5f);
+		// SW and SH become pixel-to-UI factors, e.g. 1136 pixels wide at 640 UI height and 640
+		// screen height gives 1.0.
+		SW = UIROOTMANUALWIDTH / SW;
+		SH = UIROOTMANUALHEIGHT / SH;
+
+		m_dictionaryString = new string[14];
+		m_dictionary = new Dictionary<string, GameObject> ();
+		m_dictionaryBomb = new Dictionary<GameObject, GameObject> ();
+		FC = GameObject.FindWithTag ("Player").GetComponent<FlyControl> ();
+
+		lianjiUIW.transform.localPosition = new Vector2 (-500f, 60f);
+		speedUI.transform.localPosition = new Vector2 (-530f, -30f);
+		highUI.transform.localPosition = new Vector2 (-520f, 20f);
+		killUI.transform.localPosition = new Vector2 (-500f, -80f);
+		killUICopy.transform.localPosition = new Vector2 (-500f, -80f);
+
+		KOT = killUI.transform;
+
+    	speed = FC.speed + 300;
+
+  		
+	}
+
+	void Update ()
+	{
+		if (BaseState.isPause) {
+			return;
+		}
+		// Speed and altitude shown wander by 0.014 each frame, up or down at random.
+		a = Random.Range (-100, 100);
+		if (a > 0) {
+			speed = speed + 0.014f;
+			FC.zijiPos.y = FC.zijiPos.y + 0.014f;
+		} else {
+			speed = speed - 0.014f;
+			FC.zijiPos.y = FC.zijiPos.y - 0.014f;
+		}
+		speedUI.text = "速度:    " + speed.ToString ("0.0");
+		highUI.text = "高度:    " + FC.zijiPos.y.ToString ("0.0");
+		killUI.text = "                " + BaseState.enemyKONum;
+		// A kill flag pops the counter to scale 3, then it shrinks 0.25 per frame back to 1.
+		if (KOTureBig) {
+			koNumScale = 3.0f;
+			KOTureBig = false;
+			KOT.localScale=new Vector3(koNumScale,koNumScale,koNumScale);
+
+		} else if (KOT.localScale.x > 1) {
+			koNumScale -= 0.25f;
+			if (koNumScale < 1) {
+				koNumScale = 1f;
+			}
+			KOT.localScale=new Vector3(koNumScale,koNumScale,koNumScale);
+		}
+		// A new combo record pops the combo label to scale 6, shrinking 0.5 per frame.
+		if (BaseState.CurBatter > BaseState.Batter) {
+			lianjiT.transform.localScale = new Vector3 (6,6,6);
+			BaseState.Batter = BaseState.CurBatter;
+		}
+		if (lianjiT.localScale.x > 1) {
+			xx = lianjiT.localScale.x;
+			xx-=0.5f;
+			lianjiT.localScale = new Vector3 (xx,xx,xx);
+		}
+		lianjiUI.text =""+BaseState.Batter;
+		gameTime += Time.deltaTime;
+		// A time limit over 900 shows no countdown.
+		if (BaseState.timeLeft > 900) {
+			timeUI.text = "--";
+		} else {
+			overTime = BaseState.timeLeft - gameTime;
+			if (overTime > 0) {
+
+				timeUI.text = Mathf.Round (overTime).ToString ();
+				// Under 10 seconds the label turns red and a tick sound plays once per second.
+				if (overTime < 10) {
+					TimeM1 -= Time.deltaTime;
+					TS.enabled = true;
+					timeUI.color = m_Red;
+					if (TimeM1 <= 0) {
+						TimeM1 = 1.0f;
+						AB.PlayABTime ();
+					}
+				}
+			} else { 
+				// Time out marks the battle won exactly once.
+				if (!BaseState.gameVictory) {
+					if (TS.enabled) {
+						if (overTime <= 0) {
+							TS.transform.localScale = new Vector3 (1, 1, 1);
+							Debug.Log ("喵了个咪的");
+							TS.enabled = false;
+							TS.StopCoroutine ("LabelTime");
+						}
+					}
+					BaseState.V_F = true;
+					BaseState.gameVictory = true;
+					Debug.Log ("xuyao 过");
+				}
+			}
+		}
+
+		scoreUI.text = BaseState.enemyScore + "";
+
+		// Three or more touches replace the kill text with the touch count.
+		if (Input.touchCount >= 3) {
+			killUI.text = "点数： " + Input.touchCount;
+		}
+	}
+
+	/// <summary>
+	/// indexM 1 shows the aim mark; indexC 1 shows approach, 2 shows bomb mark, anything else hides
+	/// both.
+	/// </summary>
+	public void ViewXing (GameObject Go, Vector2 pos, int indexM, int indexC)
+	{
+	
+		goName = Go.name;
+
+		if (m_dictionary.ContainsKey (goName)) {
+			some = m_dictionary [goName].transform;
+			some.localPosition = new Vector2 (pos.x * SW, pos.y * SH);
+			if (some.localScale.x != 0.2f) {
+				some.localScale = new Vector3(0.2f,0.2f,0);
+			}
+			FS = some.GetComponent<FrontSightSport> ();
+
+			if (indexM == 1) {//瞄准
+				FS.MiaoY = 0;
+			} else {
+				FS.MiaoY = 9990;
+			}
+
+			if (indexC == 1) {//是逼近敌人
+				FS.ComeY=150;
+				FS.BombY = 9990;
+			} else if (indexC == 2) {//退出监控
+				FS.ComeY = 9150;
+				FS.BombY=0;
+			} else {//其他
+				FS.BombY = 9990;
+				FS.ComeY = 9150;
+			}
+
+			FS.ViewXing ();
+		} else {//添加
+			// The first call for a name only creates its marker, off-screen; it is positioned on
+			// later calls.
+			GameObject mfc = Instantiate (FrontSight,new Vector3(9000f,9990f,0f),Quaternion.identity) as GameObject;
+			m_dictionary.Add (goName, mfc);
+			// The name array holds 14 entries; a 15th new name throws here.
+			m_dictionaryString [iBombNum++] = goName;
+			m_dictionaryBomb.Add (mfc, Go);
+			iCountMaxNum = m_dictionary.Count;
+			m_dictionary [goName].transform.localPosition = new Vector3 (9999f, 8888f, 0f);
+		}
+	}
+
+	/// <summary>
+	/// Returns the next on-screen enemy with relative distance above -20, rotating through markers
+	/// so repeated calls spread bombs; null when none qualifies.
+	/// </summary>
+	public  Transform getBombTarget(){
+		if (m_dictionary != null) {
+			if (iCountMaxNum == 0) {
+				return null;
+			} else {
+				iCount = iCount % iCountMaxNum;
+				while(aerf<iCountMaxNum){
+					// Index is capped at 14 to stay inside the name array.
+					if (iCount >= 14 || iCount >= iCountMaxNum) {
+						iCount = 0;
+					}
+					BombTick=m_dictionary [m_dictionaryString [iCount]];
+					vTick=BombTick.transform.localPosition;
+					// Only markers within 1700 UI units of centre count as visible.
+					if (vTick.x < 1700 && vTick.x > -1700) {//在画面内
+	
+						BombTick=m_dictionaryBomb [BombTick];
+	
+						EA=BombTick.GetComponent<EnemyAI>();
+
+						if(EA.XiangDuiJuLi>-20f){
+							iCount++;
+							aerf=0;
+							return BombTick.transform;
+						}
+
+					}
+					aerf++;
+					iCount++;
+				}
+			}
+		}
+		aerf=0;
+		return null;
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class Z_ChongS : MonoBehaviour {
+
+int z = 0;
+// Use this for initialization
+void Start () {
+	
+}
+// Update is called once per frame
+void Update () {
+
+
+		// Each click moves the object 500 further along z, at a fixed x of 0 and y of 60.
+		if (Input.GetMouseButtonDown (0)) {
+			z=z+500;
+			transform.position = new Vector3 (0, 60, z);
+		}
+
+			
+			
+}
+}
