@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using System.Text.RegularExpressions;
 
-public enum IconType{One=1,Two,Three,Four,Five,Six,Seven,Eight,Nine,Ten,Eleven}
 public class AchieMgr : MonoBehaviour {
 
     const string InAchieIds ="InAchieIds";

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Example
+{
+	public static class HangarScene
+	{
+		public static void Build()
+		{
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Example
+{
+	public static class ResultScene
+	{
+		public static void Build()
+		{
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Example
+{
+	public static class StartScene
+	{
+		public static void Build()
+		{
+		}
+	}
+}
