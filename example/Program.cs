@@ -49,9 +49,9 @@ namespace Example
 				switch (a[0]) {
 				case "frames": Host.Step(int.Parse(a[1])); return "frame " + Time.frameCount;
 				case "seconds": Host.Seconds(F(a[1])); return "frame " + Time.frameCount;
-				case "click": return Send(a, "OnClick", null);
+				case "click": a[1] = string.Join(" ", a.Skip(1)); return Send(a, "OnClick", null);
 				case "press": return Send(a, "OnPress", true);
-				case "release": return Send(a, "OnPress", false);
+				case "release": Send(a, "OnPress", false); return Send(a, "OnRelease", null);
 				case "drag": return Send(a, "OnDrag", new Vector2(F(a[2]), F(a[3])));
 				case "send": return Send(a, a[2], null);
 				case "stick": EasyJoystick.HoldStick(new Vector2(F(a[1]), F(a[2]))); Host.Step(); return "stick " + a[1] + " " + a[2];
@@ -62,7 +62,7 @@ namespace Example
 					Host.Step(); return "touch";
 				case "move": Host.Move(F(a[1]), F(a[2])); Host.Step(); return "move";
 				case "up": Host.Up(); Host.Step(); return "up";
-				case "show": return Show(a[1]);
+				case "show": a[1] = string.Join(" ", a.Skip(1)); return Show(a[1]);
 				case "prefs":
 					return string.Join("\n", Host.Prefs().Where(p => a.Length < 2 || p.Key == a[1]).OrderBy(p => p.Key, StringComparer.Ordinal)
 						.Select(p => p.Key + " = " + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));

@@ -657,6 +657,7 @@ public class AchieMgr : MonoBehaviour {
         }
         if (m_AchieList.Count > 0)
         {
+            m_CurAchieIndex = 0;
             FillUIDataByModel(m_AchieList[0]);
             // The view opens on entry 0, so there is nothing to the left.
             m_AchieTransform.FindChild("ButtonAL").gameObject.SetActive(false);

@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Lookup helpers for arrays and lists of GameObjects. They share static state, so results carry
-/// over between calls.
+/// Lookup helpers for arrays and lists of GameObjects. Each call answers for itself only.
 /// </summary>
 public static class GameObjectsEx {
 	
@@ -12,11 +11,11 @@ public static class GameObjectsEx {
 	private static List<GameObject> s_GameObjects = new List<GameObject>();
 	
 	/// <summary>
-	/// If nothing matches, this returns whatever an earlier call found, or the object created when
-	/// the class loaded, never null.
+	/// Returns the first match, or null if nothing matches.
 	/// </summary>
 	public static GameObject GetGameObjectByTag (this GameObject[] gos, string tag)
 	{
+		s_GameObject = null;
 		s_Length = gos.Length;
 		for (int i = 0; i < s_Length; i++)
 		{
@@ -31,6 +30,7 @@ public static class GameObjectsEx {
 	
 	public static GameObject GetGameObjectByLayer (this GameObject[] gos, int layer)
 	{
+		s_GameObject = null;
 		s_Length = gos.Length;
 		for (int i = 0; i < s_Length; i++)
 		{
@@ -45,6 +45,7 @@ public static class GameObjectsEx {
 	
 	public static GameObject GetGameObjectByLayerName (this GameObject[] gos, string layerName)
 	{
+		s_GameObject = null;
 		s_Length = gos.Length;
 		for (int i = 0; i < s_Length; i++)
 		{
@@ -59,6 +60,7 @@ public static class GameObjectsEx {
 	
 	public static GameObject GetGameObjectByName (this GameObject[] gos, string name)
 	{
+		s_GameObject = null;
 		s_Length = gos.Length;
 		for (int i = 0; i < s_Length; i++)
 		{
@@ -73,11 +75,11 @@ public static class GameObjectsEx {
 	
 	
 	/// <summary>
-	/// Matches are appended to one shared static list, so results pile up across calls, and every
-	/// call returns the same list instance.
+	/// Returns a new list of this call's matches, empty if nothing matches.
 	/// </summary>
 	public static List<GameObject> GetGameObjectsByTag (this GameObject[] gos, string tag)
 	{
+		s_GameObjects = new List<GameObject>();
 		s_Length = gos.Length;
 		for (int i = 0; i < s_Length; i++)
 		{
@@ -92,6 +94,7 @@ public static class GameObjectsEx {
 	
 	public static List<GameObject> GetGameObjectsByLayer (this GameObject[] gos, int layer)
 	{
+		s_GameObjects = new List<GameObject>();
 		s_Length = gos.Length;
 		for (int i = 0; i < s_Length; i++)
 		{
@@ -105,6 +108,7 @@ public static class GameObjectsEx {
 	
 	public static List<GameObject> GetGameObjectsByLayerName (this GameObject[] gos, string layerName)
 	{
+		s_GameObjects = new List<GameObject>();
 		s_Length = gos.Length;
 		for (int i = 0; i < s_Length; i++)
 		{
@@ -118,6 +122,7 @@ public static class GameObjectsEx {
 	
 	public static List<GameObject> GetGameObjectsByName (this GameObject[] gos, string name)
 	{
+		s_GameObjects = new List<GameObject>();
 		s_Length = gos.Length;
 		for (int i = 0; i < s_Length; i++)
 		{
@@ -132,6 +137,7 @@ public static class GameObjectsEx {
 	
 	public static GameObject GetGameObjectByTag (this List<GameObject> gos, string tag)
 	{
+		s_GameObject = null;
 		s_Length = gos.Count;
 		for (int i = 0; i < s_Length; i++)
 		{
@@ -146,6 +152,7 @@ public static class GameObjectsEx {
 	
 	public static GameObject GetGameObjectByLayer (this List<GameObject> gos, int layer)
 	{
+		s_GameObject = null;
 		s_Length = gos.Count;
 		for (int i = 0; i < s_Length; i++)
 		{
@@ -160,6 +167,7 @@ public static class GameObjectsEx {
 	
 	public static GameObject GetGameObjectByLayerName (this List<GameObject> gos, string layerName)
 	{
+		s_GameObject = null;
 		s_Length = gos.Count;
 		for (int i = 0; i < s_Length; i++)
 		{
@@ -174,6 +182,7 @@ public static class GameObjectsEx {
 	
 	public static GameObject GetGameObjectByName (this List<GameObject> gos, string name)
 	{
+		s_GameObject = null;
 		s_Length = gos.Count;
 		for (int i = 0; i < s_Length; i++)
 		{
@@ -189,6 +198,7 @@ public static class GameObjectsEx {
 	
 	public static List<GameObject> GetGameObjectsByTag (this List<GameObject> gos, string tag)
 	{
+		s_GameObjects = new List<GameObject>();
 		s_Length = gos.Count;
 		for (int i = 0; i < s_Length; i++)
 		{
@@ -202,6 +212,7 @@ public static class GameObjectsEx {
 	
 	public static List<GameObject> GetGameObjectsByLayer (this List<GameObject> gos, int layer)
 	{
+		s_GameObjects = new List<GameObject>();
 		s_Length = gos.Count;
 		for (int i = 0; i < s_Length; i++)
 		{
@@ -215,6 +226,7 @@ public static class GameObjectsEx {
 	
 	public static List<GameObject> GetGameObjectsByLayerName (this List<GameObject> gos, string layerName)
 	{
+		s_GameObjects = new List<GameObject>();
 		s_Length = gos.Count;
 		for (int i = 0; i < s_Length; i++)
 		{
@@ -228,6 +240,7 @@ public static class GameObjectsEx {
 	
 	public static List<GameObject> GetGameObjectsByName (this List<GameObject> gos, string name)
 	{
+		s_GameObjects = new List<GameObject>();
 		s_Length = gos.Count;
 		for (int i = 0; i < s_Length; i++)
 		{

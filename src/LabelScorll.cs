@@ -25,6 +25,7 @@ public class LabelScorll : MonoBehaviour {
 		UIEventListener.Get(gameObject).onDrag = OnDragEvent;
 		
 		m_TempTran = m_OnDragZGKJ;
+		m_CurDragObj = 0;
 		
 		m_MaxY = 1000;
 

@@ -7,12 +7,10 @@ using UnityEngine;
 public class LogMgr{
 	public static bool s_Debugstate=true;
 
-	/// <summary>
-	/// This overload writes nothing even when s_Debugstate is true.
-	/// </summary>
 	public static void Log (string strText){
 		if(s_Debugstate)
 		{
+			Debug.Log (strText);
 		}
 	}
 

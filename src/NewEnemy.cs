@@ -123,15 +123,9 @@ public class NewEnemy : MonoBehaviour
 				// Row 0 has time 0, so the first wave fires on the first unpaused frame.
 				if (gameTime > enemyGuiZeBo [BoShu, 0]) {
 					playerV = player.transform.position;
-					// The plane count comes from the current row, but BoShu is advanced before the
-					// loop, so start, route and plane data come from the next row.
+					// The plane count, start, route and plane all come from the current row; BoShu is
+					// advanced once the wave has spawned.
 					planeNum = enemyGuiZeBo [BoShu, 7];
-
-					if (BoShu < DiLength) {
-						BoShu++;
-					} else {//敌机全飞完了
-						init ();
-					}
 
 					for (i=0; i<planeNum; i++) {
 					
@@ -198,6 +192,11 @@ public class NewEnemy : MonoBehaviour
 						EA.initF ();
 						EA.canShootDD = true;
 						EA.canShootGun = true;
+					}
+					if (BoShu < DiLength) {
+						BoShu++;
+					} else {//敌机全飞完了
+						init ();
 					}
 
 				}

@@ -49,7 +49,7 @@ namespace UnityEngine
 			for (int i = 0; i < cs.Count; i++)
 				for (int j = i + 1; j < cs.Count; j++) {
 					Collider a = cs[i], b = cs[j];
-					if (a.attachedRigidbody == null && b.attachedRigidbody == null) continue;
+					if (a.attachedRigidbody == b.attachedRigidbody) continue; // 同一刚体（或都无刚体）的碰撞体互不相碰
 					if (Vector3.Distance(a.transform.position, b.transform.position) <= a.radius + b.radius) now.Add(Tuple.Create(a, b));
 				}
 			foreach (var p in now) {

@@ -25,7 +25,7 @@ namespace UnityEngine
 
 		internal static void Clear()
 		{
-			foreach (GameObject g in objects) g.destroyed = true;
+			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects = new List<GameObject>(); invokes.Clear(); routines.Clear(); doomed.Clear();
 			pendingLevel = null; pendingAsync = null; building = 0;
 		}
@@ -231,10 +231,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		static IEnumerable<Behaviour> Live(List<Behaviour> list)
-		{
-			return list.Where(b => !b.destroyed && b.enabled && b.awoken && b.gameObject.activeInHierarchy);
-		}
+		static bool IsLive(Behaviour b) { return !b.destroyed && b.enabled && b.awoken && b.gameObject.activeInHierarchy; }
 
 		internal static void Frame()
 		{
@@ -242,13 +239,13 @@ namespace UnityEngine
 			Time.deltaTime = Time.fixedStep * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += Time.fixedStep;
-			Physics.Step();
 			List<Behaviour> list = Objects().Where(g => g.activeInHierarchy)
 				.SelectMany(g => g.components.OfType<MonoBehaviour>().Cast<Behaviour>()).ToList();
-			foreach (Behaviour b in Live(list).ToList())
-				if (!b.started) { b.started = true; Call(b, "Start"); }
-			foreach (Behaviour b in Live(list).ToList())
-				if (b.started) Call(b, "Update");
+			foreach (Behaviour b in list)
+				if (!b.started && IsLive(b)) { b.started = true; Call(b, "Start"); }
+			Physics.Step(); // 物理在 Start 之后，触发回调时脚本已初始化
+			foreach (Behaviour b in list)
+				if (b.started && IsLive(b)) Call(b, "Update");
 			foreach (Timed i in invokes.ToList()) {
 				if (Time.time + 1e-4f < i.at || !invokes.Contains(i)) continue;
 				if (i.rate < 0) invokes.Remove(i); else i.at += Math.Max(i.rate, Time.fixedStep);
@@ -257,8 +254,8 @@ namespace UnityEngine
 			foreach (Coroutine c in routines.ToList())
 				if (!c.done && !c.owner.destroyed && Ready(c.routine.Current)) Advance(c);
 			routines.RemoveAll(c => c.done || c.owner.destroyed);
-			foreach (Behaviour b in Live(list).ToList())
-				if (b.started) Call(b, "LateUpdate");
+			foreach (Behaviour b in list)
+				if (b.started && IsLive(b)) Call(b, "LateUpdate");
 			invokes.RemoveAll(i => i.owner.destroyed);
 			foreach (var d in doomed.ToList())
 				if (Time.time + 1e-4f >= d.Value || d.Value <= 0) { doomed.Remove(d); DestroyNow(d.Key); }

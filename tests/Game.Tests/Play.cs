@@ -1,5 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -13,7 +17,27 @@ namespace Game.Tests
 	{
 		protected readonly string Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 
-		protected Play() { Host.Reset(Data); }
+		protected Play()
+		{
+			Host.Reset(Data);
+			FreshStatics();
+		}
+
+		// 每个测试像新启动的进程：游戏脚本的静态字段回到首次加载时的值
+		static List<Tuple<FieldInfo, object>> initial;
+		static void FreshStatics()
+		{
+			if (initial == null)
+				initial = typeof(Global).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition)
+					.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					.Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => Tuple.Create(f, Copy(f.GetValue(null)))).ToList();
+			foreach (var s in initial) s.Item1.SetValue(null, Copy(s.Item2));
+		}
+		static object Copy(object v)
+		{
+			if (v is IDictionary || v is IList && !(v is Array)) return Activator.CreateInstance(v.GetType(), v);
+			return v is Array ? ((Array)v).Clone() : v;
+		}
 
 		/// <summary>The start as the README runs it: intro scene loaded on this test's data folder.</summary>
 		protected void Start(int w = 1280, int h = 720) { Program.Start(Data, w, h); }
