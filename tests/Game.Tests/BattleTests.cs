@@ -12,8 +12,6 @@ namespace Game.Tests
 		/// <summary>The start, the intro into the hangar, level 0's button, Loading, moou; OnceIn 1 skips the tips (and waits out the briefing countdown).</summary>
 		void ToBattle(int onceIn = 1, bool wait = true)
 		{
-			Button_Function.m_DicLocalAircrafts.Clear();
-			BaseState.CurrentStateBattle = false;
 			BaseState.initGameOver();
 			BaseState.enemyKONumTarget = 0;
 			Start();

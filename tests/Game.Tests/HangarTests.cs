@@ -7,13 +7,10 @@ namespace Game.Tests
 	/// <summary>The hangar (J4-J9, J25) through the scene as the start builds it and typed commands.</summary>
 	public class HangarTests : Play
 	{
-		/// <summary>The start, then the hangar on PREFS ("Gold", 500, "UnLockPlane", ",10002" ...); game statics as a new process has them.</summary>
+		/// <summary>The start, then the hangar on PREFS ("Gold", 500, "UnLockPlane", ",10002" ...); </summary>
 		void Hangar(params object[] prefs)
 		{
 			Start();
-			Button_Function.m_DicLocalAircrafts.Clear();
-			BaseState.CurrentStateBattle = false;
-			BaseState.canMoveC = true;
 			if (prefs.Length > 0) PlayerPrefs.SetInt("One", 1);
 			for (int i = 0; i < prefs.Length; i += 2)
 				if (prefs[i + 1] is int) PlayerPrefs.SetInt((string)prefs[i], (int)prefs[i + 1]);

@@ -7,8 +7,8 @@ namespace Game.Tests
 	/// <summary>The hangar's menu panels (J16-J22) through the hangar as the start builds it.</summary>
 	public class PanelTests : Play
 	{
-		/// <summary>A new player's hangar; Button_Function's static plane list would otherwise carry over from an earlier test.</summary>
-		void Hangar() { Button_Function.m_DicLocalAircrafts.Clear(); Start(); Reload(); }
+		/// <summary>A new player's hangar.</summary>
+		void Hangar() { Start(); Reload(); }
 		static void Reload() { Host.LoadScene("VisitPlane"); Host.Step(2); }
 		static GameObject Go(string path) { return GameObject.Find(path) ?? Host.AllObjects().First(g => g.name == path); }
 		static string Text(string path) { return Go(path).GetComponent<UILabel>().text; }

@@ -25,7 +25,7 @@ namespace Game.Tests
 
 		// 每个测试像新启动的进程：游戏脚本的静态字段回到首次加载时的值
 		static List<Tuple<FieldInfo, object>> initial;
-		static void FreshStatics()
+		protected static void FreshStatics()
 		{
 			if (initial == null)
 				initial = typeof(Global).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition)
@@ -43,6 +43,16 @@ namespace Game.Tests
 		protected void Start(int w = 1280, int h = 720) { Program.Start(Data, w, h); }
 
 		protected static string Run(string command) { return Program.Run(command); }
+
+		/// <summary>What ACT writes to standard error, where the game's log goes.</summary>
+		protected static string Logged(Action act)
+		{
+			TextWriter old = Console.Error;
+			var w = new StringWriter();
+			Console.SetError(w);
+			try { act(); } finally { Console.SetError(old); }
+			return w.ToString();
+		}
 
 		public void Dispose()
 		{

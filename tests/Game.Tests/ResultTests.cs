@@ -30,14 +30,6 @@ namespace Game.Tests
 
 		static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
 		static int Pref(string key) { return PlayerPrefs.GetInt(key); }
-		static string Logged(Action act)
-		{
-			TextWriter old = Console.Error;
-			var w = new StringWriter();
-			Console.SetError(w);
-			try { act(); } finally { Console.SetError(old); }
-			return w.ToString();
-		}
 
 		[Fact]
 		public void WinShowsScoreStarsCoinsAndRevealThenMainGoesToTheHangar()

@@ -11,14 +11,6 @@ namespace Game.Tests
 {
 	public class SmallJobTests : Play
 	{
-		static string Logged(Action act)
-		{
-			TextWriter old = Console.Error;
-			var w = new StringWriter();
-			Console.SetError(w);
-			try { act(); } finally { Console.SetError(old); }
-			return w.ToString();
-		}
 
 		[Fact]
 		public void EffectsRemoveSpinAndScrollByTheFrame()

@@ -8,13 +8,6 @@ namespace Game.Tests
 	/// <summary>J1 start-up and first run, J2 intro and skip, J3 loading screen, J24 screen fitting.</summary>
 	public class StartTests : Play
 	{
-		/// <summary>A restart within a test: the statics that a new process has fresh and the next run depends on.</summary>
-		static void NewProcess()
-		{
-			Button_Function.m_DicLocalAircrafts.Clear();
-			BaseState.WVH = 0;
-		}
-
 		static string[] Labels(string tag) { return GameObject.FindGameObjectsWithTag(tag).Select(g => g.GetComponent<UILabel>().text).ToArray(); }
 
 		[Fact]
@@ -50,7 +43,7 @@ namespace Game.Tests
 			Start();
 			Run("seconds 3.4");
 			Global.UpdateGlodDiamondsCount(500, 5);
-			NewProcess();
+			FreshStatics();
 			Start();
 			Run("seconds 3.4");
 			Assert.Equal(new[] { "500", "500" }, Labels("Gold"));
@@ -115,7 +108,7 @@ namespace Game.Tests
 		public void NarrowScreenGetsUiHeight960InEveryScene_Wide720_RatioMeasuredOnce()
 		{
 			foreach (var (w, h, ui) in new[] { (1024, 768, 960), (1280, 720, 720) }) {
-				NewProcess();
+				FreshStatics();
 				Start(w, h);
 				Run("frames 1");
 				Assert.Equal(72f * w / h, Program.Find("movePanel").transform.localScale.x, 3);
