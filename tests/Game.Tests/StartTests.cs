@@ -120,6 +120,7 @@ namespace Game.Tests
 				Assert.Equal("scene moou", Run("scene"));
 				Assert.Equal(ui, UiHeight());
 				Assert.Equal(ui == 960 ? -100 : 0, At("SpriteJoy").y);
+				Assert.Equal(ui == 960 ? 1.35f : 1, Program.Find("RedC").transform.localScale.y);
 				BaseState.V_F = false;
 				Application.LoadLevel(BaseState.levelOver);
 				Run("frames 2");
