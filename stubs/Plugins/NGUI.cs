@@ -106,69 +106,29 @@ public class UIAnchor : MonoBehaviour {
 }
 
 /// <summary>
-/// Base of the tweens: while enabled it moves its factor from 0 to 1 over duration (after delay)
-/// and samples animationCurve (linear when null). A Once tween disables itself at the end; playing
-/// it again in the same direction needs ResetToBeginning first, as in NGUI.
+/// Base of the tweens: while enabled it moves its factor from 0 to 1 over duration, on real time as
+/// in NGUI (so it goes on while the game is paused), samples animationCurve (linear when null) and
+/// disables itself at the end.
 /// </summary>
 public abstract class UITweener : MonoBehaviour {
-	public enum Style { Once, Loop, PingPong }
-
-	public Style style = Style.Once;
 	public AnimationCurve animationCurve;
-	public float delay = 0f;
 	public float duration = 1f;
-	/// <summary>
-	/// As in NGUI, tweens run on real time by default, so they go on while the game is paused.
-	/// </summary>
-	public bool ignoreTimeScale = true;
 
 	float mFactor = 0f;
-	float mDirection = 1f;
-	float mDelayLeft = -1f;
 	float mLastReal = -1f;
 
-	void OnEnable() { mDelayLeft = delay; mLastReal = Time.realtimeSinceStartup; }
+	void OnEnable() { mLastReal = Time.realtimeSinceStartup; }
 
 	void Update() {
-		float dt = Time.deltaTime;
-		if (ignoreTimeScale) {
-			float now = Time.realtimeSinceStartup;
-			dt = mLastReal < 0f ? 0f : Mathf.Max(0f, now - mLastReal);
-			mLastReal = now;
-		}
-		if (mDelayLeft > 0f) {
-			mDelayLeft -= dt;
-			if (mDelayLeft > 0f) return;
-			dt = -mDelayLeft;
-		}
-		mFactor += (duration > 0f ? dt / duration : 1f) * mDirection;
-		bool finished = false;
-		if (style == Style.Loop) {
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-			else if (mFactor < 0f) mFactor -= Mathf.Floor(mFactor);
-		} else if (style == Style.PingPong) {
-			if (mFactor > 1f) { mFactor = 2f - mFactor; mDirection = -mDirection; }
-			else if (mFactor < 0f) { mFactor = -mFactor; mDirection = -mDirection; }
-		} else if ((mDirection > 0f && mFactor >= 1f) || (mDirection < 0f && mFactor <= 0f)) {
-			mFactor = Mathf.Clamp01(mFactor);
-			finished = true;
-		}
+		float now = Time.realtimeSinceStartup;
+		mFactor = Mathf.Clamp01(mFactor + (duration > 0f ? Mathf.Max(0f, now - mLastReal) / duration : 1f));
+		mLastReal = now;
 		Sample(mFactor);
-		if (finished) enabled = false;
+		if (mFactor >= 1f) enabled = false;
 	}
 
-	public void PlayForward() { Play(true); }
-	public void PlayReverse() { Play(false); }
-
-	public void Play(bool forward) {
-		mDirection = forward ? 1f : -1f;
+	public void PlayForward() {
 		enabled = true;
-		mDelayLeft = delay;
-		Sample(mFactor);
-	}
-
-	public void ResetToBeginning() {
-		mFactor = mDirection < 0f ? 1f : 0f;
 		Sample(mFactor);
 	}
 

@@ -82,7 +82,6 @@ namespace UnityEngine
 		public bool orthographic;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public RenderTexture targetTexture;
-		public int cullingMask = -1;
 		public static Camera main {
 			get { GameObject g = GameObject.FindGameObjectWithTag("MainCamera"); return g == null ? null : g.GetComponent<Camera>(); }
 		}
@@ -152,7 +151,6 @@ namespace UnityEngine
 		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 		public Color color = Color.white;
 		public Shader shader;
-		public Texture mainTexture;
 		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
 		public void SetTextureOffset(string name, Vector2 v) { offsets[name] = v; }
 		public Vector2 GetTextureOffset(string name) { Vector2 v; return offsets.TryGetValue(name, out v) ? v : Vector2.zero; }
@@ -162,17 +160,8 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material mat;
 		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
-		public Material sharedMaterial { get { return material; } set { mat = value; } }
 	}
-	public class MeshRenderer : Renderer { }
-	public class LineRenderer : Renderer
-	{
-		public Vector3[] positions = new Vector3[2];
-		public void SetVertexCount(int n) { Array.Resize(ref positions, n); }
-		public void SetPosition(int i, Vector3 p) { positions[i] = p; }
-		public void SetWidth(float start, float end) { }
-		public void SetColors(Color start, Color end) { }
-	}
+	public class LineRenderer : Renderer { }
 	public static class RenderSettings
 	{
 		public static bool fog;
@@ -184,20 +173,17 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1;
-		public bool loop, mute, playOnAwake = true;
+		public bool loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { }
-		public void PlayOneShot(AudioClip c, float v) { }
 	}
 
 	public class AnimationCurve
 	{
 		public Keyframe[] keys;
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-		public static AnimationCurve Linear(float t0, float v0, float t1, float v1) { return new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1)); }
 		public static AnimationCurve EaseInOut(float t0, float v0, float t1, float v1) { return new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1)) { ease = true }; }
 		bool ease;
 		public float Evaluate(float t)

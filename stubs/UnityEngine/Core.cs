@@ -10,7 +10,6 @@ using System.Reflection;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None }
 
 	public class Object
 	{
@@ -20,8 +19,6 @@ namespace UnityEngine
 		internal bool destroyed;
 
 		public virtual string name { get { return objName; } set { objName = value; } }
-		public HideFlags hideFlags;
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && destroyed); }
 		public override int GetHashCode() { return id; }
@@ -37,7 +34,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object o) { Destroy(o, 0); }
 		public static void Destroy(Object o, float t) { if (!Dead(o)) Engine.QueueDestroy(o, t); }
-		public static void DestroyImmediate(Object o) { if (!Dead(o)) Engine.DestroyNow(o); }
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);
@@ -92,10 +88,6 @@ namespace UnityEngine
 			selfActive = value;
 			if (!was && activeInHierarchy) Engine.Activate(this);
 			else if (was && !activeInHierarchy) Engine.Deactivate(this);
-		}
-		public void SetActiveRecursively(bool value)
-		{
-			foreach (Transform t in tr.AllBelow()) t.gameObject.SetActive(value);
 		}
 		public bool CompareTag(string t) { return tag == t; }
 
@@ -205,7 +197,6 @@ namespace UnityEngine
 				if (value) Engine.Activate(this); else Engine.DisableOne(this);
 			}
 		}
-		public bool isActiveAndEnabled { get { return on && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -228,7 +219,6 @@ namespace UnityEngine
 		}
 		public void StopCoroutine(string method) { Engine.StopCoroutines(this, method); }
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 	}
 
 	public class YieldInstruction { }
@@ -244,14 +234,12 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public class WaitForEndOfFrame : YieldInstruction { }
 
 	public class AsyncOperation : YieldInstruction
 	{
 		internal object level;
 		public float progress;
 		public bool isDone;
-		public bool allowSceneActivation = true;
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -262,8 +250,4 @@ namespace UnityEngine
 	}
 	public class ExecuteInEditMode : Attribute { }
 	public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class HideInInspector : Attribute { }
 }

@@ -165,7 +165,7 @@ namespace UnityEngine
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					if (typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
-					if (game && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+					if (game && !f.IsPublic) continue;
 					f.SetValue(to, MapValue(f.GetValue(from), map));
 				}
 		}
@@ -291,7 +291,6 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static int frameCount;
 		public static float realtimeSinceStartup;
-		public static float fixedDeltaTime = fixedStep;
 	}
 
 	public enum KeyCode
@@ -304,7 +303,6 @@ namespace UnityEngine
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 		public int tapCount;
@@ -314,17 +312,15 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
-		internal static bool mouseHeld, mouseDown, mouseUp;
+		internal static bool mouseHeld, mouseDown;
 		internal static Vector3 mouse, mouseDelta;
 		internal static List<Touch> touchList = new List<Touch>();
 		public static bool multiTouchEnabled = true;
 
 		public static bool GetKey(KeyCode k) { return held.Contains(k) || down.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
-		public static bool GetKeyUp(KeyCode k) { return false; }
 		public static bool GetMouseButton(int b) { return b == 0 && mouseHeld; }
 		public static bool GetMouseButtonDown(int b) { return b == 0 && mouseDown; }
-		public static bool GetMouseButtonUp(int b) { return b == 0 && mouseUp; }
 		public static Vector3 mousePosition { get { return mouse; } }
 		public static float GetAxis(string axis)
 		{
@@ -334,12 +330,11 @@ namespace UnityEngine
 		}
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch[] touches { get { return touchList.ToArray(); } }
-		public static Touch GetTouch(int i) { return touchList[i]; }
 
 		// 每帧结束：按下、抬起只算一帧；松开的触点移除，其余变为静止
 		internal static void EndFrame()
 		{
-			down.Clear(); mouseDown = mouseUp = false; mouseDelta = Vector3.zero;
+			down.Clear(); mouseDown = false; mouseDelta = Vector3.zero;
 			touchList.RemoveAll(t => t.phase == TouchPhase.Ended);
 			for (int i = 0; i < touchList.Count; i++) {
 				Touch t = touchList[i];
@@ -353,9 +348,7 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 1280, height = 720;
-		public static int sleepTimeout;
 	}
-	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public enum RuntimePlatform { WindowsEditor, OSXEditor, WindowsPlayer, LinuxPlayer, Android, IPhonePlayer }
 
@@ -365,7 +358,6 @@ namespace UnityEngine
 		public static string loadedLevelName { get; internal set; }
 		public static int loadedLevel { get; internal set; }
 		public static string dataPath { get { return Host.DataFolder; } }
-		public static string persistentDataPath { get { return Host.DataFolder; } }
 		public static bool isPlaying { get { return true; } }
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
 		public static void LoadLevel(int index) { Engine.pendingLevel = index; }
@@ -419,10 +411,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int v) { Set(key, v); }
 		public static void SetFloat(string key, float v) { Set(key, v); }
 		public static void SetString(string key, string v) { Set(key, v ?? ""); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Values.Remove(key)) Write(); }
-		public static void DeleteAll() { Values.Clear(); Write(); }
-		public static void Save() { }
 		internal static IEnumerable<KeyValuePair<string, object>> All() { return Values; }
 	}
 
@@ -453,8 +441,6 @@ namespace UnityEngine
 		public static void LogError(object m, Object context) { LogError(m); }
 		public static void LogError(object m) { Host.Errors++; Console.Error.WriteLine("Error: " + m); }
 		public static void LogException(Exception e) { Host.Errors++; Console.Error.WriteLine("Exception: " + e); }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
 	}
 
 	/// <summary>
@@ -524,7 +510,7 @@ namespace UnityEngine
 		}
 		public static void Up()
 		{
-			Input.mouseHeld = false; Input.mouseUp = true;
+			Input.mouseHeld = false;
 			if (Input.touchList.Count == 0) return;
 			Touch t = Input.touchList[0];
 			t.phase = TouchPhase.Ended; lastTapEnd = Time.realtimeSinceStartup; lastTapPos = t.position;

@@ -21,7 +21,7 @@ namespace Game.Tests
 			var boom = new GameObject("FireBomb").AddComponent<DestroyMySelf4>();
 			var spin = new GameObject("Propeller").AddComponent<TurnSelf>();
 			GameObject sea = new GameObject("Water");
-			sea.AddComponent<MeshRenderer>();
+			sea.AddComponent<Renderer>();
 			sea.AddComponent<WaterLiuDong>();
 			Host.Step(13);
 			Assert.True(trail);
@@ -52,7 +52,7 @@ namespace Game.Tests
 			rock.AddComponent<Rigidbody>();
 			rock.transform.position = new Vector3(0, 0, 10);
 			GameObject sel = new GameObject("Sel");
-			sel.AddComponent<MeshRenderer>();
+			sel.AddComponent<Renderer>();
 			var show = sel.AddComponent<ShowSelected>();
 			new GameObject("Pay").AddComponent<MobilePay>();
 			new GameObject("Total").AddComponent<TotalControl>();
