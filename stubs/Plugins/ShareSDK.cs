@@ -16,7 +16,6 @@ namespace cn.sharesdk.unity3d {
 	}
 
 	public enum ResponseState {
-		Begin = 0,
 		Success = 1,
 		Fail = 2,
 		Cancel = 3,
@@ -24,10 +23,6 @@ namespace cn.sharesdk.unity3d {
 
 	public enum MenuArrowDirection {
 		Up = 1,
-		Down = 2,
-		Left = 4,
-		Right = 8,
-		Any = 15,
 	}
 
 	public delegate void ShareResultEvent(ResponseState state, PlatformType type, Hashtable shareInfo, Hashtable error, bool end);
