@@ -108,8 +108,6 @@ namespace Example
 			if (sp != null) s += " sprite " + sp.spriteName + " colour " + sp.color + " fill " + sp.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
 			UIProgressBar bar = go.GetComponent<UIProgressBar>();
 			if (bar != null) s += " value " + bar.value.ToString("0.00", CultureInfo.InvariantCulture);
-			UIScrollBar sb = go.GetComponent<UIScrollBar>();
-			if (sb != null) s += " value " + sb.value.ToString("0.00", CultureInfo.InvariantCulture);
 			return s;
 		}
 	}

@@ -73,6 +73,7 @@ namespace Example
 			p.Child("Button_UseTitle").Add<BoxCollider>();
 			p.Child("Sprite_Lock"); p.Child("ButtonAL"); p.Child("ButtonAR");
 			p.Child("Button_GetReward").SetActive(false);
+			p.SetActive(false);
 			UI_ViewDur d = p.Child("Achieve_Progress").Add<UI_ViewDur>();
 			d.NWL = d.gameObject.Sprite("NWL").gameObject;
 			d.NWR = d.gameObject.Sprite("NWR").gameObject;
@@ -130,6 +131,8 @@ namespace Example
 			s.m_OnDragJTKFXY = (k.m_JTKFXYLabel = cafi.Label("Text_JTKFXY", "金头盔飞行员").gameObject).transform;
 			foreach (Transform t in new[] { s.m_OnDragZGKJ, s.m_OnDragJTK, s.m_OnDragJTKFXY }) t.localPosition = new Vector3(0, 30, 0);
 			k.m_JTKLabel.SetActive(false); k.m_JTKFXYLabel.SetActive(false);
+			s.m_CurProgress.value = 30 / 1000f;
+			s.m_CurProgress.onChange = s.OnChangeValue;
 			JTKScoreMgr j = helmet.Add<JTKScoreMgr>();
 			j.m_MaxShotDownCount = helmet.Label("Label_MaxShotDown");
 		}

@@ -76,6 +76,7 @@ namespace Example
 			bf.ExitPanel = main.Child("ExitPanel");
 			bf.btnYes = bf.ExitPanel.Child("Yes Button");
 			bf.btnNo = bf.ExitPanel.Child("No Button");
+			bf.ExitPanel.SetActive(false);
 			bf.btnStart = MenuButton(main, "SelectMode");
 			bf.btnShop = MenuButton(main, "Shop");
 			bf.btnTask = MenuButton(main, "Task");
@@ -159,11 +160,16 @@ namespace Example
 			um.m_MeiQian.transform.localPosition = new Vector3(4560, 0, 0);
 			um.btn_MeiQian = um.m_MeiQian.Child("Button_MeiQian");
 			Fill(um);
+			bf.btnSelectStart.Message(um.gameObject, "SelectBattleOnClick");
 
 			// first-run guide: masks stop hangar movement while pressed
 			NewBeeGuide guide = Fill(Obj("NewBeeGuide", uiRoot).Add<NewBeeGuide>());
 			guide.m_HandIcon = new[] { guide.gameObject.Sprite("Sprite_Hand").gameObject };
-			foreach (GameObject m in new[] { guide.m_Mask1, guide.m_Mask2, guide.m_Mask3 }) m.Add<MaskOnClick>();
+			foreach (GameObject m in new[] { guide.m_Mask1, guide.m_Mask2, guide.m_Mask3 }) {
+				m.Add<MaskOnClick>();
+				m.Message(m, "AnXia", UIButtonMessage.Trigger.OnPress);
+				m.Message(m, "TanQi", UIButtonMessage.Trigger.OnRelease);
+			}
 			vp.newbee2 = guide.m_Mask2;
 		}
 

@@ -44,6 +44,15 @@ namespace Example
 			return s;
 		}
 
+		/// <summary>A handler joined in the editor: GO sends FUNCTION to TARGET on TRIGGER (NGUI's UIButtonMessage).</summary>
+		public static void Message(this GameObject go, GameObject target, string function, UIButtonMessage.Trigger trigger = UIButtonMessage.Trigger.OnClick)
+		{
+			UIButtonMessage m = go.AddComponent<UIButtonMessage>();
+			m.target = target;
+			m.functionName = function;
+			m.trigger = trigger;
+		}
+
 		/// <summary>An inactive holder: prefabs placed under it never run themselves.</summary>
 		public static GameObject Holder(string name = "Prefabs") { return Obj(name, null, null, false); }
 

@@ -30,6 +30,22 @@ public class UIEventListener : MonoBehaviour {
 }
 
 /// <summary>
+/// Sends functionName to target, with its own object as the argument, on the trigger that the
+/// scene chose: OnClick, OnPress, or OnRelease (OnPress(false)).
+/// </summary>
+public class UIButtonMessage : MonoBehaviour {
+	public enum Trigger { OnClick, OnPress, OnRelease }
+
+	public GameObject target;
+	public string functionName;
+	public Trigger trigger = Trigger.OnClick;
+
+	void OnClick() { if (trigger == Trigger.OnClick) Send(); }
+	void OnPress(bool isPressed) { if (trigger == (isPressed ? Trigger.OnPress : Trigger.OnRelease)) Send(); }
+	void Send() { if (target != null && !string.IsNullOrEmpty(functionName)) target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver); }
+}
+
+/// <summary>
 /// Common part of labels and sprites.
 /// </summary>
 public class UIWidget : MonoBehaviour {
@@ -86,15 +102,32 @@ public class UIProgressBar : MonoBehaviour {
 	float mValue = 1f;
 
 	/// <summary>
+	/// Called when the value changes while the bar is active (NGUI keeps a list joined in the scene; here one).
+	/// </summary>
+	public System.Action onChange;
+
+	/// <summary>
 	/// 0 to 1.
 	/// </summary>
 	public float value {
 		get { return mValue; }
-		set { mValue = Mathf.Clamp01(value); }
+		set {
+			float v = Mathf.Clamp01(value);
+			if (v == mValue) return;
+			mValue = v;
+			if (onChange != null && gameObject.activeInHierarchy) onChange();
+		}
 	}
 }
 
+/// <summary>
+/// A vertical bar: a drag moves the value by the drag over the bar's height, downward raising it.
+/// </summary>
 public class UIScrollBar : UIProgressBar {
+	void OnDrag(Vector2 delta) {
+		UIWidget w = GetComponent<UIWidget>();
+		value -= delta.y / (w != null ? w.height : 100);
+	}
 }
 
 public class UIRoot : MonoBehaviour {

@@ -25,6 +25,8 @@ namespace Game.Tests
 			foreach (string p in parts) Assert.Contains(p, s);
 		}
 
+		static void DoubleTap() { Run("touch 640 360"); Run("up"); Run("touch 640 360"); Run("up"); Run("seconds 2"); }
+
 		static void Clicks(params string[] names) { foreach (string n in names) Assert.Equal("OnClick " + n, Run("click " + n)); }
 
 		[Fact]
@@ -51,7 +53,7 @@ namespace Game.Tests
 			Run("touch 640 360"); Run("move 740 360"); Run("up");
 			Assert.Equal(330, GameObject.Find("VisitPlane/Plane").transform.localEulerAngles.y, 1);
 			Assert.Equal(5, GameObject.Find("View_Ctrl/view_obj").transform.localEulerAngles.y, 1);
-			Run("touch 640 360"); Run("up"); Run("touch 640 360"); Run("up"); Run("seconds 2");
+			DoubleTap();
 			Shows("Main Camera", "-11.0)");
 
 			Host.SetPlatform(RuntimePlatform.WindowsPlayer);
@@ -140,10 +142,6 @@ namespace Game.Tests
 			Shows("Panel_GoldenHelmet", "(3330.0, 0.0, 0.0)");
 			Shows("Panel_SelectMode", "(0.0, 0.0, 0.0)");
 
-			Clicks("Yes Button");
-			Assert.True(Host.QuitRequested);
-			Host.QuitRequested = false;
-			Clicks("No Button");
 			Shows("ExitPanel", "inactive");
 			Clicks("Button_Exit");
 			Assert.True(Host.QuitRequested);
@@ -167,11 +165,15 @@ namespace Game.Tests
 			Shows("Level1/Tex_Sprite2", "LabelStarLight");
 			Shows("Level1/Tex_Sprite3", "LabelDark");
 			Shows("Progress", "value 0.09");
-			Run("send UnLockMgr SelectBattleOnClick");
 			Run("seconds 2");
 			Assert.Equal(",1,2", PlayerPrefs.GetString("IsUseUnLockFX"));
 			Assert.False(GameObject.Find("NO_Panel_SeceltBattle").transform.FindChild("Level2/Lock").gameObject.activeSelf);
 			Shows("Level3/Lock", " active");
+			Host.LoadScene("VisitPlane");
+			Run("frames 2");
+			Clicks("Button_SelectMode", "ButtonB");
+			Run("seconds 2");
+			Assert.False(GameObject.Find("NO_Panel_SeceltBattle").transform.FindChild("Level2/Lock").gameObject.activeSelf);
 
 			Clicks("Panel_SelectBattle/Button_King");
 			Shows("Panel_YouKing", "(0.0, 0.0, 0.0)");
@@ -224,6 +226,14 @@ namespace Game.Tests
 		public void ButtonsSoundChangeSpritesAndSlide()
 		{
 			Hangar();
+			Run("press NewBeeGuide/m_Mask1");
+			Assert.False(BaseState.canMoveC);
+			DoubleTap();
+			Shows("Main Camera", "-16.3)");
+			Run("release NewBeeGuide/m_Mask1");
+			DoubleTap();
+			Shows("Main Camera", "-11.0)");
+
 			Clicks("Button_Shop");
 			Assert.True(GameObject.FindWithTag("audio").GetComponent<AudioBase>().AMBtn.isPlaying);
 			Run("press Button_Shop");
@@ -238,10 +248,6 @@ namespace Game.Tests
 			Clicks("Btn_Open");
 			Run("seconds 2");
 			Shows("Goods", "(0.0, 240.0, 0.0)");
-			Run("send m_Mask1 AnXia");
-			Assert.False(BaseState.canMoveC);
-			Run("send m_Mask1 TanQi");
-			Assert.True(BaseState.canMoveC);
 			Assert.Equal(0, Host.Errors);
 		}
 	}

@@ -42,6 +42,9 @@ namespace Game.Tests
 			Reload();
 			Assert.True(On("AchieMgr/RedPoint"));
 			Run("click Button_Achieve");
+			Run("click Button_GetReward");
+			Assert.Equal(200, Pref("Gold"));
+			Assert.False(On("Button_GetReward"));
 			Run("click Button_UseTitle");
 			Assert.Equal(",1", PlayerPrefs.GetString("CurUseTitleID"));
 			Assert.Equal("三级飞行员", Text("Label_Title"));
@@ -51,7 +54,7 @@ namespace Game.Tests
 			Assert.Equal("总击落数达到100       ", Text("Label_ConditionsName"));
 			Assert.Equal("(100/100)", Text("Label_Progress"));
 			Run("click Button_GetReward");
-			Assert.Equal(500, Pref("Gold"));
+			Assert.Equal(700, Pref("Gold"));
 			Assert.False(On("Button_GetReward"));
 			Run("click ButtonAL");
 			Run("click ButtonAR");
@@ -61,7 +64,7 @@ namespace Game.Tests
 			for (int i = 0; i < 4; i++) Run("click ButtonAR");
 			Assert.Equal("5", Text("Panel_Achieve/Label_CurID"));
 			Assert.False(On("Button_GetReward"));
-			Assert.Equal(500, Pref("Gold"));
+			Assert.Equal(700, Pref("Gold"));
 			Assert.Equal(0, Host.Errors);
 		}
 
@@ -239,6 +242,7 @@ namespace Game.Tests
 			Reload();
 			Assert.Equal("击落25架敌机", Text("Label_MaxShotDown"));
 			Run("click Button_CAFI");
+			Assert.Equal(0.03f, Go("ScrollBar").GetComponent<UIScrollBar>().value);
 			Assert.Equal("Btn_CAF_D", Sprite("Panel_CAFI/Button_CAF/Label").spriteName);
 			Run("click Panel_CAFI/Button_King");
 			Assert.True(On("Text_JTK"));
@@ -247,7 +251,13 @@ namespace Game.Tests
 			float y = Go("Text_JTK").transform.localPosition.y;
 			Run("drag Label_Scroll 0 5");
 			Assert.Equal(y + 3, Go("Text_JTK").transform.localPosition.y);
-			Assert.Equal((y + 3) / 1280, Go("ScrollBar").GetComponent<UIScrollBar>().value, 4);
+			UIScrollBar bar = Go("ScrollBar").GetComponent<UIScrollBar>();
+			Assert.Equal((y + 3) / 1280, bar.value, 4);
+			Run("drag Panel_CAFI/ScrollBar 0 -50");
+			Assert.True(bar.value > 0.5f);
+			Assert.Equal(bar.value * 1280, Go("Text_JTK").transform.localPosition.y, 3);
+			Run("click Panel_CAFI/Button_CAF");
+			Assert.Equal((0f, 0f), (bar.value, Go("Text_ZGKJ").transform.localPosition.y));
 			Assert.Equal(0, Host.Errors);
 		}
 	}
