@@ -149,8 +149,8 @@ public class BaseState : MonoBehaviour
 
 	public static int BombName=0; //当前选中的是哪一个炸弹
 	public static void initGameOver(){
-		// Read as an int with a default of 200, unlike init, which reads a float with no default.
-		playerBlood = PlayerPrefs.GetInt("playerBlood",200);
+		// Read as the float that selectBattle stores, with a default of 200.
+		playerBlood = PlayerPrefs.GetFloat("playerBlood",200);
 		HighScore = PlayerPrefs.GetInt("playerHighScore", 0);
 		curScore = 0;
 		enemyScore = 0;

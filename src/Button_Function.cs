@@ -699,9 +699,9 @@ public class Button_Function : MonoBehaviour
             PlayerPrefs.SetInt("timeLeft", num1);
             BaseState.timeLeft = (float)num1;
         }
-        // Example: BaseDurable 100, GrowingDurable 20 and CurLevel 3 give 160. This uses the level
-        // stored in dicPlanes, not the locally saved stats.
-        BaseState.playerBlood = BaseState.dicPlanes[Planes[curXB].name].BaseDurable + BaseState.dicPlanes[Planes[curXB].name].GrowingDurable * BaseState.dicPlanes[Planes[curXB].name].CurLevel;
+        // Example: BaseDurable 100, GrowingDurable 20 and CurLevel 3 give 160. The level is the
+        // saved one that UpgradeOnClick raises.
+        BaseState.playerBlood = BaseState.dicPlanes[Planes[curXB].name].BaseDurable + BaseState.dicPlanes[Planes[curXB].name].GrowingDurable * m_DicLocalAircrafts[Planes[curXB].name].CurLevel;
         PlayerPrefs.SetFloat("playerBlood", BaseState.playerBlood);
         Global.s_Instance.CurLoadSceneName = "moou";
         Application.LoadLevel("Loading");

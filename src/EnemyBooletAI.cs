@@ -33,7 +33,7 @@ public class EnemyBooletAI : MonoBehaviour
     }
     void OnTriggerEnter(Collider col)
     {
-        if (col.tag.Equals("PlaneBody"))
+        if (col.tag.Equals("PlaneBody") && !BaseState.isGameOver)
         {
             
             AB.PlaysSound_AGB();

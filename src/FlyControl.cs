@@ -212,7 +212,7 @@ public class FlyControl : MonoBehaviour
             BuQiTimeZong = BaseState.dicPlanes["" + BaseState.curPlane].UpBombTime;
             // Cannon ammo is base plus growth times level, with both parts cast to int first. For
             // example a base of 5, growth of 2 and level 3 give 5 + 2*3 = 11 shells.
-            DDNumZong = (int)BaseState.dicPlanes["" + BaseState.curPlane].DDBaseDamage + (int)BaseState.dicPlanes["" + BaseState.curPlane].DDGrowingDamage * BaseState.dicPlanes["" + BaseState.curPlane].CurLevel;
+            DDNumZong = (int)BaseState.dicPlanes["" + BaseState.curPlane].DDBaseDamage + (int)BaseState.dicPlanes["" + BaseState.curPlane].DDGrowingDamage * PlayerPrefs.GetInt("Plane_" + BaseState.curPlane + "_CurLevel");
             DDNum = DDNumZong;
            
             // This reciprocal turns the remaining reload time into a 0..1 fill amount each frame.

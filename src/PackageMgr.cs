@@ -118,16 +118,16 @@ public class PackageMgr : MonoBehaviour {
         if (PlayerPrefs.GetInt("YiGouLBSZ") == 1)
         {
             m_YiGouBuyBtn.SetActive(true);
-            m_ShouZhanPanle.SetActive(false);
+            m_ShouZhanBuyBtn.SetActive(false);
         }
         else
         {
             //购买界面按钮--已购买状态flag=0
             m_YiGouBuyBtn.SetActive(false);
-            m_ShouZhanPanle.SetActive(true);
+            m_ShouZhanBuyBtn.SetActive(true);
         }
         
-        m_ShouZhanBuyBtn.SetActive(true);
+        m_ShouZhanPanle.SetActive(true);
         m_SZFX.SetActive(true);
         Debug.Log("首战礼包...");
         m_TeHuiBuyBtn.SetActive(false);

@@ -78,6 +78,7 @@ public class UI_ViewPause : MonoBehaviour {
 			Global.s_Instance.m_CurZYScoreCount = 0;
 			Global.s_Instance.CurBattleStarRating = 0;
 		}catch(System.Exception){}
+		BaseState.initGameOver();
 		Application.LoadLevel("Loading");
 		// Time must be restored, otherwise the next scene would start with timeScale 0.
 		Time.timeScale = 1;

@@ -175,7 +175,11 @@ namespace Game.Tests
 				Run("click btn_MeiQian");
 			}
 			Assert.Equal(1, Time.timeScale);
-			Run("seconds 2.1");
+			Object.Instantiate(Program.Find("EnemyBooletAI"), GameObject.FindWithTag("PlaneBody").transform.position, Quaternion.identity);
+			for (int i = 0; i < 63; i++) {
+				Run("frames 1");
+				Assert.Null(GameObject.Find("YesGame"));
+			}
 			Assert.Equal("scene GameOver", Run("scene"));
 			Assert.False(Global.IsWin);
 		}
@@ -195,8 +199,10 @@ namespace Game.Tests
 			Assert.Equal(music == 1 ? "Close" : "Open", Program.Find("musicBtn").GetComponent<UISprite>().spriteName);
 			Run("click soundBtn");
 			Assert.Equal(1 - music, PlayerPrefs.GetInt("isSound"));
+			BaseState.enemyKONum = 2; BaseState.enemyScore = 420; BaseState.Batter = 2;
 			Run("click btnPause");
 			Run("click backMain");
+			Assert.Equal((0, 0, 1), (BaseState.enemyKONum, BaseState.enemyScore, BaseState.Batter));
 			Assert.Equal(1, Time.timeScale);
 			Assert.Equal("VisitPlane", Global.s_Instance.CurLoadSceneName);
 			Assert.Equal(string.Empty, Global.s_Instance.m_CurCheckpointId);

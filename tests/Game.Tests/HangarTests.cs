@@ -198,8 +198,8 @@ namespace Game.Tests
 		[Fact]
 		public void ALevelButtonStartsTheBattleAndTheGoldenHelmetNeedsALaterPlane()
 		{
-			Hangar();
-			Clicks("Button_SelectMode", "ButtonK", "99");
+			Hangar("Gold", 300);
+			Clicks("Button_Up", "Button_SelectMode", "ButtonK", "99");
 			Shows("Panel_King_Tishi", "(-258.0, 0.0, 0.0)");
 			Assert.Equal("scene VisitPlane", Run("scene"));
 			Clicks("Button_HuiQu");
@@ -212,7 +212,9 @@ namespace Game.Tests
 			Assert.Equal(2, BaseState.MatNum);
 			Assert.Equal(1001, BaseState.curScence);
 			Assert.Equal(60, PlayerPrefs.GetInt("timeLeft"));
-			Assert.Equal(220, PlayerPrefs.GetFloat("playerBlood"));
+			Assert.Equal(240, PlayerPrefs.GetFloat("playerBlood"));
+			Run("frames 10");
+			Assert.Equal("X 7", Program.Find("ZD_zi").GetComponent<UILabel>().text);
 
 			Hangar("UnLockPlane", ",10002,10003", "BuyOKPlane", ",10002,10003");
 			Clicks("Button_R", "Button_R", "Button_SelectMode", "ButtonK", "99");

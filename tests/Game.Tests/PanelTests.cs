@@ -202,6 +202,9 @@ namespace Game.Tests
 			Run("click Button_ShouZhanBuy");
 			Assert.Equal(1, Pref("YiGouLBSZ"));
 			Assert.EndsWith(",10011", PlayerPrefs.GetString("BuyOKPlane"));
+			Run("click Button_ShouZhan");
+			Assert.True(On("ShouZhan") && On("Button_YiGou"));
+			Assert.False(On("Button_ShouZhanBuy"));
 
 			Run("click Button_HuangJin");
 			CmBillingAndroid.NextPaid = true;

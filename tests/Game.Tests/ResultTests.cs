@@ -75,10 +75,14 @@ namespace Game.Tests
 			Run("frames 5");
 			Assert.Equal("scene VisitPlane", Run("scene"));
 			Assert.Equal(Vector3.zero, GameObject.Find("Panel_SelectBattle").transform.localPosition);
+			PlayerPrefs.SetFloat("playerBlood", 220);
 			EndBattle("0", false, 0, again: true);
 			Run("click btnRe");
 			Assert.Equal("scene Loading", Run("scene"));
 			Assert.Equal("moou", Global.s_Instance.CurLoadSceneName);
+			Run("frames 5");
+			Assert.Equal("scene moou", Run("scene"));
+			Assert.Equal(220, BaseState.playerBlood);
 			Assert.Equal(0, Host.Errors);
 		}
 
