@@ -42,7 +42,7 @@ public class UIButtonMessage : MonoBehaviour {
 
 	void OnClick() { if (trigger == Trigger.OnClick) Send(); }
 	void OnPress(bool isPressed) { if (trigger == (isPressed ? Trigger.OnPress : Trigger.OnRelease)) Send(); }
-	void Send() { if (target != null && !string.IsNullOrEmpty(functionName)) target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver); }
+	void Send() { target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver); }
 }
 
 /// <summary>
@@ -102,7 +102,7 @@ public class UIProgressBar : MonoBehaviour {
 	float mValue = 1f;
 
 	/// <summary>
-	/// Called when the value changes while the bar is active (NGUI keeps a list joined in the scene; here one).
+	/// Called when the value changes (NGUI keeps a list joined in the scene; here one).
 	/// </summary>
 	public System.Action onChange;
 
@@ -115,19 +115,16 @@ public class UIProgressBar : MonoBehaviour {
 			float v = Mathf.Clamp01(value);
 			if (v == mValue) return;
 			mValue = v;
-			if (onChange != null && gameObject.activeInHierarchy) onChange();
+			if (onChange != null) onChange();
 		}
 	}
 }
 
 /// <summary>
-/// A vertical bar: a drag moves the value by the drag over the bar's height, downward raising it.
+/// A vertical bar 100 pixels long: a drag moves the value by its share of that, downward raising it.
 /// </summary>
 public class UIScrollBar : UIProgressBar {
-	void OnDrag(Vector2 delta) {
-		UIWidget w = GetComponent<UIWidget>();
-		value -= delta.y / (w != null ? w.height : 100);
-	}
+	void OnDrag(Vector2 delta) { value -= delta.y / 100f; }
 }
 
 public class UIRoot : MonoBehaviour {

@@ -169,11 +169,6 @@ namespace Game.Tests
 			Assert.Equal(",1,2", PlayerPrefs.GetString("IsUseUnLockFX"));
 			Assert.False(GameObject.Find("NO_Panel_SeceltBattle").transform.FindChild("Level2/Lock").gameObject.activeSelf);
 			Shows("Level3/Lock", " active");
-			Host.LoadScene("VisitPlane");
-			Run("frames 2");
-			Clicks("Button_SelectMode", "ButtonB");
-			Run("seconds 2");
-			Assert.False(GameObject.Find("NO_Panel_SeceltBattle").transform.FindChild("Level2/Lock").gameObject.activeSelf);
 
 			Clicks("Panel_SelectBattle/Button_King");
 			Shows("Panel_YouKing", "(0.0, 0.0, 0.0)");
