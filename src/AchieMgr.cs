@@ -316,6 +316,7 @@ public class AchieMgr : MonoBehaviour {
                         }
                     }
                 }
+                if (m_AchieTransform.FindChild("Label_CurID").GetComponent<UILabel>().text != m_AchieList[i].ID) continue;//只显示当前成就的进度
                 if (m_AchieTransform.FindChild("Achieve_Progress"))
                 {
                     m_AchieTransform.FindChild("Achieve_Progress").GetComponent<UI_ViewDur>().ViewBlood(viewProgress);
@@ -455,8 +456,8 @@ public class AchieMgr : MonoBehaviour {
         {
             achie.Progress = achie.TargetCount;
             _usedBtn.SetActive(true);
-            // CurUseTitleID holds every title ID used so far, comma-joined. A title counts as in
-            // use when that string contains this ID.
+            // CurUseTitleID holds the title ID in use, after a comma. A title counts as in use
+            // when that string contains this ID.
             if (PlayerPrefs.GetString("CurUseTitleID") != string.Empty)
             {
                 string _useTitleId = PlayerPrefs.GetString("CurUseTitleID");
@@ -578,7 +579,7 @@ public class AchieMgr : MonoBehaviour {
         ListenerAchieProgress();
         string _name= go.transform.parent.FindChild("Label_AchieveName").GetComponent<UILabel>().text;
         string _achieveID = go.transform.parent.FindChild("Label_CurID").GetComponent<UILabel>().text;
-        _achieveID = PlayerPrefs.GetString("CurUseTitleID") + "," + _achieveID;
+        _achieveID = "," + _achieveID;
         Debug.Log("achieveID:" + _achieveID);
         PlayerPrefs.SetString("CurUseTitleID", _achieveID);
         m_TitleName.text = _name;
@@ -683,12 +684,13 @@ public class AchieMgr : MonoBehaviour {
         ListenerAchieProgress();
 	}
     /// <summary>
-    /// A claimed entry never shows the claim button. Otherwise the button shows only when the
-    /// in-memory progress has reached the target. An ID not in m_DicAchie throws.
+    /// Only the displayed entry sets the claim button. A claimed entry never shows it. Otherwise
+    /// the button shows only when the in-memory progress has reached the target.
     /// </summary>
     void HideGetRewardBtnByID(string id)
     {
         string _currAchieID = m_AchieTransform.FindChild("Label_CurID").GetComponent<UILabel>().text;
+        if (id != _currAchieID) return;
         if (m_HaveReceivedIDList.Contains(id))
         {
             m_AchieTransform.FindChild("Button_GetReward").gameObject.SetActive(false);

@@ -90,31 +90,31 @@ public class AudioBase : MonoBehaviour
     public void setVolumeM()
     {
         int i_Music = PlayerPrefs.GetInt("isMusic");
-        if (AMBtn)
-            AMBtn.volume = i_Music;
-        if (ADH)
-            ADH.volume = i_Music;
-        if (ADS)
-            ADS.volume = i_Music;
-        if (AGB)
-            AGB.volume = i_Music;
-        if (AGS)
-            AGS.volume = i_Music;
-        if (APE)
-            APE.volume = i_Music;
-        if (APM)
-            APM.volume = i_Music;
+        if (ABG)
+            ABG.volume = i_Music;
+        if (AMBG)
+            AMBG.volume = i_Music;
+        if (ABG2)
+            ABG2.volume = i_Music;
     }
     //获取音效音量
     public void setVolumeS()
     {
         int i_sound = PlayerPrefs.GetInt("isSound");
-        if (ABG)
-            ABG.volume = i_sound;
-        if (AMBG)
-            AMBG.volume = i_sound;
-        if (ABG2)
-            ABG2.volume = i_sound;
+        if (AMBtn)
+            AMBtn.volume = i_sound;
+        if (ADH)
+            ADH.volume = i_sound;
+        if (ADS)
+            ADS.volume = i_sound;
+        if (AGB)
+            AGB.volume = i_sound;
+        if (AGS)
+            AGS.volume = i_sound;
+        if (APE)
+            APE.volume = i_sound;
+        if (APM)
+            APM.volume = i_sound;
     }
     /////////////////////////////////////////////
     public void PlaysSound_AMB()
@@ -165,7 +165,7 @@ public class AudioBase : MonoBehaviour
     {
         if (ABMiao)
         {
-            ABMiao.volume = 2;
+            ABMiao.volume = 2 * PlayerPrefs.GetInt("isSound");
             ABMiao.Play();
         }
     }
@@ -173,7 +173,7 @@ public class AudioBase : MonoBehaviour
     {
         if (ABTime)
         {
-            ABTime.volume = 2;
+            ABTime.volume = 2 * PlayerPrefs.GetInt("isSound");
             ABTime.Play();
         }
     }

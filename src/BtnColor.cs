@@ -53,6 +53,7 @@ public class BtnColor : MonoBehaviour {
             
             string[] s3Array = name3.Split('_');
             name3 = "Label_" + s3Array[1] + "_Down";
+            S3.spriteName = name3;
         }
         if (num)
         {
@@ -84,6 +85,7 @@ public class BtnColor : MonoBehaviour {
            
             string[] s3Array = name3.Split('_');
             name3 = "Label_" + s3Array[1] + "_Normal";
+            S3.spriteName = name3;
         }
         if (num)
         {

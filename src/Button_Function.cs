@@ -682,9 +682,8 @@ public class Button_Function : MonoBehaviour
             // floor of 50.
             BaseState.bulletBombMZ = BaseState.bulletBombMZChu - 8 * (num1 % 3);
             if (BaseState.bulletBombMZ < 50) BaseState.bulletBombMZ = 50;
-            // This subtracts from the current value, not from an initial one, so it compounds over
-            // repeated stage picks until it reaches the 0.3 floor.
-            BaseState.bulletBombQX -= 0.4f * (num1 % 5);
+            // Derived from the initial value 1 on every stage pick, with a floor of 0.3.
+            BaseState.bulletBombQX = 1 - 0.4f * (num1 % 5);
             if (BaseState.bulletBombQX < 0.3f) BaseState.bulletBombQX = 0.3f;
             // The stage number is shifted into the key range of dicInstance. Example: stage 2
             // gives key "1004", or "3004" when CurrentStateBattle is set.
@@ -782,9 +781,9 @@ public class Button_Function : MonoBehaviour
             go.transform.parent.localPosition = vecOfpanel;
             offright.localPosition = vecOfpanel;
             //处理翻页中间面板
-            if (go.transform.parent.Equals("NO_Panel_Achieve"))
+            if (go.transform.parent.gameObject == Panel_Achieve)
             {
-                m_dictionary[nameOfPanel].SetActive(false);
+                Panel_Achieve.SetActive(false);
             }
 
             this.transform.localPosition = new Vector3(0, 0, 0);

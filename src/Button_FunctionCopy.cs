@@ -256,8 +256,8 @@ public class Button_FunctionCopy : MonoBehaviour {
 			// to the origin.
 			Vector3 vector=new Vector3(-3000f, 0f, 0f);
 			Null_Back.transform.localPosition =go.transform.parent.localPosition=vector;
-			if(go.transform.parent.Equals("NO_Panel_Achieve")){
-				m_dictionary[nameOfPanel].SetActive(false);
+			if(go.transform.parent.gameObject == Panel_Achieve){
+				Panel_Achieve.SetActive(false);
 			}
 			
 			this.transform.localPosition =new Vector3(0f, 0f, 0f);

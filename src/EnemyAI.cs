@@ -162,9 +162,8 @@ public class EnemyAI : MonoBehaviour
     }
     void Update()
     {
-        // This only returns when canZhunXing is already true; nothing shown sets it, so pausing
-        // does not stop enemies here.
-        if (BaseState.isPause && canZhunXing)
+        // A pause stops enemies here.
+        if (BaseState.isPause)
         {
             canZhunXing = true;
             return;
@@ -237,7 +236,7 @@ public class EnemyAI : MonoBehaviour
                 indexMiao = 1;
             }
         }
-        else if (XiangDuiJuLi > 1200 && XiangDuiJuLi < 100)
+        else if (XiangDuiJuLi > 1200 || XiangDuiJuLi < 100)
         {
 
             CanDrawFS = false;

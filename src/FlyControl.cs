@@ -103,7 +103,7 @@ public class FlyControl : MonoBehaviour
                 RenderSettings.skybox = MateSunny1;
                 // For this level the island is placed relative to the player, 4000 units ahead.
                 // The other levels instead push it 5000 units further from wherever it already
-                // stands.
+                // stands, once, on the loop's first pass.
                 Island.transform.position = new Vector3(Island.transform.position.x, Island.transform.position.y, this.transform.position.z + 4000);
             }
             else if (BaseState.curScence == 1001)
@@ -114,7 +114,7 @@ public class FlyControl : MonoBehaviour
                 RenderSettings.fog = true;
                 RenderSettings.skybox = MateSunny1;               
                 Scences[0].SetActive(true);
-                Island.transform.position = new Vector3(Island.transform.position.x, Island.transform.position.y, Island.transform.position.z + 5000);
+                if (i == 0) Island.transform.position = new Vector3(Island.transform.position.x, Island.transform.position.y, Island.transform.position.z + 5000);
             }
             else if (BaseState.curScence == 1004)
             {
@@ -126,7 +126,7 @@ public class FlyControl : MonoBehaviour
                 RenderSettings.fog = true;
                 RenderSettings.skybox = MateHH;
                 Scences[0].SetActive(true);
-                Island.transform.position = new Vector3(Island.transform.position.x, Island.transform.position.y, Island.transform.position.z + 5000);
+                if (i == 0) Island.transform.position = new Vector3(Island.transform.position.x, Island.transform.position.y, Island.transform.position.z + 5000);
             }
         }
             // Everything below runs once per level start, after the scenery has been picked.
@@ -500,10 +500,9 @@ public class FlyControl : MonoBehaviour
                       }
 	      
           }
-          // Either axis reading exactly 0 counts as released, so this full reset also runs when
-          // the stick sits exactly on one axis. It runs after the branches above and overrides
-          // what they set this frame.
-          if (joyPositionX == 0 || joyPositionY == 0)
+          // Both axes reading exactly 0 count as released. The reset runs after the branches
+          // above.
+          if (joyPositionX == 0 && joyPositionY == 0)
               {
 
                   targetStar_Y = 0;
@@ -797,10 +796,10 @@ public class FlyControl : MonoBehaviour
                    //***************射速处理
                    fireGunInterval += Time.deltaTime;
                    // The machine gun fires every 0.1 s while held, alternating muzzles. A pause
-                   // with isPauseInGame false returns here and ends Update for the frame.
+                   // returns here and ends Update for the frame.
                    if (isFireGun && fireGunInterval > 0.1)
                    {
-                       if (BaseState.isPause && !BaseState.isPauseInGame)
+                       if (BaseState.isPause)
                        {
                            return;
                        }
@@ -1012,13 +1011,17 @@ public class FlyControl : MonoBehaviour
     #endregion
 
     /// <summary>
-    /// The joystick handlers are added here but never removed in the code shown, so each enable
-    /// adds another subscription.
+    /// The joystick handlers are added here and removed in OnDisable.
     /// </summary>
     private void OnEnable()
     {
         EasyJoystick.On_JoystickMove += OnJoystickMove;
         EasyJoystick.On_JoystickMoveEnd += OnJoystickMoveEnd;
+    }
+    private void OnDisable()
+    {
+        EasyJoystick.On_JoystickMove -= OnJoystickMove;
+        EasyJoystick.On_JoystickMoveEnd -= OnJoystickMoveEnd;
     }
     /// <summary>
     /// The end-of-move axes are copied even while paused. The release reset in Update relies on

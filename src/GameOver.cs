@@ -454,12 +454,12 @@ public class GameOver : MonoBehaviour
         Debug.Log("哈哈");
         try {
             // The screenshot must be written before the menu opens, because content["image"]
-            // points at the same file. If capture fails, the menu still opens with whatever file
-            // is already at that path.
+            // points at the same file. If capture fails, the menu does not open.
             CaptureCamera(new Camera[] { m_Camera }, new Rect(0, 0, Screen.width, Screen.height));
         }
         catch (System.Exception exec) {
             Debug.Log("哈哈exc　：　" + exec);
+            return;
         }
         Debug.Log("…… 分享 分享");
         try {
@@ -527,8 +527,8 @@ public class GameOver : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns the texture even after an exception (null if it failed before creation). btnShare
-    /// ignores the return value.
+    /// Returns the texture; a failure is logged and thrown on to btnShare. btnShare ignores the
+    /// return value.
     /// </summary>
     private Texture2D CaptureCamera(Camera[] camera, Rect rect)
     {
@@ -571,6 +571,7 @@ public class GameOver : MonoBehaviour
         }
         catch (System.Exception exec) {
             Debug.Log("哈哈JIETUexc　：　" + exec);
+            throw;
         }
         Debug.Log(string.Format("截屏了一张照片: {0}", filename));
         return screenShot;

@@ -311,7 +311,7 @@ public class Global : MonoBehaviour {
 					
 				case TaskType.Three:
 					if(m_CurComboRank > ProgressTask){
-						PlayerPrefs.SetInt(progressKeyCache+"TaskProgress",ProgressTask+m_CurComboRank);
+						PlayerPrefs.SetInt(progressKeyCache+"TaskProgress",m_CurComboRank);
 					}
 					break;
 					

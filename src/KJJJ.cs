@@ -60,7 +60,7 @@ public class KJJJ : MonoBehaviour {
 			spriteKF.spriteName="Btn_King_D";
 		}
 		// Called after m_CurDragObj is set, so the drag handler sees the new index; the delta is
-		// zero.
+		// zero, so nothing scrolls before the bar goes back to the top.
 		LS.OnDragEvent(null,new Vector2(0,0));
 		
 	}

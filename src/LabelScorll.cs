@@ -76,7 +76,7 @@ public class LabelScorll : MonoBehaviour {
 		}
 		
 		
-			if(delta.y <= 0)
+			if(delta.y < 0)
 			{
 				// The limit is checked before stepping, so y can pass it by up to m_Speed: 30
 				// becomes 27.
@@ -88,7 +88,7 @@ public class LabelScorll : MonoBehaviour {
 					
 					Debug.Log("进度1："+m_CurProgress.value);
 				}
-			}else{
+			}else if(delta.y > 0){
 					if(m_TempTran.localPosition.y <= m_MaxY)
 				{
 					

@@ -11,6 +11,11 @@ public class MoveController : MonoBehaviour
 		EasyJoystick.On_JoystickMove += OnJoystickMove;
 		EasyJoystick.On_JoystickMoveEnd += OnJoystickMoveEnd;
     }
+	void OnDisable()
+	{
+		EasyJoystick.On_JoystickMove -= OnJoystickMove;
+		EasyJoystick.On_JoystickMoveEnd -= OnJoystickMoveEnd;
+	}
     //移动操作摇杆动作处理事件处理
 	private void OnJoystickMoveEnd(MovingJoystick move)
 	{

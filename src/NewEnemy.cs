@@ -133,9 +133,10 @@ public class NewEnemy : MonoBehaviour
 						getEndPos (enemyGuiZeBo [BoShu, 1], enemyGuiZeBo [BoShu, 2], enemyGuiZeBo [BoShu, 3]);
 					
 						// Wraps the pool search start so it keeps moving through the pool between
-						// spawns.
-						jCount=jCount%14;
-						for (; jCount<15; jCount++) {
+						// spawns; the search goes once round the whole pool.
+						jCount=jCount%enemyPlane.Length;
+						planeSelf = null;
+						for (int n=0; n<enemyPlane.Length; n++, jCount=(jCount+1)%enemyPlane.Length) {
 							disN = Vector3.Distance (playerV, enemyPlane [jCount].transform.position);
 							// A plane counts as free when it is parked (x over 9000) or more than
 							// 9000 units from the player.
@@ -144,10 +145,9 @@ public class NewEnemy : MonoBehaviour
 								break;
 							}
 						}
-						// planeSelf keeps its last value, so this only stops the wave before any
-						// plane was ever picked.
+						// No free plane: the rest of this wave is not flown.
 						if (planeSelf==null) {
-							return;
+							break;
 						}
 
 						planeSelf.transform.localPosition = vStart + player.position;
@@ -201,7 +201,8 @@ public class NewEnemy : MonoBehaviour
 
 				}
 			}
-		} catch (System.Exception) {
+		} catch (System.Exception e) {
+			Debug.LogError (e);
 		}
 	}
 

@@ -23,18 +23,17 @@ public class RadarPoint : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Acts only on every fourth call; the first call for a name only creates its dot, parked
-	/// off-screen.
+	/// Acts only on every fourth frame, for every name; the first call for a name only creates its
+	/// dot, parked off-screen.
 	/// </summary>
 	public void makePoint (string goName, Vector3 vec)
 	{
 		if (BaseState.isPause) {
 			return;
 		}
-		FourToOne++;
+		FourToOne = Time.frameCount % 4;
 		try {
-			if (FourToOne == 4) {
-				FourToOne = 0;
+			if (FourToOne == 0) {
 				if (m_dictionary != null && m_dictionary.ContainsKey (goName)) {
 					someRP = m_dictionary [goName].transform;
 					// Objects beyond 2000 on x are hidden by moving the dot off the radar.

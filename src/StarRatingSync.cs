@@ -61,6 +61,7 @@ public class StarRatingSync : MonoBehaviour {
 
 						string[] strID = str.Split(new char[]{','},System.StringSplitOptions.RemoveEmptyEntries);
 
+						YorN = false;
 						for (int k = 0; k < strID.Length; k++) {
 
 							string k_ID = strID[k].Split(new char[]{'_'})[0];

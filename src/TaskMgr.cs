@@ -279,7 +279,7 @@ public class TaskMgr : MonoBehaviour
             string inTasks = PlayerPrefs.GetString(InTaskIds);
             // InTaskIds is stored as a list of IDs, each followed by a comma, such as "3,7,12,".
             // New IDs are appended in that same form.
-            if (!inTasks.Contains(tasks[i].TaskID))
+            if (!("," + inTasks).Contains("," + tasks[i].TaskID + ","))
             {
                 index++;
                 string info = inTasks + tasks[i].TaskID + ",";
@@ -445,6 +445,7 @@ public class TaskMgr : MonoBehaviour
     private void GetCompleteTaskIds()
     {
         string comlteTaskIds = PlayerPrefs.GetString(CompleteTaskIds);//已完成的任务的取得
+        m_CompleteTaskIds.Clear();
         if (!string.IsNullOrEmpty(comlteTaskIds))
         {
             string[] completeTaskIdList = comlteTaskIds.Split(new char[] { ','}, StringSplitOptions.RemoveEmptyEntries);
@@ -529,7 +530,7 @@ public class TaskMgr : MonoBehaviour
             if (taskId == curTaskId)
             {
                 //移除该正在进行中的任务
-                string info = inTaskIDs.Replace(taskId + ",", string.Empty);
+                string info = ("," + inTaskIDs).Replace("," + taskId + ",", ",").Substring(1);
                 Debug.Log("前：" + inTaskIDs + "后存储的数据:" + info);
                 PlayerPrefs.SetString(InTaskIds, info);
                 PlayerPrefs.SetString(m_ModelName + "TaskID", string.Empty);
@@ -734,7 +735,7 @@ public class TaskMgr : MonoBehaviour
         Debug.Log("已完成并领取过奖励的任务：" + tasks);
 
         tasks = PlayerPrefs.GetString(InTaskIds);
-        string info = tasks.Replace(taskId + ",", string.Empty);
+        string info = ("," + tasks).Replace("," + taskId + ",", ",").Substring(1);
         PlayerPrefs.SetString(InTaskIds, info);
         Debug.Log("前：" + tasks + "清楚进行中的任务后存储的数据:" + info);
 		// The check runs after this task is removed, so zero means the board is now empty.
@@ -765,7 +766,7 @@ public class TaskMgr : MonoBehaviour
         }
 
         string tasks = PlayerPrefs.GetString(InTaskIds);
-        string info = tasks.Replace(m_DicCurTaskInstace[root].TaskID + ",", string.Empty);
+        string info = ("," + tasks).Replace("," + m_DicCurTaskInstace[root].TaskID + ",", ",").Substring(1);
         PlayerPrefs.SetString(InTaskIds, info);
         Debug.Log("前：" + tasks + "后存储的数据:" + info);
 
@@ -785,6 +786,7 @@ public class TaskMgr : MonoBehaviour
         // The replacement is the last entry of m_RandomTaskList. Its ID and type are registered as
         // open before spawning.
         RandomGetTask(true);
+        if (m_RandomTaskList.Count == 0) return;
         List<_Task> ts = new List<_Task>();
         ts.Add(m_RandomTaskList[m_RandomTaskList.Count - 1]);
 

@@ -233,7 +233,8 @@ public class UI_View : MonoBehaviour
 			// later calls.
 			GameObject mfc = Instantiate (FrontSight,new Vector3(9000f,9990f,0f),Quaternion.identity) as GameObject;
 			m_dictionary.Add (goName, mfc);
-			// The name array holds 14 entries; a 15th new name throws here.
+			// The name array starts with 14 entries and grows by 14 when full.
+			if (iBombNum == m_dictionaryString.Length) System.Array.Resize (ref m_dictionaryString, iBombNum + 14);
 			m_dictionaryString [iBombNum++] = goName;
 			m_dictionaryBomb.Add (mfc, Go);
 			iCountMaxNum = m_dictionary.Count;
@@ -252,8 +253,8 @@ public class UI_View : MonoBehaviour
 			} else {
 				iCount = iCount % iCountMaxNum;
 				while(aerf<iCountMaxNum){
-					// Index is capped at 14 to stay inside the name array.
-					if (iCount >= 14 || iCount >= iCountMaxNum) {
+					// Index is capped at the name array's length to stay inside it.
+					if (iCount >= m_dictionaryString.Length || iCount >= iCountMaxNum) {
 						iCount = 0;
 					}
 					BombTick=m_dictionary [m_dictionaryString [iCount]];

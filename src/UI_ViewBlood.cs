@@ -312,13 +312,13 @@ public class UI_ViewBlood : MonoBehaviour {
 	public void ViewBlood(){
 		playerBlood = BaseState.playerBlood * bloodScale;
 		// Colour bands: below 31 red with hurt2, below 61 yellow-orange with hurt1, otherwise
-		// yellow. Channels above 1 saturate in a Unity Color.
+		// yellow. Channels above 1 saturate in a Unity Color, so the middle band is in 0..1.
 		if (playerBlood < 31)
 		{
 			C_Dynamic = new Color(200, 0, 0);
 			hurt2.SetActive(true);
 		}else if(playerBlood < 61){
-			C_Dynamic = new Color(255, 225, 0);
+			C_Dynamic = new Color(1f, 225 / 255f, 0);
 			hurt1.SetActive(true);
 		}else{
 			C_Dynamic = new Color(255, 255, 0);

@@ -386,11 +386,13 @@ public class UnLockMgr : MonoBehaviour
                             fx.transform.parent = m_Copy[copyIDTemp - 1].transform.parent;
                             fx.transform.localPosition = m_Copy[copyIDTemp - 1].transform.localPosition;
                             m_TempFX = fx;
+                            Destroy(fx, 0.7f);
                         }
 
                     }
                     // Every unlocked level reschedules HideLock and overwrites m_Temp. Only the
-                    // last level in the list gets its lock hidden by that call.
+                    // last level in the list gets its lock hidden by that call; each effect goes
+                    // by itself after 0.7 s.
                     Invoke("HideLock", 0.7f);
                     m_Temp = m_Copy[copyIDTemp - 1];
                 }
@@ -417,6 +419,7 @@ public class UnLockMgr : MonoBehaviour
                             fx.transform.localPosition = m_Copy[copyIDTemp - 1].transform.localPosition;
                             
                             m_TempFX = fx;
+                            Destroy(fx, 0.7f);
                         }
                     }
                     Invoke("HideLock", 0.7f);

@@ -131,8 +131,7 @@ public class View_Ctrl : MonoBehaviour {
 			if(Input.touchCount == 1)
 			{
 				// Drag offsets are measured from begin_pos, which is reset whenever the finger
-				// rests. While moving, each frame adds the full offset from the start, so rotation
-				// speeds up during one long drag.
+				// rests and after each move, so each frame adds only that frame's movement.
 				if(Input.touches[0].phase == TouchPhase.Began)
 				{
 					begin_pos = Input.touches[0].position;
@@ -152,6 +151,7 @@ public class View_Ctrl : MonoBehaviour {
 					view_obj.transform.localEulerAngles = new Vector3(
 					                                                  -rotationY,
 					                                                   rotationX, 0);
+					begin_pos = now_finger_pos;
 					
 				}else if(Input.touches[0].phase == TouchPhase.Stationary)
 				{

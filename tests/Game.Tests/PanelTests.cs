@@ -226,7 +226,7 @@ namespace Game.Tests
 			Hangar();
 			AudioBase ab = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
 			Run("click Button_Seting");
-			foreach (var (button, key, source) in new[] { ("Button_Music", "isMusic", ab.AMBtn), ("Button_Sound", "isSound", ab.AMBG) }) {
+			foreach (var (button, key, source) in new[] { ("Button_Music", "isMusic", ab.AMBG), ("Button_Sound", "isSound", ab.AMBtn) }) {
 				Assert.Equal("Open", Sprite(button + "/Background").spriteName);
 				Run("click " + button);
 				Assert.Equal(("Close", 0, 0f), (Sprite(button + "/Background").spriteName, Pref(key), source.volume));
