@@ -77,7 +77,7 @@ namespace Example
 			GameObject scenes = Obj("Scences");
 			fc.Scences = new[] { Obj("Scence0", scenes), Obj("Scence1", scenes), Obj("Scence2", scenes) };
 			GameObject island = Obj("Island");
-			island.transform.position = new Vector3(0, 0, -12500);
+			island.transform.position = new Vector3(0, 0, -2500);
 			fc.Island = island;
 
 			// 操作按钮

@@ -33,8 +33,9 @@ namespace Game.Tests
 		{
 			ToBattle();
 			Assert.False(BaseState.isPause);
+			Assert.Equal(2500, GameObject.Find("Island").transform.position.z);
 			FlyControl fc = Object.FindObjectOfType<FlyControl>();
-			Run("stick 1 0.5");
+			Run("stick 1 0");
 			Run("frames 30");
 			Assert.True(fc.targetStar.localPosition.x > 1 && fc.plane.localPosition.x > 1);
 			Run("stick 0 1");
@@ -63,7 +64,7 @@ namespace Game.Tests
 			Run("frames 1");
 			Assert.Equal("" + BaseState.enemyKONum, Text("killUI").Trim());
 			Assert.Equal(14, Count("FrontSightSport"));
-			Assert.True(GameObject.Find("RadarPoint").transform.childCount > 0);
+			Assert.Equal(14, GameObject.Find("RadarPoint").transform.childCount);
 			Assert.True(BaseState.playerBlood < 220);
 			Assert.Equal(0, Host.Errors);
 		}
@@ -107,6 +108,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AWaveWithoutFreePlanesFliesWhatItCanAndTheNextWaveStillComes()
+		{
+			ToBattle();
+			BaseState.playerBlood = 1e6f;
+			Transform player = GameObject.FindWithTag("Player").transform;
+			GameObject[] pool = Object.FindObjectOfType<NewEnemy>().enemyPlane;
+			Vector3 busy = player.position + new Vector3(0, 0, 8000);
+			for (int k = 1; k < pool.Length; k++) pool[k].transform.position = busy;
+			Run("seconds 3");
+			Assert.All(pool.Skip(1), p => Assert.Equal(busy, p.transform.position));
+			Run("seconds 12.5");
+			Assert.Single(Flying(1));
+			Assert.Equal(0, Host.Errors);
+		}
+
+		[Fact]
 		public void J11_HudCountsDownAndTheResultLoads()
 		{
 			ToBattle();
@@ -141,6 +158,7 @@ namespace Game.Tests
 		public void ContinuePriceDoublesUpTo64ThenTheBattleIsLost()
 		{
 			ToBattle();
+			Run("seconds 4");
 			PlayerPrefs.SetInt("Diamonds", 200);
 			for (int price = 1; price <= 64; price *= 2) {
 				for (int i = 0; i < 5; i++) Run("key C");
@@ -150,6 +168,10 @@ namespace Game.Tests
 				Run("click btnYes");
 				Assert.Equal(1, Time.timeScale);
 				Assert.Null(GameObject.Find("YesGame"));
+				Assert.True(BaseState.isPause);
+				int ticks = Host.AllObjects().Select(g => g.GetComponent<EnemyAI>()).Where(a => a != null).Sum(a => a.ZhiXingJianGe);
+				Run("frames 3");
+				Assert.Equal(ticks, Host.AllObjects().Select(g => g.GetComponent<EnemyAI>()).Where(a => a != null).Sum(a => a.ZhiXingJianGe));
 			}
 			Assert.Equal(200 - 127, PlayerPrefs.GetInt("Diamonds"));
 			for (int i = 0; i < 5; i++) Run("key C");

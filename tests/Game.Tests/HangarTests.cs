@@ -50,7 +50,7 @@ namespace Game.Tests
 			Shows("PlaneName", "歼三十一");
 			Shows("Button_R", "(-25.0, 1000.0, 0.0)");
 
-			Run("touch 640 360"); Run("move 740 360"); Run("up");
+			Run("touch 640 360"); Run("move 690 360"); Run("move 740 360"); Run("up");
 			Assert.Equal(330, GameObject.Find("VisitPlane/Plane").transform.localEulerAngles.y, 1);
 			Assert.Equal(5, GameObject.Find("View_Ctrl/view_obj").transform.localEulerAngles.y, 1);
 			DoubleTap();

@@ -119,6 +119,15 @@ namespace Game.Tests
 			Assert.Equal(30, Pref("Achie_9_Progress"));
 			Assert.Equal(tries - 1, Global.JTKDekaronCount);
 			Assert.Equal(0, Host.Errors);
+
+			// 存档里的连击任务（进度 2）：更高的连击取代进度，不是累加
+			string comboTask = "Task_" + PlayerPrefs.GetString("InTaskIds").Split(',')[0] + "_";
+			PlayerPrefs.SetInt(comboTask + "TaskTypes", 3);
+			PlayerPrefs.SetInt(comboTask + "TaskProgress", 2);
+			FreshStatics();
+			EndBattle("0", false, 0, combo: 4);
+			Assert.Equal(4, Pref("Achie_7_Progress"));
+			Assert.Equal(4, Pref(comboTask + "TaskProgress"));
 		}
 
 		[Fact]

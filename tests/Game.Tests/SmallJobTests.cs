@@ -87,6 +87,16 @@ namespace Game.Tests
 			EasyJoystick.HoldStick(Vector2.zero);
 			Host.Step();
 			Assert.Equal("idle", pilot.animation.playing);
+			stick.name = "MyJoyStick";
+			pilot.SetActive(false);
+			EasyJoystick.HoldStick(Vector2.one);
+			Host.Step();
+			Assert.Equal(0.5f, move.joyPositionX);
+			pilot.SetActive(true);
+			Host.Step();
+			Assert.Equal(1f, move.joyPositionX);
+			EasyJoystick.HoldStick(Vector2.zero);
+			Host.Step();
 
 			var touch = new GameObject("Touch").AddComponent<MyFristTouch>();
 			Func<bool> subscribed = () => ((Delegate)typeof(EasyTouch).GetField("On_TouchStart", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))
