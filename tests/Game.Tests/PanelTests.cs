@@ -52,7 +52,7 @@ namespace Game.Tests
 			Run("click ButtonAL");
 			Run("click ButtonAR");
 			Assert.False(On("Button_GetReward"));
-			// 已领取的 5 号不影响首个成就自己的领取按钮与进度
+			// 领取首个成就后，进度显示的是它自己的
 			Reload();
 			Run("click Button_Achieve");
 			Run("click Button_GetReward");

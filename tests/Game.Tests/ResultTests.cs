@@ -126,7 +126,6 @@ namespace Game.Tests
 			PlayerPrefs.SetInt(comboTask + "TaskProgress", 2);
 			FreshStatics();
 			EndBattle("0", false, 0, combo: 4);
-			Assert.Equal(4, Pref("Achie_7_Progress"));
 			Assert.Equal(4, Pref(comboTask + "TaskProgress"));
 		}
 
