@@ -80,7 +80,7 @@ public class Bullet_Bomb : MonoBehaviour
         if (terget != null)
         {
             start = transform.position;
-            end = terget.transform.position;
+            end = terget.position;
             if (end.x>start.x)
             {
                 FangXiang = 1;
@@ -111,13 +111,13 @@ public class Bullet_Bomb : MonoBehaviour
         if (terget != null)
         {
             start = bulletTransform.position;
-            end = terget.transform.position;
+            end = terget.position;
             transform.LookAt(end);
             // Once the target's z falls behind the missile, the kill is scored even without a
             // collision.
             if (end.z < start.z)
             {
-                enemyKO(terget.transform);
+                enemyKO(terget);
             }
         }
         else
@@ -125,7 +125,7 @@ public class Bullet_Bomb : MonoBehaviour
             bulletTransform.Rotate(new Vector3(rotateX,rotateY, 0));
         }
         
-            bulletTransform.transform.Translate(new Vector3(0, 0, speed * Time.deltaTime));
+            bulletTransform.Translate(new Vector3(0, 0, speed * Time.deltaTime));
     }
     void OnTriggerEnter(Collider col)
     {

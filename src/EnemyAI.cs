@@ -322,7 +322,7 @@ public class EnemyAI : MonoBehaviour
                     turnCount++;
                     if (turnCount<80)
                     {
-                        curOne.Rotate(new Vector3(0,0,(float)arc));
+                        curOne.Rotate(new Vector3(0,0,arc));
                     }else if (turnCount<150)
                     {
                         curOne.Rotate(new Vector3(-1,0,0));

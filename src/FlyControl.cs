@@ -53,7 +53,7 @@ public class FlyControl : MonoBehaviour
         // finds it still at zero.
         if (BaseState.WVH == 0)
         {
-            BaseState.WVH = (float)Screen.width / (float)Screen.height;
+            BaseState.WVH = (float)Screen.width / Screen.height;
         }
         // Narrow screens get a taller virtual UI height. For example 4:3 gives 1.33 and uses 960,
         // while 16:9 gives 1.78 and uses 720.

@@ -100,7 +100,7 @@ public class NewEnemy : MonoBehaviour
 		// Parks every pooled plane far off at x 9999 so the spawn search below counts it as free.
 		for (int lo=0; lo<enemyPlane.Length; lo++) {
 		
-			enemyPlane [lo].transform.parent = player.transform.parent;
+			enemyPlane [lo].transform.parent = player.parent;
 
 			enemyPlane [lo].transform.localPosition = new Vector3 (9999, lo, Z);
 		}
@@ -122,7 +122,7 @@ public class NewEnemy : MonoBehaviour
 			if (enemyCanFly) {
 				// Row 0 has time 0, so the first wave fires on the first unpaused frame.
 				if (gameTime > enemyGuiZeBo [BoShu, 0]) {
-					playerV = player.transform.position;
+					playerV = player.position;
 					// The plane count, start, route and plane all come from the current row; BoShu is
 					// advanced once the wave has spawned.
 					planeNum = enemyGuiZeBo [BoShu, 7];
@@ -227,7 +227,7 @@ public class NewEnemy : MonoBehaviour
 		} else {
 			// Near start: x is scaled by 0.1, e.g. 150 becomes 15, y falls in 10..30 above or
 			// below, and z is fixed at -35.
-			vStart = new Vector3 (vStart.x * 0.1f, (float)Random.Range ((Y > 0 ? 1 : -1) * 30, (Y > 0 ? 1 : -1) * 10), -35f);
+			vStart = new Vector3 (vStart.x * 0.1f, Random.Range ((Y > 0 ? 1 : -1) * 30, (Y > 0 ? 1 : -1) * 10), -35f);
 		}
 	}
 
