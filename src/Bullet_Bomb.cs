@@ -183,8 +183,7 @@ public class Bullet_Bomb : MonoBehaviour
             // DestroyMySelf.
             WeiYan.transform.parent = tra.parent;
             WeiYan.AddComponent<DestroyMySelf>();
-            DestroyMySelf DMS = WeiYan.GetComponent<DestroyMySelf>();
-            DMS.isCountDown = true;
+            WeiYan.GetComponent<DestroyMySelf>().isCountDown = true;
             Instantiate(FireBomb, tra.position, Quaternion.identity);
             // The hit plane is moved 1000 back in z instead of being destroyed, so EnemyAI's range
             // check puts it back in the pool.
