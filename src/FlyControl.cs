@@ -13,7 +13,7 @@ public class FlyControl : MonoBehaviour
     public GameObject DaylightWater1;
     public GameObject DaylightWaterHH;
     public GameObject NightSD;
-	Rigidbody RB;
+	Rigidbody planeBody;
     public GameObject Island;
 
 	public float speed;
@@ -130,7 +130,7 @@ public class FlyControl : MonoBehaviour
             }
         }
             // Everything below runs once per level start, after the scenery has been picked.
-            RB = rigidbody;
+            planeBody = rigidbody;
             speedScale = 1f;
             lerpNum = 0f;
             move_speed = 0.1f;
@@ -147,10 +147,10 @@ public class FlyControl : MonoBehaviour
             plane_Z = 150f;
             screenH=Screen.height;
             screenW=Screen.width;
-            screenW21 = screenW * 0.5f;
+            screenWHalf = screenW * 0.5f;
             // This is the joystick dead zone. Axis values within ±0.1 count as centred for
             // steering.
-            moveIndex = 0.1f;
+            moveDeadZone = 0.1f;
             planeT_EngleX=10f;
             planeEngleX=0f;
             // This is the allowed height band, 100 to 200 units. Update clamps the position to it
@@ -174,22 +174,22 @@ public class FlyControl : MonoBehaviour
             UIEventListener.Get(SkillMax).onClick = SkillMaxIn;
             planeStatus = 0;
             planeStatusY = 0;
-            // A missing "map" object leaves MC null. The scenery shift in Update checks for null
+            // A missing "map" object leaves mapControl null. The scenery shift in Update checks for null
             // before calling it.
             try
             {
-                MC = GameObject.FindWithTag("map").GetComponent<MapControl>();
+                mapControl = GameObject.FindWithTag("map").GetComponent<MapControl>();
             }
             catch (Exception)
             {
 
-                MC = null;
+                mapControl = null;
             }
             // This is the forward position at which the map was last shifted.
             planeLastZ = transform.position.z;
             RodPVec3 = RodP.localPosition;
             // Starts at -1 so the first shot flips it to 1 and comes out of the left muzzle.
-            bppX = -1;
+            muzzleSide = -1;
             if (Application.platform == RuntimePlatform.Android)
             {
                 Input.multiTouchEnabled = true;
@@ -242,7 +242,7 @@ public class FlyControl : MonoBehaviour
         // Forward speed is set directly on the rigidbody every frame, always along world Z.
         // Sideways and vertical motion come from rotating this transform and from the child
         // offsets below.
-        RB.velocity = new Vector3(0, 0, speed);
+        planeBody.velocity = new Vector3(0, 0, speed);
         
         // Positions and rotations are cached once here. Later branches compare against these
         // start-of-frame values even after the transform has been moved.
@@ -253,10 +253,10 @@ public class FlyControl : MonoBehaviour
         
               // Every 18000 units of forward travel the map is asked to move along, keyed to the
               // new Z.
-              if (zijiPos.z - planeLastZ > 18000&&MC!=null)
+              if (zijiPos.z - planeLastZ > 18000&&mapControl!=null)
               {
                   planeLastZ = zijiPos.z;
-                  MC.moveDD(planeLastZ);
+                  mapControl.moveDD(planeLastZ);
               }
         //是否远程锁定目标
               if (enemyTarget)
@@ -324,7 +324,7 @@ public class FlyControl : MonoBehaviour
 	      {
                       // Each side branch resets lerpNum when the direction changes, so the easing
                       // toward the new offsets starts over instead of jumping.
-                      if (joyPositionX > moveIndex)
+                      if (joyPositionX > moveDeadZone)
                       {
                           if (curDirectionAD != FlyControl.AD.Right)
                           {
@@ -359,7 +359,7 @@ public class FlyControl : MonoBehaviour
                               speedX = 0;
                           }
                       }
-                      else if (joyPositionX < -moveIndex)
+                      else if (joyPositionX < -moveDeadZone)
                       {
                           
             
@@ -418,7 +418,7 @@ public class FlyControl : MonoBehaviour
 
                       // Vertical stick: climbing and diving each set a vertical offset for the
                       // model, a camera tilt and a slow camera pull-back capped at -5.
-                      if (joyPositionY > moveIndex)
+                      if (joyPositionY > moveDeadZone)
                       {
                           if (curDirectionWS != FlyControl.WS.Up)
                           {
@@ -451,7 +451,7 @@ public class FlyControl : MonoBehaviour
                           move_speed = moveSpeedStart;
                           cameraT_Y = 0.03f;
                       }
-                      else if (joyPositionY < -moveIndex)
+                      else if (joyPositionY < -moveDeadZone)
                       {
 
 
@@ -787,7 +787,7 @@ public class FlyControl : MonoBehaviour
                                {
                                    TxMaxJN.transform.localPosition = new Vector3(9990, 0, 0);
                                    maxCan = false;
-                                   AB.PlaysSound_APM();
+                                   audioBase.PlaysSound_APM();
                                    drawEnemyStar = 50;
                                }
                                
@@ -803,22 +803,22 @@ public class FlyControl : MonoBehaviour
                        {
                            return;
                        }
-                       AB.PlaysSound_AGS();
+                       audioBase.PlaysSound_AGS();
                        fireGunInterval = 0;
-                       bppX = -bppX;
-                       Transform fk;
-                       if (bppX == 1)
+                       muzzleSide = -muzzleSide;
+                       Transform shot;
+                       if (muzzleSide == 1)
                        {
-                           fk = (Instantiate(bulletGun, bulletPositionL.position, Quaternion.identity) as GameObject).transform;
+                           shot = (Instantiate(bulletGun, bulletPositionL.position, Quaternion.identity) as GameObject).transform;
                        }
                        else
                        {
-                           fk = (Instantiate(bulletGun, bulletPositionR.position, Quaternion.identity) as GameObject).transform;
+                           shot = (Instantiate(bulletGun, bulletPositionR.position, Quaternion.identity) as GameObject).transform;
                        }
-                       fk.localScale = new Vector3(1, 1, 1);
+                       shot.localScale = new Vector3(1, 1, 1);
                        // Gun bullets are parented to the plane itself, while cannon shells are
                        // parented to their muzzle.
-                       fk.parent = ziji;
+                       shot.parent = ziji;
                    }
 
                     #region 页游式start处理
@@ -924,7 +924,7 @@ public class FlyControl : MonoBehaviour
     void Start()
     {
         init();
-        AB = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
+        audioBase = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
         canPause = true;
     }
     /// <summary>
@@ -950,20 +950,20 @@ public class FlyControl : MonoBehaviour
                     
                     ZD_zi.text = "X " + DDNum;
                     fireInterval = 0;
-                    bppX = -bppX;
-                    Transform fk;
-                    if (bppX == 1)
+                    muzzleSide = -muzzleSide;
+                    Transform shot;
+                    if (muzzleSide == 1)
                     {
-                        fk = (Instantiate(bullet, bulletPositionL.position, Quaternion.identity) as GameObject).transform;
-                        fk.parent = bulletPositionL;
+                        shot = (Instantiate(bullet, bulletPositionL.position, Quaternion.identity) as GameObject).transform;
+                        shot.parent = bulletPositionL;
                     }
                     else
                     {
-                        fk = (Instantiate(bullet, bulletPositionR.position, Quaternion.identity) as GameObject).transform;
-                        fk.parent = bulletPositionR;
+                        shot = (Instantiate(bullet, bulletPositionR.position, Quaternion.identity) as GameObject).transform;
+                        shot.parent = bulletPositionR;
                     }
-                    AB.PlaysSound_ADS();        
-                    fk.localScale = new Vector3(1, 1, 1);
+                    audioBase.PlaysSound_ADS();        
+                    shot.localScale = new Vector3(1, 1, 1);
                 }
                 // The reload starts on the same call that fires the last shell. Later presses
                 // while at zero only keep it running.
@@ -1087,12 +1087,12 @@ public class FlyControl : MonoBehaviour
         private float plane_Z;
         private float planeT_EngleX;
         private float planeEngleX;
-        private float screenW21;
+        private float screenWHalf;
         private float screenW;
         private float screenH;
         private Vector2 moveStartPoint;
         private Vector2 moveEndPoint;
-        private float moveIndex;
+        private float moveDeadZone;
         private float moveSpeedStart;
         private float moveSpeedEnd;
 
@@ -1145,7 +1145,7 @@ public class FlyControl : MonoBehaviour
 	    public  GameObject bulletGun;
         public  Transform bulletPositionL;
         public  Transform bulletPositionR;
-        private MapControl MC;
+        private MapControl mapControl;
         private int planeStatus;
         private int planeStatusY;
         private bool isQue;
@@ -1154,7 +1154,7 @@ public class FlyControl : MonoBehaviour
         public Vector3 zijiPos;
         private Vector3 zijiRot;
             private Vector3 bpp;
-            private float bppX;
+            private float muzzleSide;
 
 
         //************************炸弹
@@ -1170,7 +1170,7 @@ public class FlyControl : MonoBehaviour
         /// </summary>
         public int drawEnemyStar = 300;
 
-        private AudioBase AB;
+        private AudioBase audioBase;
      public int BatterNum = 5;
     public float CurBatterLv = 1;
         public  UISprite ZD_dong;
