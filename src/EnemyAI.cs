@@ -34,15 +34,15 @@ public class EnemyAI : MonoBehaviour
     public GameObject bullet;
     public GameObject DD;
     
-    private UI_View U_V;
+    private UI_View uiView;
     private Vector2 PingMuCha;
     private GameObject player;
     private Transform curOne;
     private Vector3 playerBodyPos;
-    private Vector3 PTP;
-    private RadarPoint RP;
+    private Vector3 playerPos;
+    private RadarPoint radarPoint;
     public GameObject[] PlaneDi;
-    private float otherNum;
+    private float pointStep;
     public float XiangDuiJuLi;
     public int randomA;
 
@@ -57,17 +57,17 @@ public class EnemyAI : MonoBehaviour
     public int timeR;
     public int routeNum;
     private int feijileibie;
-    private FlyControl FC;
+    private FlyControl flyControl;
     private float juli;
     private int indexMiao;
     private int indexCome;
     private bool canZhunXing;//准心
-    private Vector3[] vec;
+    private Vector3[] routePoints;
     /// <summary>
     /// 轨迹
     /// </summary>
     private int maxPointNum = 50;
-    private int disNum=0;
+    private int nextPoint=0;
     public float selfScale = 2;//敌机大小
     public int turnCount = 0;
     public int HouZhuan = 1;
@@ -111,21 +111,21 @@ public class EnemyAI : MonoBehaviour
     }
     public void initF()
     {
-        FC = GameObject.FindWithTag("Player").GetComponent<FlyControl>();
-        RP = GameObject.FindWithTag("RadarPoint").GetComponent<RadarPoint>();
-        U_V = GameObject.FindWithTag("Camera").GetComponent<UI_View>();
+        flyControl = GameObject.FindWithTag("Player").GetComponent<FlyControl>();
+        radarPoint = GameObject.FindWithTag("RadarPoint").GetComponent<RadarPoint>();
+        uiView = GameObject.FindWithTag("Camera").GetComponent<UI_View>();
         PingMuCha = new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
         player = GameObject.FindWithTag("Player");
         playerBodyPos = GameObject.FindWithTag("PlaneBody").transform.position;
-        PTP = player.transform.position;
+        playerPos = player.transform.position;
         curOne = transform;
         CanDrawFS = false;
-        vec = new Vector3[maxPointNum];
+        routePoints = new Vector3[maxPointNum];
         // The integer Range excludes its maximum, so randomA is always -1 or 0.
         randomA = Random.Range(-1,1);
         if (routeNum==3)
         {
-            otherNum = 1f / maxPointNum;
+            pointStep = 1f / maxPointNum;
             // Routes 3 and 4 bow the curve by a share of the starting distance, 0.5 or 0.8. The
             // samples are stored relative to the player so they follow the player as it moves.
             hightMX = Vector3.Distance(transform.position,player.transform.position)*0.5f;
@@ -135,13 +135,13 @@ public class EnemyAI : MonoBehaviour
                                         player.transform.position + linePianZhuan);
            for (int i=1;i<=maxPointNum;i++)
            {
-               vec[i-1]=myBezier.GetPointAtTime(i*otherNum)-PTP;
+               routePoints[i-1]=myBezier.GetPointAtTime(i*pointStep)-playerPos;
            }
         }
         else
             if (routeNum==4)
         {
-            otherNum = 1f / maxPointNum;
+            pointStep = 1f / maxPointNum;
             hightMX=Vector3.Distance(transform.position,player.transform.position)*0.8f;
             hightMZ = hightMX*0.5f;
             myBezier = new Bezier(transform.position, new Vector3(hightMX*arc, hightMY,-hightMZ),
@@ -149,14 +149,14 @@ public class EnemyAI : MonoBehaviour
                                         player.transform.position + linePianZhuan);
             for (int i=1;i<=maxPointNum;i++)
             {
-                vec[i-1]=myBezier.GetPointAtTime(i*otherNum)-PTP;
+                routePoints[i-1]=myBezier.GetPointAtTime(i*pointStep)-playerPos;
             }
         }else
             if (routeNum==5)
         {
             // Route 5 aims once at a point 700 ahead of the player and offset 40 to 90 sideways,
             // with the side set by arc.
-            curOne.LookAt(PTP+new Vector3(Random.Range(arc*-90,arc*-40),Random.Range(1,5),700));
+            curOne.LookAt(playerPos+new Vector3(Random.Range(arc*-90,arc*-40),Random.Range(1,5),700));
         }
 
     }
@@ -169,16 +169,16 @@ public class EnemyAI : MonoBehaviour
             return;
         }
         curOne = transform;
-        PTP = player.transform.position;
-        XiangDuiJuLi = Vector3.Distance(curOne.position, PTP);
+        playerPos = player.transform.position;
+        XiangDuiJuLi = Vector3.Distance(curOne.position, playerPos);
 
         // Vector3.Distance is never negative, so only the 1500 limit matters. Far planes are
         // hidden from the radar and the reticle but are not reset.
         if (XiangDuiJuLi > 1500 || XiangDuiJuLi < -100)
         {
 
-            RP.makePoint(gameObject.name, new Vector3(9990, 0, 9990));
-            U_V.ViewXing(gameObject,new Vector2(9999,9999),indexMiao,indexCome);
+            radarPoint.makePoint(gameObject.name, new Vector3(9990, 0, 9990));
+            uiView.ViewXing(gameObject,new Vector2(9999,9999),indexMiao,indexCome);
             return;
            
         }
@@ -221,11 +221,11 @@ public class EnemyAI : MonoBehaviour
         {
             transform.localScale = new Vector3(selfScale,selfScale,selfScale);
             WToS = (Vector2)Camera.main.WorldToScreenPoint(curOne.position);
-            targetStartWToS = (Vector2)Camera.main.WorldToScreenPoint(FC.targetStar.position);
+            targetStartWToS = (Vector2)Camera.main.WorldToScreenPoint(flyControl.targetStar.position);
             juli = Vector2.Distance(WToS,targetStartWToS);
             // Lock-on happens when the screen distance to the aim star is under drawEnemyStar
             // pixels. The lock sound plays only once per plane.
-            if (juli < FC.drawEnemyStar)
+            if (juli < flyControl.drawEnemyStar)
             {
                 if (playMusic)
                 {
@@ -247,7 +247,7 @@ public class EnemyAI : MonoBehaviour
         {
             if (XiangDuiJuLi>-5&&XiangDuiJuLi<80)
             {
-                if (curOne.position.x>PTP.x)
+                if (curOne.position.x>playerPos.x)
                 {
                     if (curOne.localEulerAngles.z<270)
                     {
@@ -272,7 +272,7 @@ public class EnemyAI : MonoBehaviour
             }else{
                 try
                 {
-                    transform.LookAt(PTP + new Vector3(1, 1,
+                    transform.LookAt(playerPos + new Vector3(1, 1,
                         -36));
                 }
                 catch (System.Exception)
@@ -286,7 +286,7 @@ public class EnemyAI : MonoBehaviour
         {
             if (XiangDuiJuLi > -20)
             {
-                curOne.LookAt(PTP + linePianZhuan);
+                curOne.LookAt(playerPos + linePianZhuan);
             }
         }
         else
@@ -294,19 +294,19 @@ public class EnemyAI : MonoBehaviour
         {
             // Skips past samples the plane is already ahead of in z. Each skip adds 2, so every
             // other sample is skipped.
-            while (disNum<maxPointNum)
+            while (nextPoint<maxPointNum)
             {
-                if (curOne.position.z - (vec[disNum].z+PTP.z) <= 0)
+                if (curOne.position.z - (routePoints[nextPoint].z+playerPos.z) <= 0)
                 {
-                    disNum++;
+                    nextPoint++;
                 }else{
                     break;
                 }
-                disNum++;
+                nextPoint++;
             }
-            if (disNum<maxPointNum)
+            if (nextPoint<maxPointNum)
             {
-                curOne.LookAt(vec[disNum]+PTP);
+                curOne.LookAt(routePoints[nextPoint]+playerPos);
             }
             // Route 3 and 4 planes are held at a fixed 120° bank, mirrored by arc.
             curOne.localEulerAngles = new Vector3(curOne.localEulerAngles.x, curOne.localEulerAngles.y, 120 * arc);
@@ -344,35 +344,35 @@ public class EnemyAI : MonoBehaviour
             routeNum = -1;
             ZhiXingJianGe = 0;
             hightMX = hightMY = hightMZ = 0;
-            disNum = 0;
-            RP.makePoint(gameObject.name, new Vector3(999900, 0, 999900));
+            nextPoint = 0;
+            radarPoint.makePoint(gameObject.name, new Vector3(999900, 0, 999900));
         }
         else
         {
             curOne.Translate(0, 0, speed * Time.deltaTime);
 
 
-            RP.makePoint(gameObject.name, curOne.position - PTP);
+            radarPoint.makePoint(gameObject.name, curOne.position - playerPos);
 
             // The 800 to 840 band is where the plane fires. Guns fire every frame inside it, while
             // the bomb fires once per plane because canShootDD is cleared.
             if( XiangDuiJuLi>800&&XiangDuiJuLi<840)
             {
-                GameObject b;
+                GameObject shot;
                 if (canShootGun == true)
                 {
-                    b=Instantiate(bullet, transform.position
+                    shot=Instantiate(bullet, transform.position
                                         ,Quaternion.identity) as GameObject;
 
-                    b.transform.LookAt(new Vector3(Random.Range(-30,30), 0, Random.Range(0, 50)) + PTP);
-                    b.GetComponent<EnemyBooletAI>().GunBaseDamage = GunBaseDamage;
+                    shot.transform.LookAt(new Vector3(Random.Range(-30,30), 0, Random.Range(0, 50)) + playerPos);
+                    shot.GetComponent<EnemyBooletAI>().GunBaseDamage = GunBaseDamage;
                 }
                 if (canShootDD==true)
                 {
-                    b=Instantiate(DD, transform.position,Quaternion.identity) as GameObject;
+                    shot=Instantiate(DD, transform.position,Quaternion.identity) as GameObject;
                     canShootDD=false;
-                    b.GetComponent<Bullet_BombEnemy>().DDBaseDamage = DDBaseDamage;
-                    b.transform.LookAt(PTP);
+                    shot.GetComponent<Bullet_BombEnemy>().DDBaseDamage = DDBaseDamage;
+                    shot.transform.LookAt(playerPos);
                 }
             }
         }
@@ -380,11 +380,11 @@ public class EnemyAI : MonoBehaviour
         {
             // The marker position is relative to the screen centre, which is what UI_View expects.
             // The 9999 value hides the marker.
-            U_V.ViewXing(gameObject,WToS - PingMuCha,indexMiao,indexCome);
+            uiView.ViewXing(gameObject,WToS - PingMuCha,indexMiao,indexCome);
         }
         else
         {
-            U_V.ViewXing(gameObject,new Vector2(9999,9999),indexMiao, indexCome);
+            uiView.ViewXing(gameObject,new Vector2(9999,9999),indexMiao, indexCome);
         }
 
         
@@ -406,8 +406,8 @@ public class EnemyAI : MonoBehaviour
             routeNum = -1;
             ZhiXingJianGe = 0;
             hightMX = hightMY = hightMZ = 0;
-            disNum = 0;
-            RP.makePoint(gameObject.name, new Vector3(999900, 0, 999900));
+            nextPoint = 0;
+            radarPoint.makePoint(gameObject.name, new Vector3(999900, 0, 999900));
         }
     }
 }
