@@ -16,18 +16,18 @@ public class NewEnemy : MonoBehaviour
 
 	GameObject planeSelf;
 
-	EnemyAI EA;
+	EnemyAI enemyAI;
 
 	int planeNum = 0;
 	int i = 0;
 	int BoShu = 0;
 	int DiLength;
 	int routeNumThis = 0;
-	int jCount = 0;
+	int poolIndex = 0;
 
 	float gameTime = 0;
 
-	float disN;
+	float distance;
 
 	bool enemyCanFly = true;
 	Vector3 playerV;
@@ -40,7 +40,7 @@ public class NewEnemy : MonoBehaviour
 	void init ()
 	{
 		routeNumThis = 0;
-		jCount = 0;
+		poolIndex = 0;
 		gameTime = 0;
 		enemyCanFly = true;
 
@@ -49,25 +49,25 @@ public class NewEnemy : MonoBehaviour
 		i = 0;
 		BoShu = 0;
 
-		int ii = 0;
+		int keyBase = 0;
 
 		// Scene 99 and state battles read rows keyed from 90000; copy battles use (CurBattleCopyID
 		// + 1) * 1000, e.g. copy "2" reads keys 3001, 3002 and so on.
 		if (BaseState.curScence == 99) {
-			ii = 90000;
+			keyBase = 90000;
 		} else if (!BaseState.CurrentStateBattle) {
-			ii = (int.Parse (Global.s_Instance.CurBattleCopyID) + 1) * 1000;
+			keyBase = (int.Parse (Global.s_Instance.CurBattleCopyID) + 1) * 1000;
 		} else {
-			ii = 90000;
+			keyBase = 90000;
 		}
 
-		string Jko;
+		string key;
 
 		// Shrinks the table to the first missing key, so row count equals the number of
 		// consecutive keys plus row 0, which stays all zero.
 		for (int total=1; total<BaseState.dicBattle.Count; total++) {
-			Jko = (ii + total).ToString ();
-			if (!BaseState.dicBattle.ContainsKey (Jko)) {
+			key = (keyBase + total).ToString ();
+			if (!BaseState.dicBattle.ContainsKey (key)) {
 				enemyGuiZeBo = new int[total, 9];
 				break;
 			}
@@ -75,18 +75,18 @@ public class NewEnemy : MonoBehaviour
 
 		// Row index starts at 1; a missing key or an index past the resized table throws and ends
 		// filling.
-		for (int Jmax=1; Jmax<BaseState.dicBattle.Count; Jmax++) {
+		for (int row=1; row<BaseState.dicBattle.Count; row++) {
 			try {
-				Jko = (ii + Jmax).ToString ();
-				enemyGuiZeBo [Jmax, 0] = (int)BaseState.dicBattle [Jko].EnemyInTime;
-				enemyGuiZeBo [Jmax, 1] = BaseState.dicBattle [Jko].EnemyVector3 [0];
-				enemyGuiZeBo [Jmax, 2] = BaseState.dicBattle [Jko].EnemyVector3 [1];
-				enemyGuiZeBo [Jmax, 3] = BaseState.dicBattle [Jko].EnemyVector3 [2];
-				enemyGuiZeBo [Jmax, 4] = BaseState.dicBattle [Jko].IsDDShoot ?1 : 0;
-				enemyGuiZeBo [Jmax, 5] = BaseState.dicBattle [Jko].RouteNum;
-				enemyGuiZeBo [Jmax, 6] = BaseState.dicBattle [Jko].EndPoint;
-				enemyGuiZeBo [Jmax, 7] = BaseState.dicBattle [Jko].EnemyNum;
-				enemyGuiZeBo [Jmax, 8] = BaseState.dicBattle [Jko].PlaneID;
+				key = (keyBase + row).ToString ();
+				enemyGuiZeBo [row, 0] = (int)BaseState.dicBattle [key].EnemyInTime;
+				enemyGuiZeBo [row, 1] = BaseState.dicBattle [key].EnemyVector3 [0];
+				enemyGuiZeBo [row, 2] = BaseState.dicBattle [key].EnemyVector3 [1];
+				enemyGuiZeBo [row, 3] = BaseState.dicBattle [key].EnemyVector3 [2];
+				enemyGuiZeBo [row, 4] = BaseState.dicBattle [key].IsDDShoot ?1 : 0;
+				enemyGuiZeBo [row, 5] = BaseState.dicBattle [key].RouteNum;
+				enemyGuiZeBo [row, 6] = BaseState.dicBattle [key].EndPoint;
+				enemyGuiZeBo [row, 7] = BaseState.dicBattle [key].EnemyNum;
+				enemyGuiZeBo [row, 8] = BaseState.dicBattle [key].PlaneID;
 			} catch (System.Exception) {
 				break;
 			}
@@ -95,14 +95,14 @@ public class NewEnemy : MonoBehaviour
 
 	void Start ()
 	{
-		float Z = player.position.z + 10;
+		float parkZ = player.position.z + 10;
 		init ();
 		// Parks every pooled plane far off at x 9999 so the spawn search below counts it as free.
 		for (int lo=0; lo<enemyPlane.Length; lo++) {
 		
 			enemyPlane [lo].transform.parent = player.parent;
 
-			enemyPlane [lo].transform.localPosition = new Vector3 (9999, lo, Z);
+			enemyPlane [lo].transform.localPosition = new Vector3 (9999, lo, parkZ);
 		}
 
 		// Index of the last filled row; waves run from 0 to DiLength.
@@ -134,14 +134,14 @@ public class NewEnemy : MonoBehaviour
 					
 						// Wraps the pool search start so it keeps moving through the pool between
 						// spawns; the search goes once round the whole pool.
-						jCount=jCount%enemyPlane.Length;
+						poolIndex=poolIndex%enemyPlane.Length;
 						planeSelf = null;
-						for (int n=0; n<enemyPlane.Length; n++, jCount=(jCount+1)%enemyPlane.Length) {
-							disN = Vector3.Distance (playerV, enemyPlane [jCount].transform.position);
+						for (int n=0; n<enemyPlane.Length; n++, poolIndex=(poolIndex+1)%enemyPlane.Length) {
+							distance = Vector3.Distance (playerV, enemyPlane [poolIndex].transform.position);
 							// A plane counts as free when it is parked (x over 9000) or more than
 							// 9000 units from the player.
-							if (disN > 9000 || enemyPlane [jCount].transform.position.x > 9000) {
-								planeSelf = enemyPlane [jCount];
+							if (distance > 9000 || enemyPlane [poolIndex].transform.position.x > 9000) {
+								planeSelf = enemyPlane [poolIndex];
 								break;
 							}
 						}
@@ -152,46 +152,46 @@ public class NewEnemy : MonoBehaviour
 
 						planeSelf.transform.localPosition = vStart + player.position;
 						planeSelf.transform.localScale = new Vector3 (1, 1, 1);
-						EA = planeSelf.GetComponent<EnemyAI> ();
+						enemyAI = planeSelf.GetComponent<EnemyAI> ();
 
-						EA.routeNum = routeNumThis = enemyGuiZeBo [BoShu, 5];
+						enemyAI.routeNum = routeNumThis = enemyGuiZeBo [BoShu, 5];
 
-						EA.speed = 100 + Random.Range (0, 20);
+						enemyAI.speed = 100 + Random.Range (0, 20);
 						planeSelf.transform.parent = this.transform;
 						// Routes 1 and 2 mirror each other's offset; 3 and 4 share the same offset
 						// and arc rules; 5 sets only arc direction from the end point flag.
 						if (routeNumThis == 1) {
-							EA.linePianZhuan = new Vector3 (vStart.x * 0.1f, vStart.y * 0.5f, -125);
+							enemyAI.linePianZhuan = new Vector3 (vStart.x * 0.1f, vStart.y * 0.5f, -125);
 						} else if (routeNumThis == 2) {
-							EA.linePianZhuan = new Vector3 (vStart.x * -0.1f, vStart.y * -0.5f, -125);
+							enemyAI.linePianZhuan = new Vector3 (vStart.x * -0.1f, vStart.y * -0.5f, -125);
 						} else if (routeNumThis == 3) {
-							EA.arc = vStart.x > 0 ?-1 : 1;
+							enemyAI.arc = vStart.x > 0 ?-1 : 1;
 							if (enemyGuiZeBo [BoShu, 6] == 1) {
-								EA.linePianZhuan = new Vector3 ((vStart.x < 0 ? vStart.x : -vStart.x) * 0.2f, vStart.y * 0.1f - 10.0f, -25);
+								enemyAI.linePianZhuan = new Vector3 ((vStart.x < 0 ? vStart.x : -vStart.x) * 0.2f, vStart.y * 0.1f - 10.0f, -25);
 							} else {
-								EA.linePianZhuan = new Vector3 ((vStart.x >= 0 ? vStart.x : -vStart.x) * 0.2f, vStart.y * 0.1f - 10.0f, -25);
+								enemyAI.linePianZhuan = new Vector3 ((vStart.x >= 0 ? vStart.x : -vStart.x) * 0.2f, vStart.y * 0.1f - 10.0f, -25);
 							}
 
 						} else if (routeNumThis == 4) {
-							EA.arc = vStart.x > 0 ?-1 : 1;
+							enemyAI.arc = vStart.x > 0 ?-1 : 1;
 							if (enemyGuiZeBo [BoShu, 6] == 1) {
-								EA.linePianZhuan = new Vector3 ((vStart.x < 0 ? vStart.x : -vStart.x) * 0.2f, vStart.y * 0.1f - 10.0f, -25);
+								enemyAI.linePianZhuan = new Vector3 ((vStart.x < 0 ? vStart.x : -vStart.x) * 0.2f, vStart.y * 0.1f - 10.0f, -25);
 							} else {
-								EA.linePianZhuan = new Vector3 ((vStart.x >= 0 ? vStart.x : -vStart.x) * 0.2f, vStart.y * 0.1f - 10.0f, -25);
+								enemyAI.linePianZhuan = new Vector3 ((vStart.x >= 0 ? vStart.x : -vStart.x) * 0.2f, vStart.y * 0.1f - 10.0f, -25);
 							}
 						} else if (routeNumThis == 5) {
 							if (enemyGuiZeBo [BoShu, 6] == 0) {
-								EA.arc = -1;
+								enemyAI.arc = -1;
 							} else {
-								EA.arc = 1;
+								enemyAI.arc = 1;
 							}
 						}
 						// Damage values come from the plane table keyed by the row's PlaneID.
-						EA.DDBaseDamage = BaseState.dicPlanes [enemyGuiZeBo [BoShu, 8].ToString ()].DDBaseDamage;
-						EA.GunBaseDamage = BaseState.dicPlanes [enemyGuiZeBo [BoShu, 8].ToString ()].GunBaseDamage;
-						EA.initF ();
-						EA.canShootDD = true;
-						EA.canShootGun = true;
+						enemyAI.DDBaseDamage = BaseState.dicPlanes [enemyGuiZeBo [BoShu, 8].ToString ()].DDBaseDamage;
+						enemyAI.GunBaseDamage = BaseState.dicPlanes [enemyGuiZeBo [BoShu, 8].ToString ()].GunBaseDamage;
+						enemyAI.initF ();
+						enemyAI.canShootDD = true;
+						enemyAI.canShootGun = true;
 					}
 					if (BoShu < DiLength) {
 						BoShu++;
