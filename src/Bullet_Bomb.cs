@@ -16,7 +16,7 @@ public class Bullet_Bomb : MonoBehaviour
 
     private float KillMe;
     public GameObject FireBomb;
-    private FlyControl FC;
+    private FlyControl flyControl;
     private Transform bulletTransform;
     private Vector3 start;
     private Vector3 end;
@@ -26,7 +26,7 @@ public class Bullet_Bomb : MonoBehaviour
     private LineRenderer YellowlineRenderer;
     private int FangXiang;
     private int BombName;
-    private UI_View UI_V;
+    private UI_View uiView;
     private int rotateX;
     private int rotateY;
     private Vector3 vecO;
@@ -41,16 +41,16 @@ public class Bullet_Bomb : MonoBehaviour
     private int maxPointNum = 80;
     private float curPoint = 0.25f;
     private int timeInterval = 1;
-    private AudioBase AB;
+    private AudioBase audioBase;
 	void Start () {
         // A roll of 0..29 gives an X spin of -2 for 0..9, -1 for 21..29 and 0 otherwise, so the
         // untargeted missiles spread out.
-        int ranR= Random.Range(0, 30);
-        if (ranR<10)
+        int roll= Random.Range(0, 30);
+        if (roll<10)
         {
             rotateX = -2;
         }
-        else if (ranR>20)
+        else if (roll>20)
         {
             rotateX = -1;
         }
@@ -73,10 +73,10 @@ public class Bullet_Bomb : MonoBehaviour
         // The shared counter goes up before it is copied, so the first missile gets number 1.
         BaseState.BombName++;
         BombName = BaseState.BombName;
-        FC = GameObject.FindWithTag("Player").GetComponent<FlyControl>();       
-        AB= GameObject.FindWithTag("audio").GetComponent<AudioBase>();
-        UI_V = GameObject.FindWithTag("Camera").GetComponent<UI_View>();
-        terget = UI_V.getBombTarget();
+        flyControl = GameObject.FindWithTag("Player").GetComponent<FlyControl>();       
+        audioBase= GameObject.FindWithTag("audio").GetComponent<AudioBase>();
+        uiView = GameObject.FindWithTag("Camera").GetComponent<UI_View>();
+        terget = uiView.getBombTarget();
         if (terget != null)
         {
             start = transform.position;
@@ -144,12 +144,12 @@ public class Bullet_Bomb : MonoBehaviour
     /// renewed. The missile is destroyed at the end of the frame, so the rest of this method still
     /// runs.
     /// </summary>
-    void enemyKO(Transform tra)
+    void enemyKO(Transform hitPlane)
     {
-        UI_V.killEnemyNum++;
-        AB.PlaysSound_APE();
+        uiView.killEnemyNum++;
+        audioBase.PlaysSound_APE();
         Destroy(gameObject);
-        UI_V.KOTureBig = true;
+        uiView.KOTureBig = true;
         
         BaseState.enemyKONum++;
         BaseState.enemyScore += 210;
@@ -163,31 +163,31 @@ public class Bullet_Bomb : MonoBehaviour
             }
 
             BaseState.BatterNum = BaseState.m_DicCRs[BaseState.CurBatter].Count;
-            FC.BatterNum = BaseState.BatterNum;
-            FC.CurBatterTime = BaseState.m_DicCRs[BaseState.CurBatter].NeedContinueTime;
-            FC.CurBatterNum = 0;
+            flyControl.BatterNum = BaseState.BatterNum;
+            flyControl.CurBatterTime = BaseState.m_DicCRs[BaseState.CurBatter].NeedContinueTime;
+            flyControl.CurBatterNum = 0;
             BaseState.BatterCan = false;
         }
-        else if (FC.CurBatterNum == 0 && FC.CurBatterTime <= 0)
+        else if (flyControl.CurBatterNum == 0 && flyControl.CurBatterTime <= 0)
         {
             BaseState.BatterTime = BaseState.m_DicCRs[BaseState.CurBatter].NeedContinueTime;
             BaseState.BatterNum = BaseState.m_DicCRs[BaseState.CurBatter].Count;
-            FC.CurBatterTime = BaseState.BatterTime;
-            FC.BatterNum = BaseState.BatterNum;
+            flyControl.CurBatterTime = BaseState.BatterTime;
+            flyControl.BatterNum = BaseState.BatterNum;
         }
         
-        FC.CurBatterNum++;
-        if (tra != null)
+        flyControl.CurBatterNum++;
+        if (hitPlane != null)
         {
             // The trail is reparented off the missile so it outlives it, then fades out through
             // DestroyMySelf.
-            WeiYan.transform.parent = tra.parent;
+            WeiYan.transform.parent = hitPlane.parent;
             WeiYan.AddComponent<DestroyMySelf>();
             WeiYan.GetComponent<DestroyMySelf>().isCountDown = true;
-            Instantiate(FireBomb, tra.position, Quaternion.identity);
+            Instantiate(FireBomb, hitPlane.position, Quaternion.identity);
             // The hit plane is moved 1000 back in z instead of being destroyed, so EnemyAI's range
             // check puts it back in the pool.
-            tra.position = new Vector3(tra.position.x, tra.position.y, tra.position.z - 1000);
+            hitPlane.position = new Vector3(hitPlane.position.x, hitPlane.position.y, hitPlane.position.z - 1000);
         }
     }
 }
