@@ -372,12 +372,12 @@ public class AchieMgr : MonoBehaviour {
             case "1":
                 rewardType = "金币";
                m_AchieTransform.FindChild("Label_Reward").FindChild("Sprite").GetComponent<UISprite>().spriteName = "Label_Gold";
-               m_AchieTransform.FindChild("Label_Reward").FindChild("Sprite").transform.localScale = new Vector3(1,1,1);
+               m_AchieTransform.FindChild("Label_Reward").FindChild("Sprite").localScale = new Vector3(1,1,1);
                 break;
             case "2":
                 rewardType = "钻石";
                 m_AchieTransform.FindChild("Label_Reward").FindChild("Sprite").GetComponent<UISprite>().spriteName = "Label_Power";
-                m_AchieTransform.FindChild("Label_Reward").FindChild("Sprite").transform.localScale = new Vector3(0.8f,1.1f,1);
+                m_AchieTransform.FindChild("Label_Reward").FindChild("Sprite").localScale = new Vector3(0.8f,1.1f,1);
                 break;
             // Experience rewards change only the text, so the reward sprite keeps whatever the
             // previous entry set.
@@ -491,7 +491,7 @@ public class AchieMgr : MonoBehaviour {
             _usedBtn.transform.FindChild("Background").GetComponent<UISprite>().color = Color.grey;
             _usedBtn.transform.FindChild("Background").GetComponent<UISprite>().spriteName = "Btn_Achieve_YY";
             m_AchieTransform.FindChild("Sprite_Icon").GetComponent<UISprite>().color = Color.grey;
-            m_AchieTransform.FindChild("Button_UseTitle").transform.parent.FindChild("Sprite_Lock").active = true;//锁
+            m_AchieTransform.FindChild("Button_UseTitle").parent.FindChild("Sprite_Lock").active = true;//锁
         }
         m_AchieTransform.FindChild("Label_Progress").GetComponent<UILabel>().text = achieveProgressStr;
         // Runs last so that it overrides the title button state set above for IDs greater than 4.

@@ -90,7 +90,7 @@ public class Global : MonoBehaviour {
 	/// </summary>
 	public int m_CurZYScoreCount = 0;
 	public static bool IsWin = false;
-	public int CurBattleStarRating = default(int);
+	public int CurBattleStarRating = 0;
 	//---------------------------------------
 
 	public static int JTKDekaronCount = 0;

@@ -771,8 +771,8 @@ public class TaskMgr : MonoBehaviour
         Debug.Log("前：" + tasks + "后存储的数据:" + info);
 
         m_InTaskIdList.Remove(m_DicCurTaskInstace[root].TaskID);
-        m_InTaskList.Remove(m_DicCurTaskInstace[root.gameObject]);
-        m_InTaskTypeList.Remove(m_DicCurTaskInstace[root.gameObject].TaskTypes);
+        m_InTaskList.Remove(m_DicCurTaskInstace[root]);
+        m_InTaskTypeList.Remove(m_DicCurTaskInstace[root].TaskTypes);
 		m_DicCurTaskListObj.Remove(m_DicCurTaskInstace[root].TaskID);
 		m_DicTaskTarget.Remove(m_DicCurTaskInstace[root].TaskID);
 		m_DicTaskReward.Remove(m_DicCurTaskInstace[root].TaskID);
