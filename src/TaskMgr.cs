@@ -472,8 +472,7 @@ public class TaskMgr : MonoBehaviour
 				string curTaskId = PlayerPrefs.GetString(m_ModelName + "TaskID");
 				if (taskId == curTaskId)
 				{
-					int progress = taskProgress;
-					PlayerPrefs.SetInt(m_ModelName + "TaskProgress", progress);
+					PlayerPrefs.SetInt(m_ModelName + "TaskProgress", taskProgress);
 				}
 			}
 			Debug.Log("添加任务进度");
