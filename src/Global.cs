@@ -108,7 +108,7 @@ public class Global : MonoBehaviour {
 	public string CurDateKey = "CurDate";
 	
 	#region FPS显示
-	private float fpsTimeLeft = 0.5f;
+	private float fpsTimeLeft = FPS_UPDATE_INTERVAL;
 	private const float FPS_UPDATE_INTERVAL = 0.5f;
 	private float fpsAccum;
 	private int fpsFrames;
