@@ -26,7 +26,7 @@ public class TaskMgr : MonoBehaviour
 	string m_FileName = "FromTask";
 	TextAsset m_TextAsset;
 	string[] m_LineArray;
-	string[][] m_Array;
+	string[][] m_CellArray;
 
     public GameObject RedPoint;
 
@@ -158,10 +158,10 @@ public class TaskMgr : MonoBehaviour
 		for (int i = 0; i < m_LineArray.Length; i++)
 			m_LineArray[i] = System.Text.RegularExpressions.Regex.Replace(m_LineArray[i].Trim(), @"\s+", " ");
 
-		m_Array = new string[m_LineArray.Length][];
+		m_CellArray = new string[m_LineArray.Length][];
 		for (int i = 0; i < m_LineArray.Length; i++)
-			m_Array[i] = m_LineArray[i].Split(' ');
-		int length = m_Array.Length;
+			m_CellArray[i] = m_LineArray[i].Split(' ');
+		int length = m_CellArray.Length;
 
         Debug.Log("m_CompleteTaskIds:" + m_CompleteTaskIds.Count + "_m_InTaskTypeList:" + m_InTaskTypeList.Count + "m_InTaskIdList:" + m_InTaskIdList.Count);
 		// Starts at row 1, so row 0 of the table is treated as a header and never becomes a task.
@@ -169,54 +169,54 @@ public class TaskMgr : MonoBehaviour
 		{
 			// Blank lines become a single empty column after splitting, so this check skips them;
 			// a real row is read up to column 4.
-			if (m_Array[i].Length > 1)
+			if (m_CellArray[i].Length > 1)
 			{
-                string taskId = m_Array[i][0].Trim();
+                string taskId = m_CellArray[i][0].Trim();
                 // Column 2 holds the TaskType as an integer; a value that is not a number throws
                 // here and stops the whole read.
-                TaskType types = (TaskType)int.Parse(m_Array[i][2]);
+                TaskType taskType = (TaskType)int.Parse(m_CellArray[i][2]);
                 // When replacing, only the type is checked against the open tasks. When filling
                 // up, a candidate is dropped if either its ID or its type is already open.
                 if (isReplace)
                 {
-                    if (m_InTaskTypeList.Contains(types))
+                    if (m_InTaskTypeList.Contains(taskType))
                     {
-                        Debug.Log(string.Format("该任务{0},任务类型:{1},被剔除,因为已经完成或有相同的任务类型", taskId, types));
+                        Debug.Log(string.Format("该任务{0},任务类型:{1},被剔除,因为已经完成或有相同的任务类型", taskId, taskType));
                         continue;
                     }
                 }
                 else
                 {
-                    if (m_InTaskIdList.Contains(taskId) || m_InTaskTypeList.Contains(types))
+                    if (m_InTaskIdList.Contains(taskId) || m_InTaskTypeList.Contains(taskType))
                     {
-                        Debug.Log(string.Format("该任务{0},任务类型:{1},被剔除,因为正在进行的任务已经存在或已经完成或有相同的任务类型", taskId, types));
+                        Debug.Log(string.Format("该任务{0},任务类型:{1},被剔除,因为正在进行的任务已经存在或已经完成或有相同的任务类型", taskId, taskType));
                         continue;
                     }
                 }
 
 				m_Task = new _Task();
                 m_Task.TaskID = taskId;
-				m_Task.TaskName = m_Array[i][1];
-                m_Task.TaskTypes = types;
+				m_Task.TaskName = m_CellArray[i][1];
+                m_Task.TaskTypes = taskType;
                 // Column 3 is either "stage,count" or just "count". For example "5,10" gives
                 // TaskParameter1 = "5" and TaskParameter2 = 10; "10" alone gives an empty
                 // TaskParameter1 and a target of 10.
-                if (m_Array[i][3].Contains(","))
+                if (m_CellArray[i][3].Contains(","))
                 {
-                    m_Task.TaskParameter1 = m_Array[i][3].Split(',')[0];
-                    m_Task.TaskParameter2 = int.Parse(m_Array[i][3].Split(',')[1]);
+                    m_Task.TaskParameter1 = m_CellArray[i][3].Split(',')[0];
+                    m_Task.TaskParameter2 = int.Parse(m_CellArray[i][3].Split(',')[1]);
                 }
                 else
                 {
                     m_Task.TaskParameter1 = string.Empty;
-                    m_Task.TaskParameter2 = int.Parse(m_Array[i][3]);
+                    m_Task.TaskParameter2 = int.Parse(m_CellArray[i][3]);
                 }
                 // Column 4 is "rewardType,count", where "1" means gold and "2" means diamonds (see
                 // SpawnTasks). Without a comma, the reward fields keep their defaults.
-                if (m_Array[i][4].Contains(","))
+                if (m_CellArray[i][4].Contains(","))
                 {
-                    m_Task.TaskRewardType = m_Array[i][4].Split(',')[0];
-                    m_Task.TaskRewardCount = int.Parse(m_Array[i][4].Split(',')[1]);
+                    m_Task.TaskRewardType = m_CellArray[i][4].Split(',')[0];
+                    m_Task.TaskRewardCount = int.Parse(m_CellArray[i][4].Split(',')[1]);
                 }
 				m_Task.TaskProgress = 0;
 				m_CanRandomTaskList.Add(m_Task);
@@ -256,8 +256,8 @@ public class TaskMgr : MonoBehaviour
     /// <param name="task"></param>
     private GameObject SpawnTasks(List<_Task> tasks, bool isReplace)
     {
-        GameObject go = null;
-        Vector3 v = new Vector3(3, 3, 3);
+        GameObject taskObject = null;
+        Vector3 taskScale = new Vector3(3, 3, 3);
 
         Dictionary<TaskType, string> dicContent = new Dictionary<TaskType, string>();
         dicContent.Add(TaskType.One, "通关第@关");
@@ -270,7 +270,7 @@ public class TaskMgr : MonoBehaviour
         string target = string.Empty;    
         #endregion
 
-        int index = 0;   //添加任务ID的计数
+        int addedIdCount = 0;   //添加任务ID的计数
         for (int i = 0; i < tasks.Count; i++)
         {
             #region 添加当前进行的所有任务IDS到存档中
@@ -281,9 +281,9 @@ public class TaskMgr : MonoBehaviour
             // New IDs are appended in that same form.
             if (!("," + inTasks).Contains("," + tasks[i].TaskID + ","))
             {
-                index++;
+                addedIdCount++;
                 string info = inTasks + tasks[i].TaskID + ",";
-                Debug.Log(inTasks + "InTaskIds任务ID添加的数量:" + index + "存储的数据:" + info);
+                Debug.Log(inTasks + "InTaskIds任务ID添加的数量:" + addedIdCount + "存储的数据:" + info);
                 PlayerPrefs.SetString(InTaskIds, inTasks + tasks[i].TaskID + ",");
             }
             else
@@ -308,21 +308,21 @@ public class TaskMgr : MonoBehaviour
 
             #region 实例化对象
 
-            go = Instantiate(m_TaskPrefab) as GameObject;    
-            go.name = go.name + "_" + i;
-            go.transform.parent = m_ParentTransform;
+            taskObject = Instantiate(m_TaskPrefab) as GameObject;    
+            taskObject.name = taskObject.name + "_" + i;
+            taskObject.transform.parent = m_ParentTransform;
             // m_CurReplacePos only becomes non-zero after a replace. The replacement object then
             // takes the slot of the task it replaced, instead of slot i.
             if (m_CurReplacePos != Vector3.zero)
             {
-                go.transform.localPosition = m_CurReplacePos;
+                taskObject.transform.localPosition = m_CurReplacePos;
             }
             else
             {
-                go.transform.localPosition = m_TaskPos[i];
+                taskObject.transform.localPosition = m_TaskPos[i];
             }
-            go.transform.localScale = v;
-            go.transform.FindChild("1LabelTaskName").GetComponent<UILabel>().text = tasks[i].TaskName;
+            taskObject.transform.localScale = taskScale;
+            taskObject.transform.FindChild("1LabelTaskName").GetComponent<UILabel>().text = tasks[i].TaskName;
 			switch (tasks[i].TaskTypes)
 			{
 				case TaskType.None:
@@ -352,20 +352,20 @@ public class TaskMgr : MonoBehaviour
             {
                 taskContent = dicContent[tasks[i].TaskTypes] + tasks[i].TaskParameter2 + taskContent;
             }
-			go.transform.FindChild("2LabelTaskContent").GetComponent<UILabel>().text = taskContent;
-			go.transform.FindChild("3LabelTaskTarget").GetComponent<UILabel>().text = tasks[i].TaskProgress + "/" + tasks[i].TaskParameter2.ToString();
+			taskObject.transform.FindChild("2LabelTaskContent").GetComponent<UILabel>().text = taskContent;
+			taskObject.transform.FindChild("3LabelTaskTarget").GetComponent<UILabel>().text = tasks[i].TaskProgress + "/" + tasks[i].TaskParameter2.ToString();
             if (tasks[i].TaskRewardType == "1")
             {
-                go.transform.FindChild("4LabelTaskReward").FindChild("Spritejiangli1").GetComponent<UISprite>().spriteName = "Label_Gold";
+                taskObject.transform.FindChild("4LabelTaskReward").FindChild("Spritejiangli1").GetComponent<UISprite>().spriteName = "Label_Gold";
             }
             else if (tasks[i].TaskRewardType == "2")
             {
-                go.transform.FindChild("4LabelTaskReward").FindChild("Spritejiangli1").GetComponent<UISprite>().spriteName = "Label_Power";
+                taskObject.transform.FindChild("4LabelTaskReward").FindChild("Spritejiangli1").GetComponent<UISprite>().spriteName = "Label_Power";
             }
-            go.transform.FindChild("4LabelTaskReward").GetComponent<UILabel>().text = "奖励       " + tasks[i].TaskRewardCount;
+            taskObject.transform.FindChild("4LabelTaskReward").GetComponent<UILabel>().text = "奖励       " + tasks[i].TaskRewardCount;
 
-            go.transform.FindChild("0LabelTaskID").GetComponent<UILabel>().text = tasks[i].TaskID;
-            Transform OKButton = go.transform.FindChild("OkButton");
+            taskObject.transform.FindChild("0LabelTaskID").GetComponent<UILabel>().text = tasks[i].TaskID;
+            Transform OKButton = taskObject.transform.FindChild("OkButton");
             // Here the claim button shows only when progress equals the target exactly.
             // ListenerTaskProgress later turns it on for progress at or above the target.
             if (tasks[i].TaskProgress == tasks[i].TaskParameter2)
@@ -382,19 +382,19 @@ public class TaskMgr : MonoBehaviour
             // has been used, no task shows one.
             if (isReplace)
             {
-                go.transform.FindChild("ReplaceButton").gameObject.SetActive(false);
+                taskObject.transform.FindChild("ReplaceButton").gameObject.SetActive(false);
             }
             else
             {
-                UIEventListener.Get(go.transform.FindChild("ReplaceButton").gameObject).onClick = ReplaceTaskOnClick;
+                UIEventListener.Get(taskObject.transform.FindChild("ReplaceButton").gameObject).onClick = ReplaceTaskOnClick;
             }
             if (IsReplaceOK())
             {
-                go.transform.FindChild("ReplaceButton").gameObject.SetActive(false);
+                taskObject.transform.FindChild("ReplaceButton").gameObject.SetActive(false);
             }
             else if (!isReplace)
             {
-                go.transform.FindChild("ReplaceButton").gameObject.SetActive(true);
+                taskObject.transform.FindChild("ReplaceButton").gameObject.SetActive(true);
             }
 
             #endregion
@@ -404,7 +404,7 @@ public class TaskMgr : MonoBehaviour
             // kept, so spawning the same ID twice leaves the first object registered.
             if (!m_DicCurTaskListObj.ContainsKey(tasks[i].TaskID))
             {
-                m_DicCurTaskListObj.Add(tasks[i].TaskID, go.transform);
+                m_DicCurTaskListObj.Add(tasks[i].TaskID, taskObject.transform);
             }
             if (!m_DicTaskReward.ContainsKey(tasks[i].TaskID))
             {
@@ -414,17 +414,17 @@ public class TaskMgr : MonoBehaviour
             {
                 m_DicTaskType.Add(tasks[i].TaskID, (int)tasks[i].TaskTypes);
             }
-            if (!m_DicTaskTimeObj.ContainsKey(go))
+            if (!m_DicTaskTimeObj.ContainsKey(taskObject))
             {
-                m_DicTaskTimeObj.Add(go, tasks[i].TaskGetTime);
+                m_DicTaskTimeObj.Add(taskObject, tasks[i].TaskGetTime);
             }
             if (!m_DicTaskTarget.ContainsKey(tasks[i].TaskID))
             {
                 m_DicTaskTarget.Add(tasks[i].TaskID, tasks[i].TaskParameter2);
             }
-            if (!m_DicCurTaskInstace.ContainsKey(go))
+            if (!m_DicCurTaskInstace.ContainsKey(taskObject))
             {
-                m_DicCurTaskInstace.Add(go, tasks[i]); 
+                m_DicCurTaskInstace.Add(taskObject, tasks[i]); 
             }
             #endregion
 
@@ -434,7 +434,7 @@ public class TaskMgr : MonoBehaviour
         // ReplaceTaskOnClick uses it to start the flip tween.
         if (isReplace)
         {
-            return go;
+            return taskObject;
         }
         else
         {
@@ -684,8 +684,8 @@ public class TaskMgr : MonoBehaviour
     {
 		// The button is a child of the task object, whose hidden ID label gives the key for every
 		// lookup below.
-		Transform child = go.transform.parent;
-		string taskId = child.FindChild("0LabelTaskID").GetComponent<UILabel>().text;
+		Transform taskTransform = go.transform.parent;
+		string taskId = taskTransform.FindChild("0LabelTaskID").GetComponent<UILabel>().text;
 
 		//领取奖励
 		if (!string.IsNullOrEmpty(m_DicTaskReward[taskId]))
@@ -711,18 +711,18 @@ public class TaskMgr : MonoBehaviour
 
 		Debug.Log("任务完成事件");
         m_InTaskIdList.Remove(taskId);	
-        m_InTaskList.Remove(m_DicCurTaskInstace[child.gameObject]);
-        m_InTaskTypeList.Remove(m_DicCurTaskInstace[child.gameObject].TaskTypes);
+        m_InTaskList.Remove(m_DicCurTaskInstace[taskTransform.gameObject]);
+        m_InTaskTypeList.Remove(m_DicCurTaskInstace[taskTransform.gameObject].TaskTypes);
 		//清除列表中任务
 		m_DicTaskTarget.Remove(taskId);
 		m_DicTaskReward.Remove(taskId);
 		m_DicCurTaskListObj.Remove(taskId);	
-		m_DicTaskTimeObj.Remove(child.gameObject);
+		m_DicTaskTimeObj.Remove(taskTransform.gameObject);
 		m_DicTaskType.Remove(taskId);
 		//清除本地对应的完成的任务
 		ClearLocalDataByID(taskId);
 		//删除掉列表里的任务
-		Destroy(child.gameObject);			
+		Destroy(taskTransform.gameObject);			
 
         //重新排列列表
         TasksSortByTime();
@@ -749,7 +749,7 @@ public class TaskMgr : MonoBehaviour
 
 	void ReplaceTaskOnClick(GameObject go) 
 	{
-        List<TaskType> taskType = new List<TaskType>();
+        List<TaskType> taskTypes = new List<TaskType>();
 		GameObject root = go.transform.parent.gameObject;
 
         // Saved before the object is destroyed, so SpawnTasks can put the replacement in the same
@@ -761,7 +761,7 @@ public class TaskMgr : MonoBehaviour
 		//清除列表中任务对象
         foreach (var item in m_DicTaskType)
         {
-            taskType.Add((TaskType)item.Value);
+            taskTypes.Add((TaskType)item.Value);
         }
 
         string tasks = PlayerPrefs.GetString(InTaskIds);
@@ -786,13 +786,13 @@ public class TaskMgr : MonoBehaviour
         // open before spawning.
         RandomGetTask(true);
         if (m_RandomTaskList.Count == 0) return;
-        List<_Task> ts = new List<_Task>();
-        ts.Add(m_RandomTaskList[m_RandomTaskList.Count - 1]);
+        List<_Task> replacementTasks = new List<_Task>();
+        replacementTasks.Add(m_RandomTaskList[m_RandomTaskList.Count - 1]);
 
         m_InTaskList.Add(m_RandomTaskList[m_RandomTaskList.Count-1]);
         m_InTaskIdList.Add(m_RandomTaskList[m_RandomTaskList.Count - 1].TaskID);
         m_InTaskTypeList.Add(m_RandomTaskList[m_RandomTaskList.Count - 1].TaskTypes);
-        GameObject go_ = SpawnTasks(ts, true);
+        GameObject replacementObject = SpawnTasks(replacementTasks, true);
         #endregion
 
         // Only one replace is allowed, so all remaining replace buttons are hidden right away.
@@ -805,7 +805,7 @@ public class TaskMgr : MonoBehaviour
         }
         Debug.Log("任务替换事件,随机出来的数量:" + m_RandomTaskList.Count);  
 
-		go_.GetComponent<TweenRotation>().PlayForward();
+		replacementObject.GetComponent<TweenRotation>().PlayForward();
 
 		// Sorting runs half a second later, after the replacement's rotation tween has started.
 		Invoke("TasksSortByTime", 0.5f);
@@ -817,8 +817,8 @@ public class TaskMgr : MonoBehaviour
     bool IsReplaceOK()
     {
         // GetInt returns 0 when the key is missing, so a fresh install counts as not yet replaced.
-        int index = PlayerPrefs.GetInt(IsReplaceOKKey);
-        if (index == 0)
+        int replaceMark = PlayerPrefs.GetInt(IsReplaceOKKey);
+        if (replaceMark == 0)
         {
             return false;
         }
