@@ -18,7 +18,7 @@ public class AchieMgr : MonoBehaviour {
     List<string> m_HaveReceivedIDList=new List<string>();
     TextAsset m_TextAsset;
     string[] m_LineArray;
-    string[][] m_Array;
+    string[][] m_CellArray;
 
     public static int m_CurAchieIndex=0;//当前索引
 
@@ -71,38 +71,38 @@ public class AchieMgr : MonoBehaviour {
             // Example: "3  Ace\t2" becomes "3 Ace 2".
             m_LineArray[i] = Regex.Replace(m_LineArray[i].Trim(), "\\s+", " ");
         }
-        m_Array = new string[m_LineArray.Length][];
+        m_CellArray = new string[m_LineArray.Length][];
         for (int i = 0; i < m_LineArray.Length; i++)
         {
-            m_Array[i] = m_LineArray[i].Split(' ');
+            m_CellArray[i] = m_LineArray[i].Split(' ');
         }
         //得到行、列长度
-        int _Linelength = m_Array.Length;
-        Debug.Log("成就行数=" + m_Array.Length + "___列数=" + m_Array[0].Length);
+        int _Linelength = m_CellArray.Length;
+        Debug.Log("成就行数=" + m_CellArray.Length + "___列数=" + m_CellArray[0].Length);
         string _InAchieIds = string.Empty;
         // Row 0 is a header and is skipped. A row needs at least two fields; blank rows split to a
         // single empty field and are ignored.
         for (int i = 1; i < _Linelength; i++)
         {
-            if (m_Array[i].Length > 1)
+            if (m_CellArray[i].Length > 1)
             {
-                string _currID = m_Array[i][0].Trim();
+                string _currID = m_CellArray[i][0].Trim();
                 m_Achie = new Achievement();
                 m_Achie.ID = _currID;//编号
-                m_Achie.Name = m_Array[i][1];//名称
+                m_Achie.Name = m_CellArray[i][1];//名称
                 // Columns are ID, name, icon number, "conditionType,targetCount" and
                 // "rewardType,rewardCount". A non-numeric icon or count throws in int.Parse.
-                m_Achie.IconType = (IconType)(int.Parse(m_Array[i][2]));//图标
+                m_Achie.IconType = (IconType)(int.Parse(m_CellArray[i][2]));//图标
                 // If a pair has no comma, its fields keep their defaults from Achievement.
-                if (m_Array[i][3].Contains(","))
+                if (m_CellArray[i][3].Contains(","))
                 {
-                    m_Achie.ConditionsType = m_Array[i][3].Split(',')[0];//条件类型
-                    m_Achie.TargetCount = int.Parse(m_Array[i][3].Split(',')[1]);//完成次数
+                    m_Achie.ConditionsType = m_CellArray[i][3].Split(',')[0];//条件类型
+                    m_Achie.TargetCount = int.Parse(m_CellArray[i][3].Split(',')[1]);//完成次数
                 }
-                if (m_Array[i][4].Contains(","))
+                if (m_CellArray[i][4].Contains(","))
                 {
-                    m_Achie.RewardType = m_Array[i][4].Split(',')[0];//奖励类型
-                    m_Achie.RewardCount = int.Parse(m_Array[i][4].Split(',')[1]);//奖励数量
+                    m_Achie.RewardType = m_CellArray[i][4].Split(',')[0];//奖励类型
+                    m_Achie.RewardCount = int.Parse(m_CellArray[i][4].Split(',')[1]);//奖励数量
                 }
                 m_Achie.Progress = 0;//进度
                 // Every saved field for one achievement uses this key prefix, e.g.
@@ -233,7 +233,7 @@ public class AchieMgr : MonoBehaviour {
         int progress = 0;
         string achieProgress = string.Empty;
         string conditionType = string.Empty;
-        Transform _GetBtn = null;
+        Transform _useTitleBtn = null;
         // The dot is cleared first, so it stays visible only when the loop finds an unclaimed
         // completed entry.
         RedPoint.SetActive(false);
@@ -243,7 +243,7 @@ public class AchieMgr : MonoBehaviour {
             targetCount = PlayerPrefs.GetInt(m_ModelName + "TargetCount");//目标次数
             progress = PlayerPrefs.GetInt(m_ModelName + "Progress");//成就完成进度
             conditionType = PlayerPrefs.GetString(m_ModelName + "ConditionsType");//条件类型
-             _GetBtn = m_AchieTransform.FindChild("Button_UseTitle");
+             _useTitleBtn = m_AchieTransform.FindChild("Button_UseTitle");
             float viewProgress = progress;
             // Condition type "1" is pass or fail, so any nonzero progress shows as a full bar.
             if (conditionType == "1")
@@ -271,7 +271,7 @@ public class AchieMgr : MonoBehaviour {
                 {
                     // The title button is hidden here, which means this completion has not been
                     // applied on screen yet.
-                    if (!_GetBtn.active)
+                    if (!_useTitleBtn.active)
                     {
                         if (m_HaveReceivedIDList.Count > 0)
                         {
@@ -299,11 +299,11 @@ public class AchieMgr : MonoBehaviour {
                                 continue;
                             }
                         }
-                        _GetBtn.gameObject.SetActive(true);
+                        _useTitleBtn.gameObject.SetActive(true);
                         // Titles exist only for IDs 1 to 4. A non-numeric ID throws in int.Parse.
                         if (int.Parse(m_AchieList[i].ID) > 4)//成就编号大于4不能用称号
                         {
-                            _GetBtn.gameObject.SetActive(false);
+                            _useTitleBtn.gameObject.SetActive(false);
                         }
                         m_AchieTransform.FindChild("Sprite_Lock").active = false; ;//隐藏锁
                         // Progress above the target is clamped and saved, so it never counts past
@@ -509,9 +509,9 @@ public class AchieMgr : MonoBehaviour {
         // Refreshes button state before the index moves.
         ListenerAchieProgress();
         m_CurAchieIndex--;
-        Transform _LeftBtn =m_AchieTransform.FindChild("ButtonAR");
-        if (!_LeftBtn.gameObject.activeSelf)
-            _LeftBtn.gameObject.SetActive(true);
+        Transform _RightBtn =m_AchieTransform.FindChild("ButtonAR");
+        if (!_RightBtn.gameObject.activeSelf)
+            _RightBtn.gameObject.SetActive(true);
         // At the first entry the left button is hidden so that it cannot be clicked again.
         if (m_CurAchieIndex == 0)
         {
@@ -553,9 +553,9 @@ public class AchieMgr : MonoBehaviour {
     {
         ListenerAchieProgress();
         m_CurAchieIndex++;
-        Transform _RightBtn = m_AchieTransform.FindChild("ButtonAL");
-        if (!_RightBtn.gameObject.activeSelf)
-            _RightBtn.gameObject.SetActive(true);
+        Transform _LeftBtn = m_AchieTransform.FindChild("ButtonAL");
+        if (!_LeftBtn.gameObject.activeSelf)
+            _LeftBtn.gameObject.SetActive(true);
         if (m_CurAchieIndex == m_AchieList.Count - 1)
         {
             m_AchieTransform.FindChild("ButtonAR").gameObject.SetActive(false);
