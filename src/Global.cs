@@ -157,12 +157,12 @@ public class Global : MonoBehaviour {
 	/// </summary>
 	/// <returns><c>true</c>, if new day was ised, <c>false</c> otherwise.</returns>
 	public static bool IsNewDay(){
-		DateTime? m_CurDate = GetCurDate();
+		DateTime? curDate = GetCurDate();
 		// With no stored date this returns false and writes nothing, so no new day is reported
 		// until a date is saved.
-		if(m_CurDate == null){
+		if(curDate == null){
 			Debug.Log("本地时间为空..........");
-		}else if((DateTime.Now - m_CurDate.Value).Days >= 1){
+		}else if((DateTime.Now - curDate.Value).Days >= 1){
 			//超过1天
 			SetCurDate();
 			JTKDekaronCount = 3;
@@ -194,15 +194,15 @@ public class Global : MonoBehaviour {
 	public void SetProgress()
 	{
 		#region 设置任务、成就进度
-		 string progressKey = string.Empty;
-		string progressKeyCache = string.Empty;
-		int intCondewName;
+		 string targetCheckpoint = string.Empty;
+		string progressKeyPrefix = string.Empty;
+		int idNumber;
 		/*成就进度*/  
 		for (int i = 0; i < Global.s_Instance.m_AchievementList.Count; i++) {
-			progressKeyCache="Achie_";
-			progressKey = Global.s_Instance.m_AchievementList[i].TargetCount.ToString();
-			progressKeyCache =progressKeyCache+ Global.s_Instance.m_AchievementList[i].ID + "_";
-				int Progress = PlayerPrefs.GetInt(progressKeyCache+"Progress");
+			progressKeyPrefix="Achie_";
+			targetCheckpoint = Global.s_Instance.m_AchievementList[i].TargetCount.ToString();
+			progressKeyPrefix =progressKeyPrefix+ Global.s_Instance.m_AchievementList[i].ID + "_";
+				int Progress = PlayerPrefs.GetInt(progressKeyPrefix+"Progress");
 		
 		switch (Global.s_Instance.m_AchievementList[i].ConditionsType) {
 			case "1":
@@ -212,21 +212,21 @@ public class Global : MonoBehaviour {
 					if( s_Instance.CurBattleCopyID == "0"){
 						this.CurBattleStarRating = 3;
 					}else if(m_CurShotDownCount > 0){
-						intCondewName=int.Parse(Global.s_Instance.CurBattleCopyID);
-						if(intCondewName != 99){
-							intCondewName+=1001;
+						idNumber=int.Parse(Global.s_Instance.CurBattleCopyID);
+						if(idNumber != 99){
+							idNumber+=1001;
 						}else{
-							intCondewName+=1902;
+							idNumber+=1902;
 						}
 						// HowStars thresholds are checked highest first, so the top tier reached
 						// wins.
-						if(m_CurShotDownCount >=Global.s_Instance.m_DicInstance[intCondewName.ToString()].HowStars[2]){
+						if(m_CurShotDownCount >=Global.s_Instance.m_DicInstance[idNumber.ToString()].HowStars[2]){
 							Debug.Log("Global 3级评定");
 							this.CurBattleStarRating = 3;
-						}else if(m_CurShotDownCount >=Global.s_Instance.m_DicInstance[intCondewName.ToString()].HowStars[1]){
+						}else if(m_CurShotDownCount >=Global.s_Instance.m_DicInstance[idNumber.ToString()].HowStars[1]){
 							Debug.Log("Global 2级评定");
 							this.CurBattleStarRating = 2;
-						}else if(m_CurShotDownCount >=Global.s_Instance.m_DicInstance[intCondewName.ToString()].HowStars[0]){
+						}else if(m_CurShotDownCount >=Global.s_Instance.m_DicInstance[idNumber.ToString()].HowStars[0]){
 							Debug.Log("Global 1级评定");
 							this.CurBattleStarRating = 1;
 						}
@@ -234,9 +234,9 @@ public class Global : MonoBehaviour {
 					// Only a three-star result counts, and only on the checkpoint equal to
 					// TargetCount - 1; e.g. TargetCount 5 matches checkpoint "4".
 					if(this.CurBattleStarRating == 3){
-						progressKey=(int.Parse(progressKey)-1).ToString();
-						if(m_CurCheckpointId == progressKey){
-							PlayerPrefs.SetInt(progressKeyCache+"Progress",Progress+m_CurCheckpointCount);
+						targetCheckpoint=(int.Parse(targetCheckpoint)-1).ToString();
+						if(m_CurCheckpointId == targetCheckpoint){
+							PlayerPrefs.SetInt(progressKeyPrefix+"Progress",Progress+m_CurCheckpointCount);
 						} 
 					}
 				}else{
@@ -246,13 +246,13 @@ public class Global : MonoBehaviour {
 				
 			case "2":
 					// Kills accumulate whether the battle was won or lost.
-					PlayerPrefs.SetInt(progressKeyCache+"Progress",Progress+m_CurShotDownCount);
+					PlayerPrefs.SetInt(progressKeyPrefix+"Progress",Progress+m_CurShotDownCount);
 					break;
 				
 			case "3":
 					// Keeps the highest combo rather than a sum.
 					if(m_CurComboRank > Progress){
-						PlayerPrefs.SetInt(progressKeyCache+"Progress",m_CurComboRank);
+						PlayerPrefs.SetInt(progressKeyPrefix+"Progress",m_CurComboRank);
 					}
 				Debug.Log("  m_CurComboRank :  "+m_CurComboRank+"  progress :  "+Progress);
 					break;
@@ -262,7 +262,7 @@ public class Global : MonoBehaviour {
 					// Keeps the best JTK score of a won run.
 					Progress=Progress>m_CurJTKScoreCount?Progress:m_CurJTKScoreCount;
 
-						PlayerPrefs.SetInt(progressKeyCache+"Progress",Progress);
+						PlayerPrefs.SetInt(progressKeyPrefix+"Progress",Progress);
 					}else{
 						Debug.Log("游戏失败不做积分纪录........");
 					}
@@ -270,7 +270,7 @@ public class Global : MonoBehaviour {
 			case "5":
 					if(BaseState.V_F){
 						// ZY score accumulates on wins only.
-						PlayerPrefs.SetInt(progressKeyCache+"Progress",Progress+m_CurZYScoreCount);
+						PlayerPrefs.SetInt(progressKeyPrefix+"Progress",Progress+m_CurZYScoreCount);
 					}else{
 						Debug.Log("游戏失败不做积分纪录........");
 					}
@@ -284,20 +284,20 @@ public class Global : MonoBehaviour {
 			// Task progress is stored under "Task_{TaskID}_TaskProgress"; TaskParameter1 must
 			// parse as an integer for TaskType.One.
 			for (int i = 0; i < Global.s_Instance.m_TaskList.Count; i++) {
-				progressKeyCache="Task_";
-				progressKey = Global.s_Instance.m_TaskList[i].TaskParameter1;
-				progressKeyCache =progressKeyCache+ Global.s_Instance.m_TaskList[i].TaskID + "_";
-			int ProgressTask = PlayerPrefs.GetInt(progressKeyCache+"TaskProgress");
+				progressKeyPrefix="Task_";
+				targetCheckpoint = Global.s_Instance.m_TaskList[i].TaskParameter1;
+				progressKeyPrefix =progressKeyPrefix+ Global.s_Instance.m_TaskList[i].TaskID + "_";
+			int ProgressTask = PlayerPrefs.GetInt(progressKeyPrefix+"TaskProgress");
 			
 			switch (Global.s_Instance.m_TaskList[i].TaskTypes) {
 				case TaskType.One:
 				if(BaseState.V_F){
 					// Same checkpoint rule as achievements: the parameter minus 1 must equal
 					// m_CurCheckpointId.
-					intCondewName= int.Parse(progressKey)-1;
-					progressKey=intCondewName.ToString();
-					if(m_CurCheckpointId == progressKey){
-						PlayerPrefs.SetInt(progressKeyCache+"TaskProgress",ProgressTask+m_CurCheckpointCount);
+					idNumber= int.Parse(targetCheckpoint)-1;
+					targetCheckpoint=idNumber.ToString();
+					if(m_CurCheckpointId == targetCheckpoint){
+						PlayerPrefs.SetInt(progressKeyPrefix+"TaskProgress",ProgressTask+m_CurCheckpointCount);
 					} 
 				}else{
 					Debug.Log("游戏失败不做通关关卡纪录........");
@@ -305,18 +305,18 @@ public class Global : MonoBehaviour {
 					break;
 					
 				case TaskType.Two:
-					PlayerPrefs.SetInt(progressKeyCache+"TaskProgress",ProgressTask+m_CurShotDownCount);
-					Debug.Log("TaskType.Two 记录任务进度.....................敌机数量："+m_CurShotDownCount+" TTTTTTTTTTTTTTTTTT:   "+PlayerPrefs.GetInt(progressKeyCache+"TaskProgress"));
+					PlayerPrefs.SetInt(progressKeyPrefix+"TaskProgress",ProgressTask+m_CurShotDownCount);
+					Debug.Log("TaskType.Two 记录任务进度.....................敌机数量："+m_CurShotDownCount+" TTTTTTTTTTTTTTTTTT:   "+PlayerPrefs.GetInt(progressKeyPrefix+"TaskProgress"));
 					break;
 					
 				case TaskType.Three:
 					if(m_CurComboRank > ProgressTask){
-						PlayerPrefs.SetInt(progressKeyCache+"TaskProgress",m_CurComboRank);
+						PlayerPrefs.SetInt(progressKeyPrefix+"TaskProgress",m_CurComboRank);
 					}
 					break;
 					
 				case TaskType.Four:
-					PlayerPrefs.SetInt(progressKeyCache+"TaskProgress",ProgressTask+m_CurUseSKillCount);
+					PlayerPrefs.SetInt(progressKeyPrefix+"TaskProgress",ProgressTask+m_CurUseSKillCount);
 					break;
 				
 				}				
@@ -332,12 +332,12 @@ public class Global : MonoBehaviour {
 		gold=PlayerPrefs.GetInt(GoldKey)+gold;
 		if(gold<0) gold=0;
 		PlayerPrefs.SetInt(GoldKey,gold);
-		string gName = PlayerPrefs.GetInt(GoldKey).ToString();
+		string goldText = PlayerPrefs.GetInt(GoldKey).ToString();
 		
 		// Once one GoldKey-tagged object exists, at least two are needed, or the [1] index throws.
 		if(GameObject.FindGameObjectWithTag(GoldKey)){
-			GameObject.FindGameObjectsWithTag(Global.GoldKey)[0].GetComponent<UILabel>().text = gName;
-			GameObject.FindGameObjectsWithTag(Global.GoldKey)[1].GetComponent<UILabel>().text = gName;
+			GameObject.FindGameObjectsWithTag(Global.GoldKey)[0].GetComponent<UILabel>().text = goldText;
+			GameObject.FindGameObjectsWithTag(Global.GoldKey)[1].GetComponent<UILabel>().text = goldText;
 		}
 	}
 	
@@ -345,11 +345,11 @@ public class Global : MonoBehaviour {
 		diamond=PlayerPrefs.GetInt(DiamondsKey)+diamond;
 		if(diamond<0) diamond=0;
 		PlayerPrefs.SetInt(DiamondsKey,diamond);
-		string dName = PlayerPrefs.GetInt(DiamondsKey).ToString();
+		string diamondsText = PlayerPrefs.GetInt(DiamondsKey).ToString();
 
 		if(GameObject.FindGameObjectWithTag(DiamondsKey)){
-			GameObject.FindGameObjectsWithTag(Global.DiamondsKey)[0].GetComponent<UILabel>().text = dName;
-			GameObject.FindGameObjectsWithTag(Global.DiamondsKey)[1].GetComponent<UILabel>().text = dName;
+			GameObject.FindGameObjectsWithTag(Global.DiamondsKey)[0].GetComponent<UILabel>().text = diamondsText;
+			GameObject.FindGameObjectsWithTag(Global.DiamondsKey)[1].GetComponent<UILabel>().text = diamondsText;
 		}
 	}
 
@@ -358,14 +358,14 @@ public class Global : MonoBehaviour {
 		// Unlike the single updates, this does not floor at zero and refreshes only the first
 		// tagged label.
 		PlayerPrefs.SetInt(GoldKey,PlayerPrefs.GetInt(GoldKey)+gold);
-		string gName = PlayerPrefs.GetInt(GoldKey).ToString();
+		string goldText = PlayerPrefs.GetInt(GoldKey).ToString();
 		if(GameObject.FindGameObjectWithTag(GoldKey)){
-			GameObject.FindGameObjectWithTag(GoldKey).GetComponent<UILabel>().text = gName;
+			GameObject.FindGameObjectWithTag(GoldKey).GetComponent<UILabel>().text = goldText;
 		}
 		PlayerPrefs.SetInt(DiamondsKey,PlayerPrefs.GetInt(DiamondsKey)+diamond);
-		string dName = PlayerPrefs.GetInt(DiamondsKey).ToString();
+		string diamondsText = PlayerPrefs.GetInt(DiamondsKey).ToString();
 		if(GameObject.FindGameObjectWithTag(DiamondsKey)){
-			GameObject.FindGameObjectWithTag(DiamondsKey).GetComponent<UILabel>().text = dName;
+			GameObject.FindGameObjectWithTag(DiamondsKey).GetComponent<UILabel>().text = diamondsText;
 		}
 	}
 	public static int GetGlodCount(){
