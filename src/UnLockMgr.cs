@@ -27,7 +27,7 @@ public class UnLockMgr : MonoBehaviour
     public Transform m_SelectBattlePanel;
     public const string UnLockCopyProgressKey = "UnLockCopyProgress";
 
-    private Button_Function bf;
+    private Button_Function m_ButtonFunction;
 
 
     public GameObject btn_BattleSelectN;
@@ -43,10 +43,10 @@ public class UnLockMgr : MonoBehaviour
 
     public GameObject m_Max;
 
-    StarRatingSync SR;
-    SelectBattle SB;
+    StarRatingSync m_StarRating;
+    SelectBattle m_SelectBattle;
 
-    void YouKingYes(GameObject goo)
+    void YouKingYes(GameObject button)
     {
         if (PlayerPrefs.GetInt("Diamonds") > 60)
         {
@@ -70,21 +70,21 @@ public class UnLockMgr : MonoBehaviour
         canYouWantKing.transform.localPosition = new Vector3(3333, 3333, 0);
         PanelSeceltBattle.transform.localPosition = new Vector3(0, 0, 0);
     }
-    void YouKingNo(GameObject goo)
+    void YouKingNo(GameObject button)
     {
         canYouWantKing.transform.localPosition =new Vector3(3333, 3333, 0);
         PanelSeceltBattle.transform.localPosition = new Vector3(0, 0, 0);
     }
-    void TurnButtonBattle(GameObject goo)
+    void TurnButtonBattle(GameObject button)
     {
-        if (goo.name.Equals("Button_King"))
+        if (button.name.Equals("Button_King"))
         {
             if (PlayerPrefs.GetInt("youCanInKingBattle") == 1)
             {
                 BBSN.spriteName = "Btn_N_Normal";
                 BBSJ.spriteName = "Btn_J_Down";
                 BaseState.CurrentStateBattle = true;
-                SB.bianJorP(1);
+                m_SelectBattle.bianJorP(1);
             }
             else
             {
@@ -92,14 +92,14 @@ public class UnLockMgr : MonoBehaviour
                 PanelSeceltBattle.transform.localPosition = new Vector3(3333, 0, 0);
             }
         }
-        else if (goo.name.Equals("Button_Normal"))
+        else if (button.name.Equals("Button_Normal"))
         {
             BaseState.CurrentStateBattle = false;
-            SB.bianJorP(0);
+            m_SelectBattle.bianJorP(0);
             BBSN.spriteName = "Btn_N_Down";
             BBSJ.spriteName = "Btn_J_Normal";
         }
-        SR.MakeReadStart();
+        m_StarRating.MakeReadStart();
         initZijiLock();
 
     }
@@ -111,8 +111,8 @@ public class UnLockMgr : MonoBehaviour
         UIEventListener.Get(btn_YouKingNo).onClick = YouKingNo;
 
         
-        SB = GameObject.Find("NO_Panel_SeceltBattle").GetComponent<SelectBattle>();
-        SR = GameObject.Find("Mgr").GetComponent<StarRatingSync>();
+        m_SelectBattle = GameObject.Find("NO_Panel_SeceltBattle").GetComponent<SelectBattle>();
+        m_StarRating = GameObject.Find("Mgr").GetComponent<StarRatingSync>();
         
         if (BaseState.CurrentStateBattle)
         {
@@ -131,40 +131,40 @@ public class UnLockMgr : MonoBehaviour
         UIEventListener.Get(m_MsgDiaogOKBtn).onClick += OKBtnOnClick;
         UIEventListener.Get(btn_MeiQian).onClick = YesMeiQian;
     }
-    AudioBase AB;
+    AudioBase m_Audio;
     public void initZijiLock() {
         TestShi.transform.localPosition = new Vector3(2222,2222,0);
-        AB = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
-        bf = GameObject.Find("Panel_Main").GetComponent<Button_Function>();
-        string str = GetIsUseUnLockFX();
-        if (!string.IsNullOrEmpty(str))
+        m_Audio = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
+        m_ButtonFunction = GameObject.Find("Panel_Main").GetComponent<Button_Function>();
+        string usedUnLockFX = GetIsUseUnLockFX();
+        if (!string.IsNullOrEmpty(usedUnLockFX))
         {
-            string[] str_Temp = str.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-            for (int i = 0; i < str_Temp.Length; i++)
+            string[] usedUnLockFXIds = usedUnLockFX.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            for (int i = 0; i < usedUnLockFXIds.Length; i++)
             {
-                if (!IsUseUnLockFXList.Contains(str_Temp[i]))
+                if (!IsUseUnLockFXList.Contains(usedUnLockFXIds[i]))
                 {
-                    IsUseUnLockFXList.Add(str_Temp[i]);
+                    IsUseUnLockFXList.Add(usedUnLockFXIds[i]);
                 }
             }
         }
 
-        string copyID = GetUnLockCopy();
+        string unLockCopys = GetUnLockCopy();
         int copyIDTemp = 0;
 
-        string[] unLockPlanes_Temp = copyID.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+        string[] unLockCopyIds = unLockCopys.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
         // Progress is derived from the count of unlocked levels, not read back, and the first
         // entry adds nothing. Three unlocked levels give (3 - 1) * 0.09 = 0.18.
-        PlayerPrefs.SetFloat(UnLockCopyProgressKey, (unLockPlanes_Temp.Length - 1) * 0.09f);
+        PlayerPrefs.SetFloat(UnLockCopyProgressKey, (unLockCopyIds.Length - 1) * 0.09f);
 
         m_UnLockCopyProgress.value = PlayerPrefs.GetFloat(UnLockCopyProgressKey);
         for (int i = 0; i < m_Copy.Length; i++)
         {
-            if (i < unLockPlanes_Temp.Length && !string.IsNullOrEmpty(unLockPlanes_Temp[i]) )
+            if (i < unLockCopyIds.Length && !string.IsNullOrEmpty(unLockCopyIds[i]) )
             {
-                Debug.Log(" 进行循环" + "  " + unLockPlanes_Temp.Length + "  " + "编号：　" + unLockPlanes_Temp[i]);
-                 copyIDTemp = int.Parse(unLockPlanes_Temp[i]);
-                 Debug.Log("  copyIDTemp: " + copyIDTemp + "  copyID: " + copyID);
+                Debug.Log(" 进行循环" + "  " + unLockCopyIds.Length + "  " + "编号：　" + unLockCopyIds[i]);
+                 copyIDTemp = int.Parse(unLockCopyIds[i]);
+                 Debug.Log("  copyIDTemp: " + copyIDTemp + "  copyID: " + unLockCopys);
 
                  // Elite-mode level IDs are above 3000 and normal-mode IDs start at 1001. Both are
                  // reduced to a zero-based offset here, so 1003 and 3003 both become 2.
@@ -203,14 +203,14 @@ public class UnLockMgr : MonoBehaviour
                     m_Copy[copyIDTemp - 1].transform.parent.FindChild(copyIDTemp.ToString()).collider.enabled = true;
 
                     Transform btn = m_Copy[copyIDTemp - 1].transform.parent.FindChild(copyIDTemp.ToString());
-                    GameObject go = btn.GetComponent<UIButton>().tweenTarget;
-                    if (go.GetComponent<TweenColor>())
+                    GameObject tweenTarget = btn.GetComponent<UIButton>().tweenTarget;
+                    if (tweenTarget.GetComponent<TweenColor>())
                     {
-                        go.GetComponent<TweenColor>().value = Color.white;
+                        tweenTarget.GetComponent<TweenColor>().value = Color.white;
                     }
                     else
                     {
-                        go.GetComponent<UISprite>().color = Color.white;
+                        tweenTarget.GetComponent<UISprite>().color = Color.white;
                     }
                     
                     btn.FindChild("Sprite_CanZhan").GetComponent<UISprite>().color = Color.white;
@@ -227,14 +227,14 @@ public class UnLockMgr : MonoBehaviour
                         // is shifted by one from the normal-mode lookup.
                         Transform btn = m_Copy[copyIDTemp].transform.parent.FindChild((copyIDTemp + 1).ToString());
                         btn.collider.enabled = true;
-                         GameObject go = btn.GetComponent<UIButton>().tweenTarget;
-                        if (go.GetComponent<TweenColor>())
+                         GameObject tweenTarget = btn.GetComponent<UIButton>().tweenTarget;
+                        if (tweenTarget.GetComponent<TweenColor>())
                         {
-                            go.GetComponent<TweenColor>().value = Color.white;
+                            tweenTarget.GetComponent<TweenColor>().value = Color.white;
                         }
                         else
                         {
-                            go.GetComponent<UISprite>().color = Color.white;
+                            tweenTarget.GetComponent<UISprite>().color = Color.white;
                         }
                         // Elite entries in the used-effect list keep the full ID (offset + 3001),
                         // while normal entries keep only the offset.
@@ -255,14 +255,14 @@ public class UnLockMgr : MonoBehaviour
                             copyIDTemp = 0;
                             btn =  m_Copy[copyIDTemp].transform.parent.FindChild((copyIDTemp + 1).ToString());
                             btn.collider.enabled = true;
-                            go = btn.GetComponent<UIButton>().tweenTarget;
-                            if (go.GetComponent<TweenColor>())
+                            tweenTarget = btn.GetComponent<UIButton>().tweenTarget;
+                            if (tweenTarget.GetComponent<TweenColor>())
                             {
-                                go.GetComponent<TweenColor>().value = Color.white;
+                                tweenTarget.GetComponent<TweenColor>().value = Color.white;
                             }
                             else
                             {
-                                go.GetComponent<UISprite>().color = Color.white;
+                                tweenTarget.GetComponent<UISprite>().color = Color.white;
                             }
                             btn.FindChild("Background").GetComponent<UISprite>().color = Color.white;
                             btn.FindChild("Sprite_CanZhan").GetComponent<UISprite>().color = Color.white;
@@ -286,14 +286,14 @@ public class UnLockMgr : MonoBehaviour
                         
                         Transform btn = m_Copy[copyIDTemp].transform.parent.FindChild((copyIDTemp + 1).ToString());
                         btn.collider.enabled = false;
-                        GameObject go = btn.GetComponent<UIButton>().tweenTarget;
-                        if (go.GetComponent<TweenColor>())
+                        GameObject tweenTarget = btn.GetComponent<UIButton>().tweenTarget;
+                        if (tweenTarget.GetComponent<TweenColor>())
                         {
-                            go.GetComponent<TweenColor>().value = Color.gray;
+                            tweenTarget.GetComponent<TweenColor>().value = Color.gray;
                         }
                         else
                         {
-                            go.GetComponent<UISprite>().color = Color.gray;
+                            tweenTarget.GetComponent<UISprite>().color = Color.gray;
                         }
                         btn.FindChild("Sprite_CanZhan").GetComponent<UISprite>().color = Color.gray;
                             
@@ -308,15 +308,15 @@ public class UnLockMgr : MonoBehaviour
                         
                         Transform btn = m_Copy[copyIDTemp].transform.parent.FindChild((copyIDTemp + 1).ToString());
                         btn.collider.enabled = false;
-                        GameObject go = btn.GetComponent<UIButton>().tweenTarget;
+                        GameObject tweenTarget = btn.GetComponent<UIButton>().tweenTarget;
                         btn.FindChild("Sprite_CanZhan").GetComponent<UISprite>().color = Color.gray;
-                        if (go.GetComponent<TweenColor>())
+                        if (tweenTarget.GetComponent<TweenColor>())
                         {
-                            go.GetComponent<TweenColor>().value = Color.gray;
+                            tweenTarget.GetComponent<TweenColor>().value = Color.gray;
                         }
                         else
                         {
-                            go.GetComponent<UISprite>().color = Color.gray;
+                            tweenTarget.GetComponent<UISprite>().color = Color.gray;
                         }
                         
                     }
@@ -353,15 +353,15 @@ public class UnLockMgr : MonoBehaviour
     bool isBo;
     void UnLockFX()
     {
-        string copyID = GetUnLockCopy();
+        string unLockCopys = GetUnLockCopy();
         int copyIDTemp = 0;
-        if (!string.IsNullOrEmpty(copyID))
+        if (!string.IsNullOrEmpty(unLockCopys))
         {
-            string[] unLockPlanes_Temp = copyID.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-            Debug.Log(" copyID; copyID: copyID: " + copyID);
-            for (int i = 0; i < unLockPlanes_Temp.Length; i++)
+            string[] unLockCopyIds = unLockCopys.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            Debug.Log(" copyID; copyID: copyID: " + unLockCopys);
+            for (int i = 0; i < unLockCopyIds.Length; i++)
             {
-                copyIDTemp = int.Parse(unLockPlanes_Temp[i]);
+                copyIDTemp = int.Parse(unLockCopyIds[i]);
                 // This uses the same ID split as initZijiLock. Elite IDs are over 3000, and
                 // everything else is treated as a normal level.
                 if (copyIDTemp > 3000)
@@ -390,11 +390,11 @@ public class UnLockMgr : MonoBehaviour
                         }
 
                     }
-                    // Every unlocked level reschedules HideLock and overwrites m_Temp. Only the
+                    // Every unlocked level reschedules HideLock and overwrites m_LockToHide. Only the
                     // last level in the list gets its lock hidden by that call; each effect goes
                     // by itself after 0.7 s.
                     Invoke("HideLock", 0.7f);
-                    m_Temp = m_Copy[copyIDTemp - 1];
+                    m_LockToHide = m_Copy[copyIDTemp - 1];
                 }
                 else
                 {
@@ -423,17 +423,17 @@ public class UnLockMgr : MonoBehaviour
                         }
                     }
                     Invoke("HideLock", 0.7f);
-                    m_Temp = m_Copy[copyIDTemp - 1];
+                    m_LockToHide = m_Copy[copyIDTemp - 1];
                 }
             }
         }
     }
-    GameObject m_Temp;
+    GameObject m_LockToHide;
     GameObject m_TempFX;
     void HideLock()
     {
         Debug.Log("  解锁  把锁打开");
-        m_Temp.SetActive(false);
+        m_LockToHide.SetActive(false);
         Destroy(m_TempFX);
     }
 
@@ -563,10 +563,10 @@ public class UnLockMgr : MonoBehaviour
             Global.UpdateDiamondsCount(-count);
         }
 
-        Debug.Log("ad sd : " + bf.Planes[bf.curXB].name);
+        Debug.Log("ad sd : " + m_ButtonFunction.Planes[m_ButtonFunction.curXB].name);
         // Buying plane 10003 also shows the TestShi label for 5 seconds, and xiayige moves it away
         // again.
-        if (bf.Planes[bf.curXB].name.Equals("10003"))
+        if (m_ButtonFunction.Planes[m_ButtonFunction.curXB].name.Equals("10003"))
         {
             Debug.Log("买");
             TestShi.transform.localPosition = new Vector3(0, 0, 0);
@@ -581,7 +581,7 @@ public class UnLockMgr : MonoBehaviour
 
          
 
-        AB.PlayAMBuy();
+        m_Audio.PlayAMBuy();
         Instantiate(m_UnLockFXPrefab);
         Invoke("HiddenLockIcon", 1.45f);
         m_PlaneLockSprite.SetActive(false);
@@ -807,8 +807,8 @@ public class UnLockMgr : MonoBehaviour
         }
         else
         {
-            // num keeps the raw index for the progress threshold before the ID is offset.
-            int num = copyID;
+            // copyIndex keeps the raw index for the progress threshold before the ID is offset.
+            int copyIndex = copyID;
         if (BaseState.CurrentStateBattle)
         {
             copyID += 3001;
@@ -840,7 +840,7 @@ public class UnLockMgr : MonoBehaviour
             if (!unLockCopys.Contains(copyID.ToString()))
             {
                 // Progress only grows from the fourth level onward, with indices 0–2 excluded.
-                if (num >= 3)
+                if (copyIndex >= 3)
                 {
                     Debug.Log("副本解锁进度增加..............");
                     PlayerPrefs.SetFloat(UnLockCopyProgressKey, PlayerPrefs.GetFloat(UnLockCopyProgressKey) + 0.09f);
