@@ -20,7 +20,7 @@ public class Button_Function : MonoBehaviour
     public UIProgressBar DD;//导弹进度
     public UIProgressBar MZ;//瞄准进度    
     public UIProgressBar NJ;//耐久进度
-    private AudioBase AB;
+    private AudioBase m_Audio;
     
     public UI_ViewDur JQQ;//机枪（获得）文字信息描述
     public UI_ViewDur DDD;//导弹
@@ -96,7 +96,7 @@ public class Button_Function : MonoBehaviour
     void Start()
     {
         
-        AB = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
+        m_Audio = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
         // Overwrites "status" with the same fixed value every time this menu starts.
         PlayerPrefs.SetString("status", "1234,5678,9");
 
@@ -153,7 +153,7 @@ public class Button_Function : MonoBehaviour
 
         int count = 0;
         string planeId = string.Empty;
-        string str = PlayerPrefs.GetString(PlaneIDsKey);
+        string planeIdList = PlayerPrefs.GetString(PlaneIDsKey);
         StringBuilder sb = new StringBuilder();
         // ElementAt(11) needs at least twelve entries in BaseState.dicPlanes. That plane's fully
         // grown stats become the shared maximum for every progress bar.
@@ -175,13 +175,13 @@ public class Button_Function : MonoBehaviour
         float daodan = 0;
         float zhuangzhun = 0;
 
-        if (!string.IsNullOrEmpty(str))
+        if (!string.IsNullOrEmpty(planeIdList))
         {
             
             LocalAircraft localAirCraft = null;
             // RemoveEmptyEntries drops the empty item left by the trailing comma in the saved ID
             // list.
-            string[] ids = str.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] ids = planeIdList.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
 
             for ( int i = 0; i < ids.Length; i++ )
             {
@@ -214,7 +214,7 @@ public class Button_Function : MonoBehaviour
             jiqiang = PlayerPrefs.GetFloat(m_ModelName + "CurGunDamage");
 
         }
-        else if (str == string.Empty)
+        else if (planeIdList == string.Empty)
         {
             LocalAircraft localAirCraft = null;
             foreach (KeyValuePair<string, _AircraftProperty> item in BaseState.dicPlanes)
@@ -227,7 +227,7 @@ public class Button_Function : MonoBehaviour
                     break;
                 // Each ID is followed by a comma, so the saved list ends with a trailing comma.
                 // The Split below uses RemoveEmptyEntries to skip it.
-                str += item.Key + ",";
+                planeIdList += item.Key + ",";
                 m_ModelName = "Plane_" + item.Key + "_";
                 PlayerPrefs.SetInt(m_ModelName + "CurLevel", item.Value.CurLevel);
                 PlayerPrefs.SetFloat(m_ModelName + "CurDurable", item.Value.BaseDurable);
@@ -246,7 +246,7 @@ public class Button_Function : MonoBehaviour
                 
             }
 
-            sb.Append(str);
+            sb.Append(planeIdList);
 
             PlayerPrefs.SetString(PlaneIDsKey, sb.ToString());
             //第一个飞机数据
@@ -480,7 +480,7 @@ public class Button_Function : MonoBehaviour
             Global.UpdateDiamondsCount(-coin);
         }
 
-        AB.PlayUP();
+        m_Audio.PlayUP();
 
         LogMgr.Log(string.Format("--消费了{0},数量：{1}", type, coin));
         //分别升级,记录下
@@ -643,19 +643,19 @@ public class Button_Function : MonoBehaviour
         BaseState.curPlane = Planes[curXB].name;
         // Stage button names must be integers, and int.Parse throws on anything else. The number
         // 99 is the golden helmet stage.
-        int num1 = int.Parse(GO.name);
+        int stage = int.Parse(GO.name);
 		
-        Global.s_Instance.CurBattleCopyID = num1.ToString();
+        Global.s_Instance.CurBattleCopyID = stage.ToString();
 
         // Only stages 0, 4, 9 and 14 set MatNum. Every other stage keeps the value left from
         // earlier.
-        if (num1 == 0) BaseState.MatNum = 2;
-        if (num1 == 4) BaseState.MatNum = 1;
-        if (num1 == 9) BaseState.MatNum = 0;
-        if (num1 == 14) BaseState.MatNum = 3;
+        if (stage == 0) BaseState.MatNum = 2;
+        if (stage == 4) BaseState.MatNum = 1;
+        if (stage == 9) BaseState.MatNum = 0;
+        if (stage == 14) BaseState.MatNum = 3;
         BaseState.isPause = false;
         BaseState.enemyBombAttack = BaseState.dicPlanes[Planes[curXB].name].GunBaseDamage;
-        if (num1 == 99)
+        if (stage == 99)
         {
             Debug.Log("A: " + int.Parse(Planes[curXB].name));
             // The golden helmet stage needs the plane name to parse as an integer of at least
@@ -665,7 +665,7 @@ public class Button_Function : MonoBehaviour
                 Debug.Log("A:KO ");
                 BaseState.timeLeft = 999f;
                 PlayerPrefs.SetInt("timeLeft", 999);
-                BaseState.curScence = num1;
+                BaseState.curScence = stage;
             }
             else
             {
@@ -680,23 +680,23 @@ public class Button_Function : MonoBehaviour
         {
             // Example: stage 5 gives 5%3 = 2, so accuracy is the initial value minus 16, with a
             // floor of 50.
-            BaseState.bulletBombMZ = BaseState.bulletBombMZChu - 8 * (num1 % 3);
+            BaseState.bulletBombMZ = BaseState.bulletBombMZChu - 8 * (stage % 3);
             if (BaseState.bulletBombMZ < 50) BaseState.bulletBombMZ = 50;
             // Derived from the initial value 1 on every stage pick, with a floor of 0.3.
-            BaseState.bulletBombQX = 1 - 0.4f * (num1 % 5);
+            BaseState.bulletBombQX = 1 - 0.4f * (stage % 5);
             if (BaseState.bulletBombQX < 0.3f) BaseState.bulletBombQX = 0.3f;
             // The stage number is shifted into the key range of dicInstance. Example: stage 2
             // gives key "1004", or "3004" when CurrentStateBattle is set.
             if (BaseState.CurrentStateBattle)
-                num1 = num1 + 3001;
+                stage = stage + 3001;
             else
-                num1 = num1 + 1001;
-            BaseState.curScence = BaseState.dicInstance["" + num1].SceneID;
+                stage = stage + 1001;
+            BaseState.curScence = BaseState.dicInstance["" + stage].SceneID;
 
-            // num1 is reused here to hold the stage time limit in whole seconds.
-            num1 = (int)BaseState.dicInstance["" + num1].CheckpointTime;
-            PlayerPrefs.SetInt("timeLeft", num1);
-            BaseState.timeLeft = (float)num1;
+            // stage is reused here to hold the stage time limit in whole seconds.
+            stage = (int)BaseState.dicInstance["" + stage].CheckpointTime;
+            PlayerPrefs.SetInt("timeLeft", stage);
+            BaseState.timeLeft = (float)stage;
         }
         // Example: BaseDurable 100, GrowingDurable 20 and CurLevel 3 give 160. The level is the
         // saved one that UpgradeOnClick raises.
