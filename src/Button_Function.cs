@@ -78,7 +78,7 @@ public class Button_Function : MonoBehaviour
         for (int i = 0; i < Planes.Length; i++)
         {
             if (Planes[i])
-                Planes[i].gameObject.SetActive(false);
+                Planes[i].SetActive(false);
         }
 
 
@@ -142,7 +142,7 @@ public class Button_Function : MonoBehaviour
         maxPlaneNum = Planes.Length - 1;     
         Planes[curXB].transform.parent = childP.transform;
         Planes[curXB].transform.localPosition = new Vector3(0, 0, 0);
-        Planes[curXB].gameObject.SetActive(true);
+        Planes[curXB].SetActive(true);
 
         #region 存储飞机资料
         //如果没有存储数据则存储数据
@@ -593,7 +593,7 @@ public class Button_Function : MonoBehaviour
 
 
             //显示名字
-            PlaneName.text = BaseState.dicPlanes[Planes[curXB].name].PlaneName.ToString();
+            PlaneName.text = BaseState.dicPlanes[Planes[curXB].name].PlaneName;
             //显示等级
             ShowUpgradeBtnByLevel(Planes[curXB].name);
 
@@ -696,7 +696,7 @@ public class Button_Function : MonoBehaviour
             // stage is reused here to hold the stage time limit in whole seconds.
             stage = (int)BaseState.dicInstance["" + stage].CheckpointTime;
             PlayerPrefs.SetInt("timeLeft", stage);
-            BaseState.timeLeft = (float)stage;
+            BaseState.timeLeft = stage;
         }
         // Example: BaseDurable 100, GrowingDurable 20 and CurLevel 3 give 160. The level is the
         // saved one that UpgradeOnClick raises.
@@ -714,12 +714,12 @@ public class Button_Function : MonoBehaviour
             // is placed under childP at the origin.
             Planes[curXB].transform.localPosition = new Vector3(1000, 0, 0);
             Planes[curXB].transform.parent = childOldP.transform;
-            Planes[curXB].gameObject.SetActive(false);
+            Planes[curXB].SetActive(false);
 
             curXB--;
             Planes[curXB].transform.localPosition = new Vector3(0, 0, 0);
             Planes[curXB].transform.parent = childP.transform;
-            Planes[curXB].gameObject.SetActive(true);
+            Planes[curXB].SetActive(true);
         }
         viewLR();
     }
@@ -730,12 +730,12 @@ public class Button_Function : MonoBehaviour
         {
             Planes[curXB].transform.localPosition = new Vector3(1000, 0, 0);
             Planes[curXB].transform.parent = childOldP.transform;
-            Planes[curXB].gameObject.SetActive(false);
+            Planes[curXB].SetActive(false);
 
             curXB++;
             Planes[curXB].transform.localPosition = new Vector3(0, 0, 0);
             Planes[curXB].transform.parent = childP.transform;
-            Planes[curXB].gameObject.SetActive(true);
+            Planes[curXB].SetActive(true);
         }
         viewLR();
     }

@@ -164,7 +164,7 @@ public class Button_FunctionCopy : MonoBehaviour {
 			DD.value = BaseState.dicPlanes[Planes[curXB].name].DDBaseDamage/SuperPlaneD;
 			MZ.value = BaseState.dicPlanes[Planes[curXB].name].BaseTargeting/SuperPlaneM;
 			NJ.value = BaseState.dicPlanes[Planes[curXB].name].BaseDurable/SuperPlaneN;
-			PlaneName.text = BaseState.dicPlanes[Planes[curXB].name].PlaneName.ToString();
+			PlaneName.text = BaseState.dicPlanes[Planes[curXB].name].PlaneName;
 			// Level 0 means not owned: unlock and buy move on screen, upgrade and start move off;
 			// otherwise the reverse.
 			if(BaseState.dicPlanes[Planes[curXB].name].CurLevel==0){

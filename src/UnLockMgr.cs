@@ -382,7 +382,7 @@ public class UnLockMgr : MonoBehaviour
                             // The effect is recorded before it is created, so it plays at most
                             // once per level across sessions.
                             SetIsUseUnLockFX((copyIDTemp+3001).ToString());
-                            GameObject fx = Instantiate(m_UnLockCopyFXPrefab) as GameObject;
+                            GameObject fx = Instantiate(m_UnLockCopyFXPrefab);
                             fx.transform.parent = m_Copy[copyIDTemp - 1].transform.parent;
                             fx.transform.localPosition = m_Copy[copyIDTemp - 1].transform.localPosition;
                             m_TempFX = fx;
@@ -414,7 +414,7 @@ public class UnLockMgr : MonoBehaviour
                         {
                             Debug.Log("播放特效");
                             SetIsUseUnLockFX((copyIDTemp).ToString());
-                            GameObject fx = Instantiate(m_UnLockCopyFXPrefab) as GameObject;
+                            GameObject fx = Instantiate(m_UnLockCopyFXPrefab);
                             fx.transform.parent = m_Copy[copyIDTemp - 1].transform.parent;
                             fx.transform.localPosition = m_Copy[copyIDTemp - 1].transform.localPosition;
                             
@@ -625,7 +625,7 @@ public class UnLockMgr : MonoBehaviour
                 instanceID = instanceID.Substring(2, 2);
             }
             Debug.Log("  curCopyID ; " + instanceID + "  m_CurPlaneId: " + m_CurPlaneId);
-            m_MsgDialog.transform.FindChild("OKButton").transform.localPosition = new Vector3(85, -23);
+            m_MsgDialog.transform.FindChild("OKButton").localPosition = new Vector3(85, -23);
             m_MsgDialog.transform.FindChild("CZButton_Shop").active = false;
             // Plane IDs above 10010 are unlocked by elite levels, so the message names an elite
             // level.
@@ -640,7 +640,7 @@ public class UnLockMgr : MonoBehaviour
         }
         else if (dialogType == DialogType.Underfunded)
         {
-            m_MsgDialog.transform.FindChild("OKButton").transform.localPosition = new Vector3(44, -23);
+            m_MsgDialog.transform.FindChild("OKButton").localPosition = new Vector3(44, -23);
             m_MsgDialog.transform.FindChild("CZButton_Shop").active = true;
             m_MsgDialog.transform.FindChild("MsgLabel").GetComponent<UILabel>().text = "资金不足.";
         }
