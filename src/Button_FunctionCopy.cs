@@ -254,8 +254,7 @@ public class Button_FunctionCopy : MonoBehaviour {
 		if(nameOfPanel.Equals("Back")){
 			// Back slides the button's parent panel and Null_Back to x=-3000 and brings this menu
 			// to the origin.
-			Vector3 vector=new Vector3(-3000f, 0f, 0f);
-			Null_Back.transform.localPosition =go.transform.parent.localPosition=vector;
+			Null_Back.transform.localPosition =go.transform.parent.localPosition=new Vector3(-3000f, 0f, 0f);
 			if(go.transform.parent.gameObject == Panel_Achieve){
 				Panel_Achieve.SetActive(false);
 			}
@@ -264,8 +263,7 @@ public class Button_FunctionCopy : MonoBehaviour {
 		}else{
 			// Otherwise the target panel and Null_Back come to the origin and this menu moves to
 			// x=3000.
-			Vector3 vector=new Vector3(0f, 0f, 0f);
-			Null_Back.transform.localPosition =m_dictionary[nameOfPanel].transform.localPosition= vector;
+			Null_Back.transform.localPosition =m_dictionary[nameOfPanel].transform.localPosition= new Vector3(0f, 0f, 0f);
 			if (nameOfPanel.Equals("Achieve")) {
 				m_dictionary[nameOfPanel].SetActive(true);
 			}
