@@ -47,7 +47,7 @@ public class GameOver : MonoBehaviour
     /// </summary>
     private void Awake() {
         if (BaseState.WVH == 0) {
-            BaseState.WVH = (float)Screen.width / (float)Screen.height;
+            BaseState.WVH = (float)Screen.width / Screen.height;
         }
         if (BaseState.WVH < 1.5f) {
             GameObject.Find("UI Root").GetComponent<UIRoot>().manualHeight = 960;

@@ -153,7 +153,7 @@ public class ReadDataInTxt : MonoBehaviour {
 					string[] purchaseprice = Array[i][14].Split(","[0]);
 				
 					air.PurchasePrice[0] = int.Parse (purchaseprice[0]);
-					air.PurchasePrice[1] = int.Parse (purchaseprice[1].ToString());
+					air.PurchasePrice[1] = int.Parse (purchaseprice[1]);
 				}
 				
 				if(Array[i].Length>15&&Array[i][15].Length>0)
@@ -270,9 +270,9 @@ public class ReadDataInTxt : MonoBehaviour {
 				baa.EnemyNum = int.Parse (Array[i][7]);
 				baa.PlaneID = int.Parse (Array[i][8]);
 				
-				if(!BaseState.dicBattle.ContainsKey(baa.EnemyActionID.ToString()))
+				if(!BaseState.dicBattle.ContainsKey(baa.EnemyActionID))
 				{
-					BaseState.dicBattle.Add(baa.EnemyActionID.ToString(),baa);
+					BaseState.dicBattle.Add(baa.EnemyActionID,baa);
 				}
 			}
 		}
@@ -335,7 +335,7 @@ public class ReadDataInTxt : MonoBehaviour {
 				ins.EnemyWhere = new int[listenemy.Length];
 				for (int yg=0;yg<listenemy.Length;yg++)
 				{
-					ins.EnemyWhere[yg] = int.Parse (listenemy[yg].ToString()) ;
+					ins.EnemyWhere[yg] = int.Parse (listenemy[yg]) ;
 				}				
 				ins.UnLockPlane = int.Parse (Array[i][9]);
 
@@ -348,9 +348,9 @@ public class ReadDataInTxt : MonoBehaviour {
 
 				ins.getNumber = int.Parse (Array[i][11]);
 				
-				if(!BaseState.dicInstance.ContainsKey(ins.InstanceID.ToString()))
+				if(!BaseState.dicInstance.ContainsKey(ins.InstanceID))
 				{
-					BaseState.dicInstance.Add(ins.InstanceID.ToString(),ins);
+					BaseState.dicInstance.Add(ins.InstanceID,ins);
 				}
 			}
 		}

@@ -139,7 +139,7 @@ public class UI_View : MonoBehaviour
 		}
 		// A new combo record pops the combo label to scale 6, shrinking 0.5 per frame.
 		if (BaseState.CurBatter > BaseState.Batter) {
-			lianjiT.transform.localScale = new Vector3 (6,6,6);
+			lianjiT.localScale = new Vector3 (6,6,6);
 			BaseState.Batter = BaseState.CurBatter;
 		}
 		if (lianjiT.localScale.x > 1) {

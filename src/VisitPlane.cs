@@ -51,7 +51,7 @@ public class VisitPlane : MonoBehaviour
 	void Awake()
 	{
 		if (BaseState.WVH == 0f) {
-			BaseState.WVH=(float)Screen.width/(float)Screen.height;
+			BaseState.WVH=(float)Screen.width/Screen.height;
 		}
 		if (BaseState.WVH < 1.5f) {
 			GameObject.Find ("UI Root").GetComponent<UIRoot> ().manualHeight = 960;
