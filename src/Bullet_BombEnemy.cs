@@ -201,8 +201,7 @@ public class Bullet_BombEnemy : MonoBehaviour
             else
             {
                 WeiYan.transform.parent = col.transform.parent;
-                DestroyMySelf DMS = WeiYan.GetComponent<DestroyMySelf>();
-                DMS.isCountDown = true;
+                WeiYan.GetComponent<DestroyMySelf>().isCountDown = true;
                 AB.PlaysSound_ADH();
                 Destroy(gameObject);
                 UI_ViewBlood UI_VB = GameObject.FindWithTag("bloodBody").GetComponent<UI_ViewBlood>();

@@ -466,8 +466,7 @@ public class GameOver : MonoBehaviour
             Hashtable content = new Hashtable();
             content["content"] = "我的金头盔记录...";
             //图片的存储路径，可以采用绝对路径，也可以采用相对路径
-            string myTexture = Application.dataPath + "/Screenshot.png";
-            content["image"] = myTexture;
+            content["image"] = Application.dataPath + "/Screenshot.png";
             //标题，当且仅当分享到QQ空间时，需要此字段
             content["title"] = "金头盔";
             //描述，当且仅当分享到QQ空间时，需要此字段
