@@ -25,8 +25,8 @@ public class GameOver : MonoBehaviour
     public UISprite King;
     public GameObject Yes;
     public GameObject Share;
-    private AudioBase AB;
-    private BaseState BS;
+    private AudioBase audioBase;
+    private BaseState baseState;
     private int starCoin;
     private float score;
 
@@ -82,17 +82,17 @@ public class GameOver : MonoBehaviour
             ShareSDK.setPlatformConfig(PlatformType.WeChatMoments, WxConf);
             ShareSDK.setPlatformConfig(PlatformType.WeChatFavorites, WxConf);
         }
-        catch (System.Exception red)
+        catch (System.Exception exception)
         {
-            Debug.Log("eeeeeeeeeee: " + red);
+            Debug.Log("eeeeeeeeeee: " + exception);
         }
         Debug.Log("哈哈…………分享4");
 
         // The reward reveal stays hidden until viewVedio shows it.
         MMO.SetActive(false);
 
-        AB = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
-        AB.PlayOverAudios(BaseState.V_F);
+        audioBase = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
+        audioBase.PlayOverAudios(BaseState.V_F);
 
         UIEventListener.Get(btnMain).onClick = goMain;
         UIEventListener.Get(btnSelect).onClick = goSelect;
@@ -529,37 +529,37 @@ public class GameOver : MonoBehaviour
     /// Returns the texture; a failure is logged and thrown on to btnShare. btnShare ignores the
     /// return value.
     /// </summary>
-    private Texture2D CaptureCamera(Camera[] camera, Rect rect)
+    private Texture2D CaptureCamera(Camera[] cameras, Rect rect)
     {
         Texture2D screenShot = null;
         string filename = null;
         Debug.Log("哈哈你个哈哈");
         try
         {
-            RenderTexture rt = new RenderTexture((int)rect.width, (int)rect.height, 0);
-            // Only camera[0] renders into rt. targetTexture is cleared on every camera afterwards.
+            RenderTexture renderTexture = new RenderTexture((int)rect.width, (int)rect.height, 0);
+            // Only cameras[0] renders into renderTexture. targetTexture is cleared on every camera afterwards.
             for (int i = 0; i < 1; i++)
             {
-                camera[i].targetTexture = rt;
-                camera[i].Render();
+                cameras[i].targetTexture = renderTexture;
+                cameras[i].Render();
             }
             Debug.Log("哈哈3");
-            // ReadPixels reads from the active render target, so rt must be active here and reset
+            // ReadPixels reads from the active render target, so renderTexture must be active here and reset
             // to null afterwards.
-            RenderTexture.active = rt;
+            RenderTexture.active = renderTexture;
             screenShot = new Texture2D((int)rect.width,(int)rect.height, TextureFormat.RGB24, false);
             Debug.Log("哈哈31");
             screenShot.ReadPixels(rect, 0, 0);
             screenShot.Apply();
             Debug.Log("哈哈32");
-            for (int i = 0; i < camera.Length; i++)
+            for (int i = 0; i < cameras.Length; i++)
             {
-                camera[i].targetTexture = null;
+                cameras[i].targetTexture = null;
             }
             Debug.Log("哈哈33");
             RenderTexture.active = null;
             Debug.Log("哈哈34");
-            Destroy(rt);
+            Destroy(renderTexture);
             byte[] bytes = screenShot.EncodeToPNG();
             Debug.Log("哈哈35");
             // Overwrites the same file on every share.
