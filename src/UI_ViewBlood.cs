@@ -29,8 +29,8 @@ public class UI_ViewBlood : MonoBehaviour {
 	public GameObject 	btnYes;
 	public GameObject 	btnNo;
 
-	private GameObject[] Ns = new GameObject[20];
-	private float nx = -220;
+	private GameObject[] segments = new GameObject[20];
+	private float firstSegmentX = -220;
 	public UISprite colorDynamicL;  
 	public UISprite colorDynamicR;  
 	public UISprite colorDynamicM;  
@@ -55,7 +55,7 @@ public class UI_ViewBlood : MonoBehaviour {
 	
 	public GameObject CountdownGO;
 	public GameObject YesGame;
-	private EasyJoystick EJ;
+	private EasyJoystick joystick;
 	private bool okBomb = true;
 	
 	public int m_TestEnemyKONum;
@@ -106,7 +106,7 @@ public class UI_ViewBlood : MonoBehaviour {
 		ViewBlood();
 		btnPause.SetActive(true);
 		// A zero offset brings the joystick back on screen after the offer moved it away.
-		EJ.JoystickPositionOffset = new Vector2(0, 0);
+		joystick.JoystickPositionOffset = new Vector2(0, 0);
 		YesGame.SetActive(false);
 		hurt1.SetActive(false);
 		hurt2.SetActive(false);
@@ -115,11 +115,11 @@ public class UI_ViewBlood : MonoBehaviour {
 		BaseState.isPause = true;
 		// Gameplay stays held by isPause while the countdown object runs; time itself is already
 		// running again.
-		GameObject State = Instantiate(CountdownGO) as GameObject;
+		GameObject countdown = Instantiate(CountdownGO) as GameObject;
 	}
 	
 	void Start () {
-		EJ = GameObject.Find("MyJoyStick").GetComponent<EasyJoystick>();
+		joystick = GameObject.Find("MyJoyStick").GetComponent<EasyJoystick>();
 		UIEventListener.Get(btnNo).onClick = GameNo;
 		UIEventListener.Get(btnYes).onClick = GameYes;
 		UIEventListener.Get(btn_MeiQian).onClick = NoMoney;
@@ -134,10 +134,10 @@ public class UI_ViewBlood : MonoBehaviour {
 		// 217.
 		for (int i = 0;i < 20 ; i++)
 		{		
-			Ns[i] = Instantiate(N) as GameObject;
-			Ns[i].transform.parent = this.transform;
-			Ns[i].transform.localScale=new Vector3(1,1,1);
-			Ns[i].transform.localPosition = new Vector3(nx +23 * i, 18, 0f);
+			segments[i] = Instantiate(N) as GameObject;
+			segments[i].transform.parent = this.transform;
+			segments[i].transform.localScale=new Vector3(1,1,1);
+			segments[i].transform.localPosition = new Vector3(firstSegmentX +23 * i, 18, 0f);
 		}
 		
 		colorDynamicL=NWL.GetComponent<UISprite>();		
@@ -175,7 +175,7 @@ public class UI_ViewBlood : MonoBehaviour {
 				Time.timeScale = 0f;
 				btnPause.SetActive(false);
 				// Shifting the joystick far left hides it while the offer is shown.
-				EJ.JoystickPositionOffset = new Vector2(-2220, 0);
+				joystick.JoystickPositionOffset = new Vector2(-2220, 0);
 				YesGame.SetActive(true);
 			}else{
 				yesOver = true;	
@@ -197,8 +197,8 @@ public class UI_ViewBlood : MonoBehaviour {
 			{
 				okBomb = false;				
 				
-				GameObject a = Instantiate(FireBomb, nowDied.transform.position, Quaternion.identity) as GameObject;
-				a.transform.parent = nowDied.transform.parent;
+				GameObject explosion = Instantiate(FireBomb, nowDied.transform.position, Quaternion.identity) as GameObject;
+				explosion.transform.parent = nowDied.transform.parent;
 				nowDied.SetActive(false);
 				
 			}else if (overPlayTime < 0)
@@ -353,14 +353,14 @@ public class UI_ViewBlood : MonoBehaviour {
 		playerBloodM=Mathf.Clamp(playerBloodM,0,20);
 		for (iB = 0;iB < playerBloodM ; iB++)
 		{
-			Ns[iB].transform.localPosition = new Vector3(nx +23 * iB, 18, 0f);
-			Ns[iB].GetComponent<UISprite>().color	=	C_Dynamic;
+			segments[iB].transform.localPosition = new Vector3(firstSegmentX +23 * iB, 18, 0f);
+			segments[iB].GetComponent<UISprite>().color	=	C_Dynamic;
 		}
 		
 		// Unused segments are parked far below instead of being deactivated.
 		for (iB = (int)playerBloodM;iB < 20 ; iB++)
 		{
-			Ns[iB].transform.localPosition = new Vector3(nx +23 * iB, -1800, 0f);
+			segments[iB].transform.localPosition = new Vector3(firstSegmentX +23 * iB, -1800, 0f);
 		}
 	}
 	
