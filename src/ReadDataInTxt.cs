@@ -8,7 +8,7 @@ public class ReadDataInTxt : MonoBehaviour {
 	private TextAsset binAsset;
 	
 	private string[] lineArray;
-	private string[][] Array;
+	private string[][] rows;
 	
 	
 	
@@ -33,21 +33,21 @@ public class ReadDataInTxt : MonoBehaviour {
 		DuQu3 ();
 
 		// Row 0 is the header, and a row with one cell or fewer, such as a blank line, is skipped.
-		int Colum = Array.Length ;
-		for(int i = 1;i<Colum;i++)
+		int rowCount = rows.Length ;
+		for(int i = 1;i<rowCount;i++)
 		{
-			if (Array[i].Length>1)
+			if (rows[i].Length>1)
 			{
-				CombosRank cr = new CombosRank();
+				CombosRank combosRank = new CombosRank();
 				
-				cr.Rank = int.Parse (Array[i][0]);
-				cr.Count = int.Parse (Array[i][1]);
-				cr.NeedContinueTime = int.Parse (Array[i][2]);
+				combosRank.Rank = int.Parse (rows[i][0]);
+				combosRank.Count = int.Parse (rows[i][1]);
+				combosRank.NeedContinueTime = int.Parse (rows[i][2]);
 				
 				// On a duplicate rank the first row wins and later rows are ignored.
-				if(!BaseState.m_DicCRs.ContainsKey(cr.Rank))
+				if(!BaseState.m_DicCRs.ContainsKey(combosRank.Rank))
 				{
-					BaseState.m_DicCRs.Add(cr.Rank,cr);
+					BaseState.m_DicCRs.Add(combosRank.Rank,combosRank);
 				}
 			}
 		}
@@ -61,22 +61,22 @@ public class ReadDataInTxt : MonoBehaviour {
 		TXT_Name = "FormShop";
 		DuQu3 ();//获取txt数据
 		
-		int Colum = Array.Length ;
-		for(int i = 1;i<Colum;i++)
+		int rowCount = rows.Length ;
+		for(int i = 1;i<rowCount;i++)
 		{
-			if (Array[i].Length>1)
+			if (rows[i].Length>1)
 			{
-				_ShopGoods sg = new _ShopGoods();
+				_ShopGoods goods = new _ShopGoods();
 
-				sg.GoodsID = Array[i][0].Trim();
-				sg.GoodsType = Array[i][1];
-				sg.GoodsNumber = int.Parse (Array[i][2]);
-				sg.GoodsPrices = int.Parse (Array[i][3]);
+				goods.GoodsID = rows[i][0].Trim();
+				goods.GoodsType = rows[i][1];
+				goods.GoodsNumber = int.Parse (rows[i][2]);
+				goods.GoodsPrices = int.Parse (rows[i][3]);
 				
 
 				// No duplicate check is made here, so these rows sit alongside the fixed offers
 				// that ShopGoods adds in its own Start.
-				BaseState.SGs.Add(sg);
+				BaseState.SGs.Add(goods);
 			}
 		}
 		
@@ -104,14 +104,14 @@ public class ReadDataInTxt : MonoBehaviour {
 		}
 		
 		
-		Array = new string[lineArray.Length][];
+		rows = new string[lineArray.Length][];
 		for (int i = 0; i < lineArray.Length; i++)
 		{
-			Array[i] = lineArray[i].Split(' ');
+			rows[i] = lineArray[i].Split(' ');
 		}
 		
-		// Array[0] is the header row, which every reader skips by starting at index 1.
-		LogMgr.Log ("行数="+Array.Length+"___列数="+Array[0].Length);
+		// rows[0] is the header row, which every reader skips by starting at index 1.
+		LogMgr.Log ("行数="+rows.Length+"___列数="+rows[0].Length);
 	}
 	
 	
@@ -120,60 +120,60 @@ public class ReadDataInTxt : MonoBehaviour {
 		TXT_Name = "FormPlane";
 
 		DuQu3 ();
-		int Colum = Array.Length ;
-		for(int i = 1;i<Colum;i++)
+		int rowCount = rows.Length ;
+		for(int i = 1;i<rowCount;i++)
 		{
-			if (Array[i].Length>1)
+			if (rows[i].Length>1)
 			{
 				_AircraftProperty air = new _AircraftProperty();
 				
-				air.PlaneID = Array[i][0].Trim();
-				air.PlaneName = Array[i][1];
+				air.PlaneID = rows[i][0].Trim();
+				air.PlaneName = rows[i][1];
 				// Column 2 is never read; with whitespace collapsing, the name in column 1 must
 				// contain no spaces or every later column shifts by one.
-				air.IniLevel = int.Parse (Array[i][3]);
+				air.IniLevel = int.Parse (rows[i][3]);
 				air.CurLevel = 1;
-				air.MaxLevel = int.Parse (Array[i][4]);
-				air.GunBaseDamage = int.Parse (Array[i][5]);
-				air.GunGrowingDamage = int.Parse (Array[i][6]);
-				air.DDBaseDamage = int.Parse (Array[i][7]);
-				air.DDGrowingDamage = int.Parse (Array[i][8]);
-				air.BaseTargeting = int.Parse (Array[i][9]);
-				air.GrowingTargeting = int.Parse (Array[i][10]);
-				air.BaseDurable = int.Parse (Array[i][11]);
-				air.GrowingDurable = int.Parse (Array[i][12]);
-				air.SelfScore = int.Parse (Array[i][13]);
+				air.MaxLevel = int.Parse (rows[i][4]);
+				air.GunBaseDamage = int.Parse (rows[i][5]);
+				air.GunGrowingDamage = int.Parse (rows[i][6]);
+				air.DDBaseDamage = int.Parse (rows[i][7]);
+				air.DDGrowingDamage = int.Parse (rows[i][8]);
+				air.BaseTargeting = int.Parse (rows[i][9]);
+				air.GrowingTargeting = int.Parse (rows[i][10]);
+				air.BaseDurable = int.Parse (rows[i][11]);
+				air.GrowingDurable = int.Parse (rows[i][12]);
+				air.SelfScore = int.Parse (rows[i][13]);
 
 				
 				// Columns 14 to 16 are optional; a row that stops early keeps the default price,
 				// upgrade and bomb time.
-				if(Array[i].Length>14&&Array[i][14].Length>0)
+				if(rows[i].Length>14&&rows[i][14].Length>0)
 				{
 					// The price must be exactly "a,b"; a single value throws on purchaseprice[1].
-					string[] purchaseprice = Array[i][14].Split(","[0]);
+					string[] purchaseprice = rows[i][14].Split(","[0]);
 				
 					air.PurchasePrice[0] = int.Parse (purchaseprice[0]);
 					air.PurchasePrice[1] = int.Parse (purchaseprice[1]);
 				}
 				
-				if(Array[i].Length>15&&Array[i][15].Length>0)
+				if(rows[i].Length>15&&rows[i][15].Length>0)
 				{
 					// Steps are separated by '|' and each holds "a,b"; more than four steps
 					// overflows the fixed 4x2 Upgrade array.
-					string[] upgrade = Array[i][15].Split('|');
+					string[] upgrade = rows[i][15].Split('|');
 					
 					for (int yg = 0;yg<upgrade.Length ;yg++ )
 					{
-						string[] abc = upgrade[yg].Split (',');
-						air.Upgrade[yg,0] = int.Parse (abc[0]);
-						air.Upgrade[yg,1] = int.Parse (abc[1]);
+						string[] step = upgrade[yg].Split (',');
+						air.Upgrade[yg,0] = int.Parse (step[0]);
+						air.Upgrade[yg,1] = int.Parse (step[1]);
 						
 					}
 				}
 				
-				if(Array[i].Length>16&&Array[i][16].Length>0)
+				if(rows[i].Length>16&&rows[i][16].Length>0)
 				{
-					air.UpBombTime = int.Parse(Array[i][16]);
+					air.UpBombTime = int.Parse(rows[i][16]);
 				}
 
 				if(!BaseState.dicPlanes.ContainsKey(air.PlaneID))
@@ -196,27 +196,27 @@ public class ReadDataInTxt : MonoBehaviour {
 
 		DuQu3 ();
 
-		int Colum = Array.Length ;
-		for(int i = 1;i<Colum;i++)
+		int rowCount = rows.Length ;
+		for(int i = 1;i<rowCount;i++)
 		{
-			if (Array[i].Length>1)
+			if (rows[i].Length>1)
 			{
 				_AircraftProperty air = new _AircraftProperty();
 				
-				air.PlaneID = Array[i][0].Trim();
-				air.PlaneName = Array[i][1];
-				air.IniLevel = int.Parse (Array[i][3]);
+				air.PlaneID = rows[i][0].Trim();
+				air.PlaneName = rows[i][1];
+				air.IniLevel = int.Parse (rows[i][3]);
 				air.CurLevel = 1;
-				air.MaxLevel = int.Parse (Array[i][4]);
-				air.GunBaseDamage = int.Parse (Array[i][5]);
-				air.GunGrowingDamage = int.Parse (Array[i][6]);
-				air.DDBaseDamage = int.Parse (Array[i][7]);
-				air.DDGrowingDamage = int.Parse (Array[i][8]);
-				air.BaseTargeting = int.Parse (Array[i][9]);
-				air.GrowingTargeting = int.Parse (Array[i][10]);
-				air.BaseDurable = int.Parse (Array[i][11]);
-				air.GrowingDurable = int.Parse (Array[i][12]);
-				air.SelfScore = int.Parse (Array[i][13]);
+				air.MaxLevel = int.Parse (rows[i][4]);
+				air.GunBaseDamage = int.Parse (rows[i][5]);
+				air.GunGrowingDamage = int.Parse (rows[i][6]);
+				air.DDBaseDamage = int.Parse (rows[i][7]);
+				air.DDGrowingDamage = int.Parse (rows[i][8]);
+				air.BaseTargeting = int.Parse (rows[i][9]);
+				air.GrowingTargeting = int.Parse (rows[i][10]);
+				air.BaseDurable = int.Parse (rows[i][11]);
+				air.GrowingDurable = int.Parse (rows[i][12]);
+				air.SelfScore = int.Parse (rows[i][13]);
 
 				if(!BaseState.dicPlanes.ContainsKey(air.PlaneID))
 				{
@@ -242,37 +242,37 @@ public class ReadDataInTxt : MonoBehaviour {
 		TXT_Name = "FormBattle";
 		DuQu3 ();//获取txt数据
 		
-		int Colum = Array.Length ;
+		int rowCount = rows.Length ;
 		
-		for(int i = 1;i<Colum;i++)
+		for(int i = 1;i<rowCount;i++)
 		{
-			if (Array[i].Length>1)
+			if (rows[i].Length>1)
 			{
-				_BattleData baa = new _BattleData();
-				baa.EnemyActionID = Array[i][0].Trim();
-				baa.EnemyInTime = int.Parse (Array[i][1]);
+				_BattleData battleData = new _BattleData();
+				battleData.EnemyActionID = rows[i][0].Trim();
+				battleData.EnemyInTime = int.Parse (rows[i][1]);
 				
 				// The position needs at least three comma-separated integers; any beyond the third
 				// are ignored.
-				string[] vector = Array[i][2].Split(","[0]);//敌机出现坐标
+				string[] coordinates = rows[i][2].Split(","[0]);//敌机出现坐标
 				for (int y=0;y<3;y++)
 				{
-					baa.EnemyVector3[y] = int.Parse (vector[y]);
+					battleData.EnemyVector3[y] = int.Parse (coordinates[y]);
 				}
 				
 				// Only the value 1 means true; any other integer means false.
-				baa.IsDDShoot = (int.Parse (Array[i][3])==1)?true:false;
-				baa.IsGunShoot = (int.Parse (Array[i][4])==1)?true:false;
+				battleData.IsDDShoot = (int.Parse (rows[i][3])==1)?true:false;
+				battleData.IsGunShoot = (int.Parse (rows[i][4])==1)?true:false;
 				
 				
-				baa.RouteNum = int.Parse (Array[i][5]);
-				baa.EndPoint = int.Parse (Array[i][6]);
-				baa.EnemyNum = int.Parse (Array[i][7]);
-				baa.PlaneID = int.Parse (Array[i][8]);
+				battleData.RouteNum = int.Parse (rows[i][5]);
+				battleData.EndPoint = int.Parse (rows[i][6]);
+				battleData.EnemyNum = int.Parse (rows[i][7]);
+				battleData.PlaneID = int.Parse (rows[i][8]);
 				
-				if(!BaseState.dicBattle.ContainsKey(baa.EnemyActionID))
+				if(!BaseState.dicBattle.ContainsKey(battleData.EnemyActionID))
 				{
-					BaseState.dicBattle.Add(baa.EnemyActionID,baa);
+					BaseState.dicBattle.Add(battleData.EnemyActionID,battleData);
 				}
 			}
 		}
@@ -286,26 +286,26 @@ public class ReadDataInTxt : MonoBehaviour {
 		TXT_Name = "FormInstance";
 		DuQu3 ();//获取txt数据
 		
-		int Colum = Array.Length ;
+		int rowCount = rows.Length ;
 		
-		for(int i = 1;i<Colum;i++)
+		for(int i = 1;i<rowCount;i++)
 		{
-			if (Array[i].Length>1)
+			if (rows[i].Length>1)
 			{
 				_InstanceForm ins = new _InstanceForm();
 				
-				ins.InstanceID = Array[i][0].Trim();
-				ins.InstanceName = Array[i][1].Trim();
+				ins.InstanceID = rows[i][0].Trim();
+				ins.InstanceName = rows[i][1].Trim();
 				
-				if(Array[i][2].Length>0)
+				if(rows[i][2].Length>0)
 				{
-					ins.SceneID = int.Parse (Array[i][2]);
+					ins.SceneID = int.Parse (rows[i][2]);
 				}
 
-				if(Array[i][3].Length>0)
+				if(rows[i][3].Length>0)
 				{
 					
-					string[] reward = Array[i][3].Split('|');
+					string[] reward = rows[i][3].Split('|');
 					List<int> Lreward = new List<int>();					
 					for (int yg = 0;yg<reward.Length ;yg++ )
 					{
@@ -326,27 +326,27 @@ public class ReadDataInTxt : MonoBehaviour {
 				}
 				
 				
-				ins.HowVictory = int.Parse (Array[i][4]);
-				ins.HowFailed = int.Parse (Array[i][5]);
-				ins.CheckpointTime = int.Parse (Array[i][6]);
-				ins.BloodScore = int.Parse (Array[i][7]);
+				ins.HowVictory = int.Parse (rows[i][4]);
+				ins.HowFailed = int.Parse (rows[i][5]);
+				ins.CheckpointTime = int.Parse (rows[i][6]);
+				ins.BloodScore = int.Parse (rows[i][7]);
 				
-				string[] listenemy = Array[i][8].Split(","[0]);
+				string[] listenemy = rows[i][8].Split(","[0]);
 				ins.EnemyWhere = new int[listenemy.Length];
 				for (int yg=0;yg<listenemy.Length;yg++)
 				{
 					ins.EnemyWhere[yg] = int.Parse (listenemy[yg]) ;
 				}				
-				ins.UnLockPlane = int.Parse (Array[i][9]);
+				ins.UnLockPlane = int.Parse (rows[i][9]);
 
 				// Exactly three star conditions are read; fewer throws, and more are ignored.
-				string[] star = Array[i][10].Split(","[0]);
+				string[] star = rows[i][10].Split(","[0]);
 				for (int yg=0;yg<3;yg++)
 				{
 					ins.HowStars[yg] = int.Parse (star[yg]) ;
 				}
 
-				ins.getNumber = int.Parse (Array[i][11]);
+				ins.getNumber = int.Parse (rows[i][11]);
 				
 				if(!BaseState.dicInstance.ContainsKey(ins.InstanceID))
 				{
