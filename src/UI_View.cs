@@ -17,34 +17,34 @@ public class UI_View : MonoBehaviour
 	public UILabel timeUI;
 	public bool KOTureBig;
 
-	private Transform KOT;
+	private Transform killTransform;
 	private float koNumScale = 1f;
 
 	public Transform lianjiT;
 	public GameObject Altimeter;
 
-	int a;
+	int randomRoll;
 	float speed;
 
 	public float gameTime=0;
 
-	float TimeM1;
+	float tickTimer;
 
 	public TweenScale TS;
 
-	FlyControl FC;
+	FlyControl flyControl;
 	public GameObject FrontSight;
 
 	public Dictionary<string,GameObject> m_dictionary;
 	public Dictionary<GameObject,GameObject> m_dictionaryBomb;
 	public string[] m_dictionaryString;
-	Transform some;
+	Transform markerTransform;
 	float overTime;
 	Vector2 mePixel;
 
-	AudioBase AB;
+	AudioBase audioBase;
 
-	float xx=1;
+	float lianjiScale=1;
 
 	float UIROOTMANUALHEIGHT;
 	float UIROOTMANUALWIDTH;
@@ -52,7 +52,7 @@ public class UI_View : MonoBehaviour
 	float SH;
 
 	public int killEnemyNum;
-	FrontSightSport FS;
+	FrontSightSport frontSightSport;
 
 	public UIRoot me;
 
@@ -64,12 +64,12 @@ public class UI_View : MonoBehaviour
 	int iBombNum;
 
 	GameObject BombTick;
-	EnemyAI EA;
+	EnemyAI enemyAI;
 	Vector3 vTick;
-	int aerf;
+	int checkedCount;
 	void Start ()
 	{
-		AB = GameObject.FindWithTag ("audio").GetComponent<AudioBase> ();
+		audioBase = GameObject.FindWithTag ("audio").GetComponent<AudioBase> ();
 		TS.enabled = false;
 		timeUI.transform.localScale = new Vector3 (1,1,1);
 
@@ -92,7 +92,7 @@ public class UI_View : MonoBehaviour
 		m_dictionaryString = new string[14];
 		m_dictionary = new Dictionary<string, GameObject> ();
 		m_dictionaryBomb = new Dictionary<GameObject, GameObject> ();
-		FC = GameObject.FindWithTag ("Player").GetComponent<FlyControl> ();
+		flyControl = GameObject.FindWithTag ("Player").GetComponent<FlyControl> ();
 
 		lianjiUIW.transform.localPosition = new Vector2 (-500f, 60f);
 		speedUI.transform.localPosition = new Vector2 (-530f, -30f);
@@ -100,9 +100,9 @@ public class UI_View : MonoBehaviour
 		killUI.transform.localPosition = new Vector2 (-500f, -80f);
 		killUICopy.transform.localPosition = new Vector2 (-500f, -80f);
 
-		KOT = killUI.transform;
+		killTransform = killUI.transform;
 
-    	speed = FC.speed + 300;
+    	speed = flyControl.speed + 300;
 
   		
 	}
@@ -113,29 +113,29 @@ public class UI_View : MonoBehaviour
 			return;
 		}
 		// Speed and altitude shown wander by 0.014 each frame, up or down at random.
-		a = Random.Range (-100, 100);
-		if (a > 0) {
+		randomRoll = Random.Range (-100, 100);
+		if (randomRoll > 0) {
 			speed = speed + 0.014f;
-			FC.zijiPos.y = FC.zijiPos.y + 0.014f;
+			flyControl.zijiPos.y = flyControl.zijiPos.y + 0.014f;
 		} else {
 			speed = speed - 0.014f;
-			FC.zijiPos.y = FC.zijiPos.y - 0.014f;
+			flyControl.zijiPos.y = flyControl.zijiPos.y - 0.014f;
 		}
 		speedUI.text = "速度:    " + speed.ToString ("0.0");
-		highUI.text = "高度:    " + FC.zijiPos.y.ToString ("0.0");
+		highUI.text = "高度:    " + flyControl.zijiPos.y.ToString ("0.0");
 		killUI.text = "                " + BaseState.enemyKONum;
 		// A kill flag pops the counter to scale 3, then it shrinks 0.25 per frame back to 1.
 		if (KOTureBig) {
 			koNumScale = 3.0f;
 			KOTureBig = false;
-			KOT.localScale=new Vector3(koNumScale,koNumScale,koNumScale);
+			killTransform.localScale=new Vector3(koNumScale,koNumScale,koNumScale);
 
-		} else if (KOT.localScale.x > 1) {
+		} else if (killTransform.localScale.x > 1) {
 			koNumScale -= 0.25f;
 			if (koNumScale < 1) {
 				koNumScale = 1f;
 			}
-			KOT.localScale=new Vector3(koNumScale,koNumScale,koNumScale);
+			killTransform.localScale=new Vector3(koNumScale,koNumScale,koNumScale);
 		}
 		// A new combo record pops the combo label to scale 6, shrinking 0.5 per frame.
 		if (BaseState.CurBatter > BaseState.Batter) {
@@ -143,9 +143,9 @@ public class UI_View : MonoBehaviour
 			BaseState.Batter = BaseState.CurBatter;
 		}
 		if (lianjiT.localScale.x > 1) {
-			xx = lianjiT.localScale.x;
-			xx-=0.5f;
-			lianjiT.localScale = new Vector3 (xx,xx,xx);
+			lianjiScale = lianjiT.localScale.x;
+			lianjiScale-=0.5f;
+			lianjiT.localScale = new Vector3 (lianjiScale,lianjiScale,lianjiScale);
 		}
 		lianjiUI.text =""+BaseState.Batter;
 		gameTime += Time.deltaTime;
@@ -159,12 +159,12 @@ public class UI_View : MonoBehaviour
 				timeUI.text = Mathf.Round (overTime).ToString ();
 				// Under 10 seconds the label turns red and a tick sound plays once per second.
 				if (overTime < 10) {
-					TimeM1 -= Time.deltaTime;
+					tickTimer -= Time.deltaTime;
 					TS.enabled = true;
 					timeUI.color = m_Red;
-					if (TimeM1 <= 0) {
-						TimeM1 = 1.0f;
-						AB.PlayABTime ();
+					if (tickTimer <= 0) {
+						tickTimer = 1.0f;
+						audioBase.PlayABTime ();
 					}
 				}
 			} else { 
@@ -203,40 +203,40 @@ public class UI_View : MonoBehaviour
 		goName = Go.name;
 
 		if (m_dictionary.ContainsKey (goName)) {
-			some = m_dictionary [goName].transform;
-			some.localPosition = new Vector2 (pos.x * SW, pos.y * SH);
-			if (some.localScale.x != 0.2f) {
-				some.localScale = new Vector3(0.2f,0.2f,0);
+			markerTransform = m_dictionary [goName].transform;
+			markerTransform.localPosition = new Vector2 (pos.x * SW, pos.y * SH);
+			if (markerTransform.localScale.x != 0.2f) {
+				markerTransform.localScale = new Vector3(0.2f,0.2f,0);
 			}
-			FS = some.GetComponent<FrontSightSport> ();
+			frontSightSport = markerTransform.GetComponent<FrontSightSport> ();
 
 			if (indexM == 1) {//瞄准
-				FS.MiaoY = 0;
+				frontSightSport.MiaoY = 0;
 			} else {
-				FS.MiaoY = 9990;
+				frontSightSport.MiaoY = 9990;
 			}
 
 			if (indexC == 1) {//是逼近敌人
-				FS.ComeY=150;
-				FS.BombY = 9990;
+				frontSightSport.ComeY=150;
+				frontSightSport.BombY = 9990;
 			} else if (indexC == 2) {//退出监控
-				FS.ComeY = 9150;
-				FS.BombY=0;
+				frontSightSport.ComeY = 9150;
+				frontSightSport.BombY=0;
 			} else {//其他
-				FS.BombY = 9990;
-				FS.ComeY = 9150;
+				frontSightSport.BombY = 9990;
+				frontSightSport.ComeY = 9150;
 			}
 
-			FS.ViewXing ();
+			frontSightSport.ViewXing ();
 		} else {//添加
 			// The first call for a name only creates its marker, off-screen; it is positioned on
 			// later calls.
-			GameObject mfc = Instantiate (FrontSight,new Vector3(9000f,9990f,0f),Quaternion.identity) as GameObject;
-			m_dictionary.Add (goName, mfc);
+			GameObject newMarker = Instantiate (FrontSight,new Vector3(9000f,9990f,0f),Quaternion.identity) as GameObject;
+			m_dictionary.Add (goName, newMarker);
 			// The name array starts with 14 entries and grows by 14 when full.
 			if (iBombNum == m_dictionaryString.Length) System.Array.Resize (ref m_dictionaryString, iBombNum + 14);
 			m_dictionaryString [iBombNum++] = goName;
-			m_dictionaryBomb.Add (mfc, Go);
+			m_dictionaryBomb.Add (newMarker, Go);
 			iCountMaxNum = m_dictionary.Count;
 			m_dictionary [goName].transform.localPosition = new Vector3 (9999f, 8888f, 0f);
 		}
@@ -252,7 +252,7 @@ public class UI_View : MonoBehaviour
 				return null;
 			} else {
 				iCount = iCount % iCountMaxNum;
-				while(aerf<iCountMaxNum){
+				while(checkedCount<iCountMaxNum){
 					// Index is capped at the name array's length to stay inside it.
 					if (iCount >= m_dictionaryString.Length || iCount >= iCountMaxNum) {
 						iCount = 0;
@@ -264,21 +264,21 @@ public class UI_View : MonoBehaviour
 	
 						BombTick=m_dictionaryBomb [BombTick];
 	
-						EA=BombTick.GetComponent<EnemyAI>();
+						enemyAI=BombTick.GetComponent<EnemyAI>();
 
-						if(EA.XiangDuiJuLi>-20f){
+						if(enemyAI.XiangDuiJuLi>-20f){
 							iCount++;
-							aerf=0;
+							checkedCount=0;
 							return BombTick.transform;
 						}
 
 					}
-					aerf++;
+					checkedCount++;
 					iCount++;
 				}
 			}
 		}
-		aerf=0;
+		checkedCount=0;
 		return null;
 	}
 }
