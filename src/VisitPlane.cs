@@ -37,10 +37,10 @@ public class VisitPlane : MonoBehaviour
 	
 	//根据触点坐标实现平台转向
 	private float xb, yb;
-	private float W;
-	private float A;
-	private float S;
-	private float D;
+	private float touchMinY;
+	private float touchMinX;
+	private float touchMaxY;
+	private float touchMaxX;
 	
 	GameObject view_obj;
 	
@@ -67,10 +67,10 @@ public class VisitPlane : MonoBehaviour
 		camera.transform.LookAt (cameraPoint.transform);
 
 		//定义触点判断区域
-		A =Screen.width*0.1f;
-		D =Screen.width*0.9f;
-		W =Screen.height*0.25f;
-		S =Screen.height*0.75f;
+		touchMinX =Screen.width*0.1f;
+		touchMaxX =Screen.width*0.9f;
+		touchMinY =Screen.height*0.25f;
+		touchMaxY =Screen.height*0.75f;
 
 		if (rigidbody)
 			rigidbody.freezeRotation = true;
@@ -187,11 +187,11 @@ public class VisitPlane : MonoBehaviour
 		}
 		if (Input.touches.Length > 0)
 		{
-			x = Input.touches[0].position.x;
-			y = Input.touches[0].position.y;
+			touchX = Input.touches[0].position.x;
+			touchY = Input.touches[0].position.y;
 
 		}
-		if( x > A && x < D && y > W && y < S)
+		if( touchX > touchMinX && touchX < touchMaxX && touchY > touchMinY && touchY < touchMaxY)
 		{
 			if(timeCount == 1)//第一次点击
 			{
@@ -280,8 +280,8 @@ public class VisitPlane : MonoBehaviour
 	private float fingersPosLast = 0;
 
 	//记录触点坐标，检验单击双击时候进入远近点
-	private float x=0;
-	private float y=0;
+	private float touchX=0;
+	private float touchY=0;
 	
 	private float timeA;//用来检验是否第二次点击延时
     private int timeCount = 0;//用来记录第几次点击
