@@ -38,8 +38,8 @@ public class Bullet_BombEnemy : MonoBehaviour
     private int timeInterval = 1;
     private Vector3 start;
     private Vector3 end;
-    private float otherNum;
-    private Vector3[] vec;
+    private float sampleStep;
+    private Vector3[] curvePoints;
     private int nextOne;
     public GameObject Yellowline;
     private LineRenderer YellowlineRenderer;
@@ -47,29 +47,29 @@ public class Bullet_BombEnemy : MonoBehaviour
     /// 方向
     /// </summary>
     private int FangXiang;
-    private UI_View UI_V;
+    private UI_View uiView;
     public float DDBaseDamage;
-    private Vector3 vecO;
+    private Vector3 aimPoint;
     private float DistanceOfTwoD;
     private float attenuation = 1;
-    AudioBase AB;
-    private FlyControl FC;
+    AudioBase audioBase;
+    private FlyControl flyControl;
     #endregion
     // Use this for initialization
     void Start()
     {
-        AB = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
+        audioBase = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
         // Scale and target are set before the curve is built; the PlaneBody tag must exist or
         // Start throws.
         transform.localScale = new Vector3(5, 5, 3);
-        UI_V = GameObject.FindWithTag("Camera").GetComponent<UI_View>();
+        uiView = GameObject.FindWithTag("Camera").GetComponent<UI_View>();
         tergetGameObject = GameObject.FindWithTag("PlaneBody");
         terget = tergetGameObject.transform;
         if (terget!=null)
         {
-            // With maxPointNum 100, otherNum is 0.01, so vec holds the curve samples at t = 0.01
+            // With maxPointNum 100, sampleStep is 0.01, so curvePoints holds the curve samples at t = 0.01
             // .. 1.00.
-            otherNum = 1f / maxPointNum;
+            sampleStep = 1f / maxPointNum;
             start = transform.position;
             end = terget.position;
             if (end.x>start.x)
@@ -83,10 +83,10 @@ public class Bullet_BombEnemy : MonoBehaviour
             myBezier = GetComponent<Bezier>();
             myBezier.initBezier(start, new Vector3(hightM,hightM,0), new Vector3(0, 0, 0), end);
 
-            vec=new Vector3[maxPointNum];
+            curvePoints=new Vector3[maxPointNum];
             for (int i = 1; i <= maxPointNum; i++)
             {
-                vec[i-1] = myBezier.GetPointAtTime(i * otherNum);
+                curvePoints[i-1] = myBezier.GetPointAtTime(i * sampleStep);
             }
 
 		 }
@@ -118,10 +118,10 @@ public class Bullet_BombEnemy : MonoBehaviour
                         DistanceOfTwoD = Vector3.Distance(start, end);
                         DistanceOfTwoD *= BaseState.bulletBombQX;
                         myBezier.initBezier(start, new Vector3(DistanceOfTwoD * FangXiang,  -DistanceOfTwoD, 0), new Vector3(0, 0, 0), end);
-                        // maxPointNum * curPoint * otherNum equals curPoint, so the bomb first
+                        // maxPointNum * curPoint * sampleStep equals curPoint, so the bomb first
                         // looks at t = 0.15 on the curve.
-                        vecO = myBezier.GetPointAtTime(maxPointNum * curPoint * otherNum);
-                        transform.LookAt(vecO);
+                        aimPoint = myBezier.GetPointAtTime(maxPointNum * curPoint * sampleStep);
+                        transform.LookAt(aimPoint);
                         // This is a fixed random offset around the player, at most ±3 in x, ±2 in
                         // y and 1 to 3 in z, so bombs don't all converge on one point.
                         endPosRan = new Vector3(Random.Range(-endPosRanX, endPosRanX), Random.Range(-endPosRanY, endPosRanY), Random.Range(1, 3));
@@ -168,8 +168,8 @@ public class Bullet_BombEnemy : MonoBehaviour
                 }
                 if (BulletAndPlayerM > BaseState.bulletBombMZ)
                 {
-                    vecO = myBezier.GetPointAtTime(curPoint);
-                    bulletTransform.LookAt(vecO);
+                    aimPoint = myBezier.GetPointAtTime(curPoint);
+                    bulletTransform.LookAt(aimPoint);
            
                 }
             }
@@ -188,13 +188,13 @@ public class Bullet_BombEnemy : MonoBehaviour
     {
         if (col.tag.Equals("PlaneBody"))
         {
-            FC = GameObject.FindWithTag("Player").GetComponent<FlyControl>();
+            flyControl = GameObject.FindWithTag("Player").GetComponent<FlyControl>();
             // A drawEnemyStar of exactly 1000 makes the player ignore bomb hits.
-            if (FC && FC.drawEnemyStar==1000)
+            if (flyControl && flyControl.drawEnemyStar==1000)
             {
                 return;
             }
-            if (BaseState.isGameOver || FC.turnKO || BaseState.isPause)
+            if (BaseState.isGameOver || flyControl.turnKO || BaseState.isPause)
             {
                 return;
             }
@@ -202,18 +202,18 @@ public class Bullet_BombEnemy : MonoBehaviour
             {
                 WeiYan.transform.parent = col.transform.parent;
                 WeiYan.GetComponent<DestroyMySelf>().isCountDown = true;
-                AB.PlaysSound_ADH();
+                audioBase.PlaysSound_ADH();
                 Destroy(gameObject);
-                UI_ViewBlood UI_VB = GameObject.FindWithTag("bloodBody").GetComponent<UI_ViewBlood>();
+                UI_ViewBlood uiViewBlood = GameObject.FindWithTag("bloodBody").GetComponent<UI_ViewBlood>();
                 BaseState.playerBlood -= DDBaseDamage;
                 // The damage is zeroed right after it is applied, so a second trigger event in the
                 // same frame deals no more.
                 DDBaseDamage = 0;
-                UI_VB.ViewBlood();
-                CameraShake CS = GameObject.FindWithTag("MainCamera").GetComponent<CameraShake>();    
+                uiViewBlood.ViewBlood();
+                CameraShake cameraShake = GameObject.FindWithTag("MainCamera").GetComponent<CameraShake>();    
                 // The shake lasts 25 Update frames; CameraShake counts it down.
-                CS.shakeNum=25;                
-                CS.canShake=true;
+                cameraShake.shakeNum=25;                
+                cameraShake.canShake=true;
             }
         }
         else if (col.tag.Equals("Mountion"))
