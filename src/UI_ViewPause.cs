@@ -21,13 +21,13 @@ public class UI_ViewPause : MonoBehaviour {
 	/// <summary>
 	/// 摇杆的引用
 	/// </summary>
-	EasyJoystick EJ;
+	EasyJoystick joystick;
 	
-	AudioBase AB;
+	AudioBase audioBase;
 	
 	void Start () {
-		EJ = GameObject.Find("MyJoyStick").GetComponent<EasyJoystick>();
-		AB = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
+		joystick = GameObject.Find("MyJoyStick").GetComponent<EasyJoystick>();
+		audioBase = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
 		// The panel is hidden by placing it off screen, and it is shown again by moving it back.
 		pausePanel.transform.position =	new Vector3(8000f, 0f, 0f);
 		
@@ -51,7 +51,7 @@ public class UI_ViewPause : MonoBehaviour {
 			pausePanel.transform.localPosition = new Vector3(0f, -20f, 0f);
 			this.transform.position = new Vector3(0f, 2000f, 0f);
 			Time.timeScale = 0;
-			EJ.JoystickPositionOffset = new Vector2(-2000, 0);
+			joystick.JoystickPositionOffset = new Vector2(-2000, 0);
 		}
 	}
 	
@@ -60,7 +60,7 @@ public class UI_ViewPause : MonoBehaviour {
 		isPause = false;
 		pausePanel.transform.position =	new Vector3(8000f, 0f, 0f);
 		this.transform.position = selfPos;
-		EJ.JoystickPositionOffset = new Vector2(0, 0);
+		joystick.JoystickPositionOffset = new Vector2(0, 0);
 		Time.timeScale = 1;
 	}
 	// 按下暂停按钮后返回主界面
@@ -90,23 +90,23 @@ public class UI_ViewPause : MonoBehaviour {
 	void InitMusic()
 	{
 		// An unset key reads as 0, so music shows Close until it has been turned on.
-		int a 	= PlayerPrefs.GetInt("isMusic");
-		Debug.Log("jinlaile:"+a);
-		if (a == 1)
+		int musicSetting 	= PlayerPrefs.GetInt("isMusic");
+		Debug.Log("jinlaile:"+musicSetting);
+		if (musicSetting == 1)
 		{
 			musicBtnBackground.spriteName = "Open";
 		}else{
 			musicBtnBackground.spriteName = "Close";
 		}
-		AB.setVolumeM();
+		audioBase.setVolumeM();
 	}
 	
 	void InitSound()
    {
-		int a 	= PlayerPrefs.GetInt("isSound");
-		Debug.Log("jinlaile:"+a);
-		AB.setVolumeS();
-		if (a == 1)
+		int soundSetting 	= PlayerPrefs.GetInt("isSound");
+		Debug.Log("jinlaile:"+soundSetting);
+		audioBase.setVolumeS();
+		if (soundSetting == 1)
 		{
 			soundBtnBackground.spriteName = "Open";
 		}else{
@@ -116,27 +116,27 @@ public class UI_ViewPause : MonoBehaviour {
 	
 	private void musicB(GameObject go){
 
-		int a 	= PlayerPrefs.GetInt("isMusic");
-		Debug.Log("jinlaile:"+a);
+		int musicSetting 	= PlayerPrefs.GetInt("isMusic");
+		Debug.Log("jinlaile:"+musicSetting);
 		// Flips between 0 and 1, then reads the value back to choose the sprite.
-		PlayerPrefs.SetInt("isMusic",(a == 0)?1:0);
-		 a 	= PlayerPrefs.GetInt("isMusic");
-		if (a == 1)
+		PlayerPrefs.SetInt("isMusic",(musicSetting == 0)?1:0);
+		 musicSetting 	= PlayerPrefs.GetInt("isMusic");
+		if (musicSetting == 1)
 		{
 			musicBtnBackground.spriteName = "Open";
 		}else{
 			musicBtnBackground.spriteName = "Close";
 		}
-		AB.setVolumeM();		
+		audioBase.setVolumeM();		
 	}
 
 	private void soundB(GameObject go){
-		int a 	= PlayerPrefs.GetInt("isSound");
-		Debug.Log("jinlaile:"+a);
-		PlayerPrefs.SetInt("isSound",(a == 0)?1:0);
-		a 	= PlayerPrefs.GetInt("isSound");
-		AB.setVolumeS();
-		if (a == 1)
+		int soundSetting 	= PlayerPrefs.GetInt("isSound");
+		Debug.Log("jinlaile:"+soundSetting);
+		PlayerPrefs.SetInt("isSound",(soundSetting == 0)?1:0);
+		soundSetting 	= PlayerPrefs.GetInt("isSound");
+		audioBase.setVolumeS();
+		if (soundSetting == 1)
 		{
 			soundBtnBackground.spriteName = "Open";
 		}else{

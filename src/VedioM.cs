@@ -17,24 +17,24 @@ public class VedioM : MonoBehaviour {
 
     public GameObject jianli1;
     public GameObject jiangli2;
-    AudioBase AB;
+    AudioBase audioBase;
 
     // Use this for initialization
     void Start () {
-        AB = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
+        audioBase = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
         // Scene 99 uses the gold-helmet title panel and its audio. All other scenes use the rank
         // panel.
         if (BaseState.curScence == 99)
         {
             MTTK.SetActive(true);
             MTT.SetActive(false);
-            AB.PlaysSound_AGGV_Over();
-            AB.PlaysSound_AGGAK();
+            audioBase.PlaysSound_AGGV_Over();
+            audioBase.PlaysSound_AGGAK();
         }
         else
         {
-            AB.PlaysSound_AGGV_Over();
-            AB.PlaysSound_AGGA();
+            audioBase.PlaysSound_AGGV_Over();
+            audioBase.PlaysSound_AGGA();
             MTTK.SetActive(false);
             MTT.SetActive(true);
         }
@@ -108,7 +108,7 @@ public class VedioM : MonoBehaviour {
             Label_Share.SetActive(true);
             btn_ShareV.SetActive(true);
             btnYesV.SetActive(true);
-            AB.PlaysSound_AGGA_Over();
+            audioBase.PlaysSound_AGGA_Over();
         }
     }
 }
