@@ -53,20 +53,20 @@ public class ScoreRankManager : MonoBehaviour
 	
 	
 
-    string str = string.Empty;
-    List<int> sc = new List<int>();
+    string rankText = string.Empty;
+    List<int> scoreValues = new List<int>();
     
     /// <summary>
-    /// //num:传入值num，isKing:true->杰排行,false->战斗排行
+    /// //score:传入值score，isKing:true->杰排行,false->战斗排行
     /// </summary>
-    /// <param name="num"></param>
+    /// <param name="score"></param>
     /// <param name="isKing"></param>
-    public void ScoreStorage(int num, bool isKing)
+    public void ScoreStorage(int score, bool isKing)
     {
         
         scoreManger = null;
         scores = null;
-        sc = new List<int>();
+        scoreValues = new List<int>();
         if (isKing)
         {
             scoreManger = PlayerPrefs.GetString("scoreMangerKing");
@@ -85,34 +85,34 @@ public class ScoreRankManager : MonoBehaviour
             // Every entry other than "--" or empty must parse as an int, or this throws.
             if (!scores[i].Equals("--") && !scores[i].Equals(string.Empty))
             {
-                sc.Add(int.Parse(scores[i]));
+                scoreValues.Add(int.Parse(scores[i]));
             }
         }
-        for (int i = 0; i < sc.Count; i++)
+        for (int i = 0; i < scoreValues.Count; i++)
         {
-            if (num > sc[i])
+            if (score > scoreValues[i])
             {
-                sc.Insert(i , num);
-                num =- 1;
+                scoreValues.Insert(i , score);
+                score =- 1;
             }
         }
         // A score not inserted above, and greater than zero, goes to the end. Zero is never
         // stored.
-        if (num > 0)
+        if (score > 0)
         {
-            sc.Add(num);
+            scoreValues.Add(score);
         }
-        str = string.Empty;
+        rankText = string.Empty;
         // Cut or pad to exactly ten entries.
         for (int i = 0; i < 10; i++)
         {
-            if (i < sc.Count)
+            if (i < scoreValues.Count)
             {
-                str += sc[i] + ",";
+                rankText += scoreValues[i] + ",";
             }
             else
             {
-                str += "--,";
+                rankText += "--,";
             }
         }
         // Clear the pending score so it is merged only once.
@@ -120,13 +120,13 @@ public class ScoreRankManager : MonoBehaviour
         
         if (isKing)
         {
-            PlayerPrefs.SetString("scoreMangerKing", str);
+            PlayerPrefs.SetString("scoreMangerKing", rankText);
             
             scoreManger = PlayerPrefs.GetString("scoreMangerKing");
         }
         else
         {
-            PlayerPrefs.SetString("scoreManger", str);
+            PlayerPrefs.SetString("scoreManger", rankText);
             
             scoreManger = PlayerPrefs.GetString("scoreManger");
         }

@@ -16,7 +16,7 @@ public class StarRatingSync : MonoBehaviour {
 
 	public bool m_IsReset;
 
-	private bool YorN = false;
+	private bool foundCurrent = false;
 
 	void Start () {
 
@@ -33,15 +33,15 @@ public class StarRatingSync : MonoBehaviour {
 				m_Parent.Add(m_CopyID[i].name,m_CopyID[i].transform.parent);
 		}
 
-		string str = string.Empty;
+		string savedRatings = string.Empty;
 
 		if(BaseState.CurrentStateBattle)
 		{
-			str = PlayerPrefs.GetString(StarRatingKeyKing);
+			savedRatings = PlayerPrefs.GetString(StarRatingKeyKing);
 		}
 		else
 		{
-			str = PlayerPrefs.GetString(StarRatingKey);
+			savedRatings = PlayerPrefs.GetString(StarRatingKey);
 		}
 		ReadStarRating();
 		// Only a won battle on a stage other than "99" updates the saved record.
@@ -56,19 +56,19 @@ public class StarRatingSync : MonoBehaviour {
 					    return;
 					}
 					string StarRating = string.Empty;
-					if(str != string.Empty)
+					if(savedRatings != string.Empty)
 					{
 
-						string[] strID = str.Split(new char[]{','},System.StringSplitOptions.RemoveEmptyEntries);
+						string[] strID = savedRatings.Split(new char[]{','},System.StringSplitOptions.RemoveEmptyEntries);
 
-						YorN = false;
+						foundCurrent = false;
 						for (int k = 0; k < strID.Length; k++) {
 
 							string k_ID = strID[k].Split(new char[]{'_'})[0];
 							int k_StarNum = int.Parse(strID[k].Split(new char[]{'_'})[1]);
 							if(Global.s_Instance.CurBattleCopyID.Equals(k.ToString()))
 							{
-								YorN = true;
+								foundCurrent = true;
 								Debug.Log(" A 的发生过的风格.King....................." + StarRating);
 								// Keeps the higher of the new and stored ratings, so a weaker win
 								// never lowers the stars.
@@ -79,7 +79,7 @@ public class StarRatingSync : MonoBehaviour {
 								StarRating += "," + k_ID + "_" + k_StarNum;
 							}
 						}
-						if(!YorN)
+						if(!foundCurrent)
 						{
 							StarRating += "," + Global.s_Instance.CurBattleCopyID + "_" + Global.s_Instance.CurBattleStarRating;
 						}
@@ -121,18 +121,18 @@ public class StarRatingSync : MonoBehaviour {
 	private void ReadStarRating()
 	{
 
-		string str = string.Empty;
+		string savedRatings = string.Empty;
 
 		if(BaseState.CurrentStateBattle)
 		{
-			str = PlayerPrefs.GetString(StarRatingKeyKing);
+			savedRatings = PlayerPrefs.GetString(StarRatingKeyKing);
 		}
 		else
 		{
-			str = PlayerPrefs.GetString(StarRatingKey);
+			savedRatings = PlayerPrefs.GetString(StarRatingKey);
 		}
 
-		string[] strID = str.Split(new char[]{','},System.StringSplitOptions.RemoveEmptyEntries);
+		string[] strID = savedRatings.Split(new char[]{','},System.StringSplitOptions.RemoveEmptyEntries);
 		
 		for (int i = 0; i < m_CopyID.Length; i++) 
 		{
