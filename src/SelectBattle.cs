@@ -8,7 +8,7 @@ private int starNum;
 private int dicCount;
 public GameObject []item;
 private SelectBattleChild SBC;
-int temp2;
+int levelId;
 int planeId;
 private string linPlaneName=string.Empty;
 void Start ()
@@ -56,48 +56,48 @@ public void bianJorP(int xiabiao)
 {
 	
 	int initFor=0;
-	int temp = 0;
+	int idScheme = 0;
 
-	// temp picks the id scheme. 0 uses the mapping above. 15 means battle state, where row i shows
+	// idScheme picks the id scheme. 0 uses the mapping above. 15 means battle state, where row i shows
 	// level 3001 + i.
 	if(!BaseState.CurrentStateBattle)
 	{
-		temp = 0;
+		idScheme = 0;
 	}
 	else if(BaseState.CurrentStateBattle)
 	{
-		temp = 15;
+		idScheme = 15;
 	}
 	
 	for(; initFor<item.Length; initFor++)
 	{
-		if(temp==0)
+		if(idScheme==0)
 		{
 			if(initFor<15)
 			{
-				temp2 = 1001 + initFor;
+				levelId = 1001 + initFor;
 				
 			}
 			else if(initFor==15)
 			{
-				temp2 = 2001 ;
+				levelId = 2001 ;
 			}
 			else if(initFor<31)
 			{
-				temp2 = 2985 + initFor;
+				levelId = 2985 + initFor;
 			}
 			else if(initFor>=31)
 			{break;}
 		}
-		else if(temp==15)
+		else if(idScheme==15)
 		{
-			temp2=3001+initFor;
+			levelId=3001+initFor;
 		}
 		//难度系数扩大
-		if(temp2>3015){break;}
+		if(levelId>3015){break;}
 		try
 		{
-			planeId = BaseState.dicInstance[temp2.ToString()].UnLockPlane;
+			planeId = BaseState.dicInstance[levelId.ToString()].UnLockPlane;
 			// A nonzero UnLockPlane shows that plane's name with the unlock note. Zero blanks both
 			// labels and hides the note sprite.
 			if(planeId!=0)
@@ -120,7 +120,7 @@ public void bianJorP(int xiabiao)
 				
 				
 			}
-			item[initFor].transform.FindChild("Label_LevelName").GetComponent<UILabel>().text = BaseState.dicInstance[temp2.ToString()].InstanceName;
+			item[initFor].transform.FindChild("Label_LevelName").GetComponent<UILabel>().text = BaseState.dicInstance[levelId.ToString()].InstanceName;
 			
 			//是否在出战.
 			if(BaseState.CurrentStateBattle)
