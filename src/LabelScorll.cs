@@ -16,7 +16,7 @@ public class LabelScorll : MonoBehaviour {
 
 	public UIScrollBar m_CurProgress;
 	
-	private Transform m_TempTran;
+	private Transform m_CurDragTran;
 	
 	public static int m_CurDragObj = 0;
 
@@ -24,7 +24,7 @@ public class LabelScorll : MonoBehaviour {
 	{
 		UIEventListener.Get(gameObject).onDrag = OnDragEvent;
 		
-		m_TempTran = m_OnDragZGKJ;
+		m_CurDragTran = m_OnDragZGKJ;
 		m_CurDragObj = 0;
 		
 		m_MaxY = 1000;
@@ -41,7 +41,7 @@ public class LabelScorll : MonoBehaviour {
 		
 		// Maps the bar's 0..1 value onto 0..m_MaxY, ignoring m_MinY; 0.5 with m_MaxY 1000 gives y
 		// 500.
-		m_TempTran.localPosition = new Vector3(m_TempTran.localPosition.x,tempPro * m_MaxY,0);
+		m_CurDragTran.localPosition = new Vector3(m_CurDragTran.localPosition.x,tempPro * m_MaxY,0);
 	}
 
 	public void OnDragEvent(GameObject go, Vector2 delta)
@@ -56,21 +56,21 @@ public class LabelScorll : MonoBehaviour {
 
 			m_MinY = 30;
 			
-			m_TempTran = m_OnDragZGKJ;
+			m_CurDragTran = m_OnDragZGKJ;
 			break;
 		case 1:
 			m_MaxY = 1280;
 
 			m_MinY = 30;
 			
-			m_TempTran = m_OnDragJTK;
+			m_CurDragTran = m_OnDragJTK;
 			break;
 		case 2:
 			m_MaxY = 2100;
 
 			m_MinY = -20;
 			
-			m_TempTran = m_OnDragJTKFXY;
+			m_CurDragTran = m_OnDragJTKFXY;
 			break;
 		
 		}
@@ -80,21 +80,21 @@ public class LabelScorll : MonoBehaviour {
 			{
 				// The limit is checked before stepping, so y can pass it by up to m_Speed: 30
 				// becomes 27.
-				if(m_TempTran.localPosition.y >= m_MinY)
+				if(m_CurDragTran.localPosition.y >= m_MinY)
 				{
-					m_TempTran.localPosition += new Vector3(0,-m_Speed,0);
+					m_CurDragTran.localPosition += new Vector3(0,-m_Speed,0);
 					
-					m_CurProgress.value = m_TempTran.localPosition.y / m_MaxY;
+					m_CurProgress.value = m_CurDragTran.localPosition.y / m_MaxY;
 					
 					Debug.Log("进度1："+m_CurProgress.value);
 				}
 			}else if(delta.y > 0){
-					if(m_TempTran.localPosition.y <= m_MaxY)
+					if(m_CurDragTran.localPosition.y <= m_MaxY)
 				{
 					
-					m_TempTran.localPosition += new Vector3(0,m_Speed,0);
+					m_CurDragTran.localPosition += new Vector3(0,m_Speed,0);
 					
-					m_CurProgress.value = m_TempTran.localPosition.y / m_MaxY;
+					m_CurProgress.value = m_CurDragTran.localPosition.y / m_MaxY;
 					
 					Debug.Log("进度2："+m_CurProgress.value);
 				}
@@ -106,9 +106,9 @@ public class LabelScorll : MonoBehaviour {
 			m_CurProgress.value = 0;
 			
 			
-			m_CurProgress.value = m_TempTran.localPosition.y / m_MaxY;
+			m_CurProgress.value = m_CurDragTran.localPosition.y / m_MaxY;
 		}	
 		
-		Debug.Log("当前拖拽的对象: "+ m_CurDragObj + " VALUE: " + m_CurProgress.value + "  YYY: " +m_TempTran.localPosition.y);
+		Debug.Log("当前拖拽的对象: "+ m_CurDragObj + " VALUE: " + m_CurProgress.value + "  YYY: " +m_CurDragTran.localPosition.y);
 	}	
 }

@@ -30,45 +30,45 @@ public class Loading : MonoBehaviour {
 		// indexes 1, 2 and 0 show in turn. Needs at least three backgrounds.
 		if(PlayerPrefs.GetInt("CurLoadingBg")!=0)
 		{
-			int runInt=PlayerPrefs.GetInt("CurLoadingBg");
-			int a=runInt,b=runInt,c=runInt;
+			int curLoadingBg=PlayerPrefs.GetInt("CurLoadingBg");
+			int indexA=curLoadingBg,indexB=curLoadingBg,indexC=curLoadingBg;
 			bool activeA=false,activeB=false,activeC=false;
-			switch(runInt)
+			switch(curLoadingBg)
 			{
 			   //当前显示下一张
 			   case 1:
 				activeA=false;
 				activeB=true;
 				activeC=false;
-				a=a-1;
-				b=b;
-				c=c+1;
-				PlayerPrefs.SetInt("CurLoadingBg",b+1);
+				indexA=indexA-1;
+				indexB=indexB;
+				indexC=indexC+1;
+				PlayerPrefs.SetInt("CurLoadingBg",indexB+1);
 			    break;
 			  //当前显示下两张
 			  case 2:
 				activeA=false;
 				activeB=false;
 				activeC=true;
-				a=a-2;
-				b=b+-1;
-				c=c;
-				PlayerPrefs.SetInt("CurLoadingBg",c+1);
+				indexA=indexA-2;
+				indexB=indexB+-1;
+				indexC=indexC;
+				PlayerPrefs.SetInt("CurLoadingBg",indexC+1);
 			  break;
 			  //当前显示第一张
 			  case 3:
 				activeA=true;
 				activeB=false;
 				activeC=false;
-				a=a-3;
-				b=b+-2;
-				c=c+-1;
-				PlayerPrefs.SetInt("CurLoadingBg",a+1);
+				indexA=indexA-3;
+				indexB=indexB+-2;
+				indexC=indexC+-1;
+				PlayerPrefs.SetInt("CurLoadingBg",indexA+1);
 			  break;
 			}
-			m_CurBgs[a].SetActive(activeA);
-			m_CurBgs[b].SetActive(activeB);
-			m_CurBgs[c].SetActive(activeC);
+			m_CurBgs[indexA].SetActive(activeA);
+			m_CurBgs[indexB].SetActive(activeB);
+			m_CurBgs[indexC].SetActive(activeC);
 		}
 		else
 		{
