@@ -37,11 +37,9 @@ public class LabelScorll : MonoBehaviour {
 	public void OnChangeValue()
 	{
 		
-		float tempPro = m_CurProgress.value;
-		
 		// Maps the bar's 0..1 value onto 0..m_MaxY, ignoring m_MinY; 0.5 with m_MaxY 1000 gives y
 		// 500.
-		m_CurDragTran.localPosition = new Vector3(m_CurDragTran.localPosition.x,tempPro * m_MaxY,0);
+		m_CurDragTran.localPosition = new Vector3(m_CurDragTran.localPosition.x,m_CurProgress.value * m_MaxY,0);
 	}
 
 	public void OnDragEvent(GameObject go, Vector2 delta)

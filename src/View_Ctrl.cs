@@ -175,8 +175,6 @@ public class View_Ctrl : MonoBehaviour {
 	private float Get_touch_Axis(float raw_value, float now_value){
 		// Returns the signed offset (now minus start) scaled by coefficient.
 		float moveR = now_value - raw_value;//移动的值
-		float Axis  = 0;
-		Axis = moveR * coefficient;
-		return Axis;
+		return moveR * coefficient;
 	}
 }
