@@ -21,7 +21,7 @@ public class BaseAndroid : MonoBehaviour {
 		// Measured once per process; every scene after the first reuses the stored ratio.
 		if (BaseState.WVH== 0) {
 						//WVH为宽/高
-						BaseState.WVH = (float)Screen.width / (float)Screen.height;
+						BaseState.WVH = (float)Screen.width / Screen.height;
 		}
 		// Below 1.5 (1024x768 gives 1.33), the UI is laid out 960 units tall and both backgrounds
 		// are stretched 1.35x vertically. 1280x800 gives 1.6 and uses 720.

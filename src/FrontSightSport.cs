@@ -24,9 +24,9 @@ public class FrontSightSport : MonoBehaviour
     /// </summary>
     public void ViewXing()
     {
-        start1.localPosition = new Vector3(0f, (float)MiaoY, 0f);
-        start2.localPosition = new Vector3(0f, (float)ComeY, 0f);
-        startBomb.localPosition = new Vector3(0f, (float)BombY, 0f);
+        start1.localPosition = new Vector3(0f, MiaoY, 0f);
+        start2.localPosition = new Vector3(0f, ComeY, 0f);
+        startBomb.localPosition = new Vector3(0f, BombY, 0f);
     }
 
 }

@@ -41,7 +41,7 @@ public class KJJJ : MonoBehaviour {
 		spriteJF.spriteName="BtnLabel_JJJ";
 		spriteKB.spriteName="Btn_Background";
 		spriteKF.spriteName="BtnLable_King";
-		curS = go.transform.name.ToString();
+		curS = go.transform.name;
 		if(curS.Equals("Button_CAF")){
 			// Drag indexes follow C=0, King=1, J=2, not the button order.
 			LabelScorll.m_CurDragObj = 0;

@@ -12,7 +12,7 @@ public class NewBeeBattle : MonoBehaviour
     void Awake() {
         if (BaseState.WVH == 0)
         {
-            BaseState.WVH = (float)Screen.width / (float)Screen.height;
+            BaseState.WVH = (float)Screen.width / Screen.height;
         }
         // Uses the same aspect rule as the result screen. Narrow screens also move the joystick
         // hint 30 left and 100 down.

@@ -7,7 +7,7 @@ public class Task_OK : MonoBehaviour {
 
 	void OnClick () {
 		// 将当前的任务隐藏掉
-		pt = gameObject.transform.parent.transform;
+		pt = gameObject.transform.parent;
 		// Parking the clicked item at y 11110 hides it; the y > 9000 check below treats any item
 		// that high as gone.
 		pt.localPosition = new Vector3 (pt.localPosition.x, 11110, 0);
@@ -15,7 +15,7 @@ public class Task_OK : MonoBehaviour {
 		if (pt.name.Equals ("TaskItem3")) {
 		} else if (pt.name.Equals ("TaskItem2")) {
 			taskItemA.transform.localPosition = new Vector3 (
-				(float)pt.localPosition.x,
+				pt.localPosition.x,
 				taskItemA.transform.localPosition.y,
 				taskItemA.transform.localPosition.z
 			);
@@ -23,7 +23,7 @@ public class Task_OK : MonoBehaviour {
 			// 如果任务3已经没有了，那么就把任务2的位置暂时给任务3
 			if (taskItemA.transform.localPosition.y > 9000) {
 				taskItemB.transform.localPosition = new Vector3 (
-					(float)pt.localPosition.x,
+					pt.localPosition.x,
 					taskItemB.transform.localPosition.y,
 					taskItemB.transform.localPosition.z
 				);
@@ -31,12 +31,12 @@ public class Task_OK : MonoBehaviour {
 				// Shift B into A's slot first, then A into the clicked slot; reversing the order
 				// would read A's already changed x.
 				taskItemB.transform.localPosition = new Vector3 (
-				(float)taskItemA.transform.localPosition.x,
+				taskItemA.transform.localPosition.x,
 				taskItemB.transform.localPosition.y,
 				taskItemB.transform.localPosition.z
 			);
 				taskItemA.transform.localPosition = new Vector3 (
-					(float)pt.transform.localPosition.x,
+					pt.localPosition.x,
 					taskItemA.transform.localPosition.y,
 					taskItemA.transform.localPosition.z
 				);
