@@ -7,17 +7,17 @@ using UnityEngine;
 public class BtnAudio : MonoBehaviour {
 
 
-    private AudioBase AB;
+    private AudioBase audioBase;
 	void Start () {
-        AB = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
+        audioBase = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
 
 	}
     void OnClick()
     {
         // Sound is skipped when no AudioBase was found.
-        if (AB)
+        if (audioBase)
         {
-            AB.PlaysSound_AMB();
+            audioBase.PlaysSound_AMB();
         }
     }
 	

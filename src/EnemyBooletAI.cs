@@ -6,27 +6,27 @@ using UnityEngine;
 /// </summary>
 public class EnemyBooletAI : MonoBehaviour
 {
-    private Vector3 player;
+    private Vector3 playerPos;
     private float speed = 300;
     private Transform me;
     public float GunBaseDamage;
-    private UI_ViewBlood UI_VB;
-    private AudioBase AB;
+    private UI_ViewBlood bloodView;
+    private AudioBase audioBase;
     void Start()
     {
-        player = GameObject.FindWithTag("PlaneBody").transform.position;
+        playerPos = GameObject.FindWithTag("PlaneBody").transform.position;
         // The aim is scattered by ±15 in x, ±5 in y and 1 to 30 in z, and the speed gets a random
         // 100 to 300 added.
-        transform.LookAt(player + new Vector3(Random.Range(-15, 15), Random.Range(-5, 5), Random.Range(1, 30)));
+        transform.LookAt(playerPos + new Vector3(Random.Range(-15, 15), Random.Range(-5, 5), Random.Range(1, 30)));
         speed = speed + Random.Range(100, 300);
-        AB = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
+        audioBase = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
     }
 
     void Update()
     {
         me = transform;
         me.Translate(new Vector3(0, 0, speed * Time.deltaTime));
-        if (me.position.z - player.z<-30)
+        if (me.position.z - playerPos.z<-30)
         {
             Destroy(gameObject);
         }
@@ -36,13 +36,13 @@ public class EnemyBooletAI : MonoBehaviour
         if (col.tag.Equals("PlaneBody") && !BaseState.isGameOver)
         {
             
-            AB.PlaysSound_AGB();
-            UI_VB = GameObject.FindWithTag("bloodBody").GetComponent<UI_ViewBlood>();
+            audioBase.PlaysSound_AGB();
+            bloodView = GameObject.FindWithTag("bloodBody").GetComponent<UI_ViewBlood>();
             BaseState.playerBlood -= GunBaseDamage;
             // The bullet is not destroyed on a hit; zeroing the damage stops it from hurting
             // again.
             GunBaseDamage = 0;
-            UI_VB.ViewBlood();
+            bloodView.ViewBlood();
         }
         else
         if (col.tag.Equals("Mountion"))

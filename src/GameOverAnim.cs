@@ -14,7 +14,7 @@ public class GameOverAnim : MonoBehaviour
     public GameObject m_PrefabWin;
     public bool Start_3;
 
-    private GameOver GOv;
+    private GameOver gameOver;
 
     /// <summary>
     /// On a win, unlocks the copy after CurBattleCopyID, which must be numeric for int.Parse.
@@ -79,9 +79,9 @@ public class GameOverAnim : MonoBehaviour
             CancelInvoke("StarAnim");
             // Start_3 is cleared before viewVedioIn so that the reveal check runs only once.
             if (Start_3) {
-                GOv = GameObject.Find("Panel_JIA").GetComponent<GameOver>();
+                gameOver = GameObject.Find("Panel_JIA").GetComponent<GameOver>();
                 Start_3 = false;
-                GOv.viewVedioIn();
+                gameOver.viewVedioIn();
             }
         }
         m_CurCount++;

@@ -6,7 +6,7 @@ public class IslandC : MonoBehaviour
     private Transform ziji;
     public int speed = -2000;
     Vector3 old ;
-    int x = 1;
+    int sideRoll = 1;
     void Start()
     {
         ziji = transform;
@@ -22,8 +22,8 @@ public class IslandC : MonoBehaviour
     {
         if (col.tag.Equals("PlaneBody"))
         {
-            x = Random.Range(-10, 10);
-            if (x > 0)
+            sideRoll = Random.Range(-10, 10);
+            if (sideRoll > 0)
             {
                 ziji.position = new Vector3(Random.Range(400, 1100), old.y, 2000f + col.transform.position.z);
             }

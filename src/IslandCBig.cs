@@ -6,11 +6,11 @@ public class IslandCBig : MonoBehaviour
     public GameObject zijiG;
     private Transform ziji;
     Vector3 old;
-    private IslandC ILC;
+    private IslandC island;
     float yPos = 1f;
     void Start()
     {
-        ILC = zijiG.GetComponent<IslandC>();
+        island = zijiG.GetComponent<IslandC>();
         yPos = zijiG.transform.position.y;
         ziji = zijiG.transform;
     }
@@ -23,8 +23,8 @@ public class IslandCBig : MonoBehaviour
         if (col.tag.Equals("PlaneBody"))
         {
             Debug.Log("进入山谷");
-            ILC.speed = 0;
-            ILC.SetSpeed();
+            island.speed = 0;
+            island.SetSpeed();
             ziji.position = new Vector3(0,2000,0);
         }
     }
@@ -37,8 +37,8 @@ public class IslandCBig : MonoBehaviour
                 BaseState.bulletBombMZ -= 10;
             }
             Debug.Log("出去");
-            ILC.speed = -2000;
-            ILC.SetSpeed();
+            island.speed = -2000;
+            island.SetSpeed();
 
             ziji.position = new Vector3(Random.Range(-400, -1100), yPos, 2000f + col.transform.position.z);
             // Moves the whole valley 7000 further along z.

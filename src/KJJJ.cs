@@ -10,8 +10,8 @@ public class KJJJ : MonoBehaviour {
 	public GameObject m_JTKFXYLabel;
 	public GameObject m_ZGKJLabel;
 	
-	private string curS;
-	private LabelScorll LS;
+	private string buttonName;
+	private LabelScorll labelScroll;
 	
 	
 	public UISprite spriteCB;
@@ -23,7 +23,7 @@ public class KJJJ : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Needs an object named "Label_Scroll" in the scene, or this throws.
-		LS = GameObject.Find("Label_Scroll").GetComponent<LabelScorll>();
+		labelScroll = GameObject.Find("Label_Scroll").GetComponent<LabelScorll>();
 		UIEventListener.Get(Btn_C).onClick = CJK;
 		UIEventListener.Get(Btn_J).onClick = CJK;
 		UIEventListener.Get(Btn_K).onClick = CJK;
@@ -41,19 +41,19 @@ public class KJJJ : MonoBehaviour {
 		spriteJF.spriteName="BtnLabel_JJJ";
 		spriteKB.spriteName="Btn_Background";
 		spriteKF.spriteName="BtnLable_King";
-		curS = go.transform.name;
-		if(curS.Equals("Button_CAF")){
+		buttonName = go.transform.name;
+		if(buttonName.Equals("Button_CAF")){
 			// Drag indexes follow C=0, King=1, J=2, not the button order.
 			LabelScorll.m_CurDragObj = 0;
 			m_JTKLabel.SetActive(false);m_JTKFXYLabel.SetActive(false);m_ZGKJLabel.SetActive(true);
 			spriteCB.spriteName="Btn_background_Down";
 			spriteCF.spriteName="Btn_CAF_D";
-		}else if(curS.Equals("Button_JJJ")){
+		}else if(buttonName.Equals("Button_JJJ")){
 			LabelScorll.m_CurDragObj = 2;
 			m_JTKLabel.SetActive(false);m_JTKFXYLabel.SetActive(true);m_ZGKJLabel.SetActive(false);
 			spriteJB.spriteName="Btn_background_Down";
 			spriteJF.spriteName="Btn_JJJ_D";
-		}else if(curS.Equals("Button_King")){
+		}else if(buttonName.Equals("Button_King")){
 			LabelScorll.m_CurDragObj = 1;
 			m_JTKLabel.SetActive(true);m_JTKFXYLabel.SetActive(false);m_ZGKJLabel.SetActive(false);
 			spriteKB.spriteName="Btn_background_Down";
@@ -61,7 +61,7 @@ public class KJJJ : MonoBehaviour {
 		}
 		// Called after m_CurDragObj is set, so the drag handler sees the new index; the delta is
 		// zero, so nothing scrolls before the bar goes back to the top.
-		LS.OnDragEvent(null,new Vector2(0,0));
+		labelScroll.OnDragEvent(null,new Vector2(0,0));
 		
 	}
 }

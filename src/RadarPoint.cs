@@ -10,7 +10,7 @@ public class RadarPoint : MonoBehaviour
 
 	public GameObject point;
 
-	Transform someRP;
+	Transform dot;
 	Vector2 newPos;
 	Vector2 newPosOut;
 
@@ -35,22 +35,22 @@ public class RadarPoint : MonoBehaviour
 		try {
 			if (FourToOne == 0) {
 				if (m_dictionary != null && m_dictionary.ContainsKey (goName)) {
-					someRP = m_dictionary [goName].transform;
+					dot = m_dictionary [goName].transform;
 					// Objects beyond 2000 on x are hidden by moving the dot off the radar.
 					if (vec.x > 2000 || vec.x < -2000) {
-						someRP.localPosition = newPosOut;
+						dot.localPosition = newPosOut;
 					} else {
 						// World x and z map to radar x and y at 0.03 scale, e.g. x 1000 becomes
 						// 30.
 						newPos = new Vector2 (vec.x * 0.03f, vec.z * 0.03f);
-						someRP.localPosition = newPos;
+						dot.localPosition = newPos;
 					}
 				} else {
-					GameObject GObj = Instantiate (point) as GameObject;
-					m_dictionary.Add (goName, GObj);
-					GObj.transform.parent = this.transform;
-					GObj.transform.localPosition = new Vector3 (9000f, 9000f, 0f);
-					GObj.transform.localScale = new Vector3 (1f, 1f, 1f);
+					GameObject newDot = Instantiate (point) as GameObject;
+					m_dictionary.Add (goName, newDot);
+					newDot.transform.parent = this.transform;
+					newDot.transform.localPosition = new Vector3 (9000f, 9000f, 0f);
+					newDot.transform.localScale = new Vector3 (1f, 1f, 1f);
 				}
 			}
 		} catch (System.Exception e) {

@@ -14,22 +14,22 @@ public class ShopMgr : MonoBehaviour {
             m_GoodsItem[i].FindChild("jiage").GetComponent<UILabel>().text = "￥" + BaseState.SGs[i].GoodsPrices.ToString();
             m_GoodsItem[i].FindChild("name").GetComponent<UILabel>().text = BaseState.SGs[i].GoodsNumber.ToString();
             //设置图标
-            UISprite tempUS = null;
+            UISprite icon = null;
             // Icon sizes differ per type: gold 48, diamond 40. Type 3 keeps the icon set in the
             // scene.
             if (BaseState.SGs[i].GoodsType == "1")//gold
             {
-                tempUS = m_GoodsItem[i].FindChild("Tex_Sprite").GetComponent<UISprite>();
-                tempUS.spriteName = "Label_Gold";
-                tempUS.width = 48;
-                tempUS.height = 48;
+                icon = m_GoodsItem[i].FindChild("Tex_Sprite").GetComponent<UISprite>();
+                icon.spriteName = "Label_Gold";
+                icon.width = 48;
+                icon.height = 48;
             }
             if (BaseState.SGs[i].GoodsType == "2")//钻石
             {
                 m_GoodsItem[i].FindChild("Tex_Sprite").GetComponent<UISprite>().spriteName = "Label_Power";
-                tempUS = m_GoodsItem[i].FindChild("Tex_Sprite").GetComponent<UISprite>();
-                tempUS.width = 40;
-                tempUS.height = 40;
+                icon = m_GoodsItem[i].FindChild("Tex_Sprite").GetComponent<UISprite>();
+                icon.width = 40;
+                icon.height = 40;
             }
             if (BaseState.SGs[i].GoodsType == "3")//道具
             {

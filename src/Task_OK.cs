@@ -3,27 +3,27 @@ using UnityEngine;
 public class Task_OK : MonoBehaviour {
 	public GameObject taskItemA;
 	public GameObject taskItemB;
-	private Transform pt;
+	private Transform clickedItem;
 
 	void OnClick () {
 		// 将当前的任务隐藏掉
-		pt = gameObject.transform.parent;
+		clickedItem = gameObject.transform.parent;
 		// Parking the clicked item at y 11110 hides it; the y > 9000 check below treats any item
 		// that high as gone.
-		pt.localPosition = new Vector3 (pt.localPosition.x, 11110, 0);
+		clickedItem.localPosition = new Vector3 (clickedItem.localPosition.x, 11110, 0);
 		// Nothing shifts when TaskItem3 is hidden.
-		if (pt.name.Equals ("TaskItem3")) {
-		} else if (pt.name.Equals ("TaskItem2")) {
+		if (clickedItem.name.Equals ("TaskItem3")) {
+		} else if (clickedItem.name.Equals ("TaskItem2")) {
 			taskItemA.transform.localPosition = new Vector3 (
-				pt.localPosition.x,
+				clickedItem.localPosition.x,
 				taskItemA.transform.localPosition.y,
 				taskItemA.transform.localPosition.z
 			);
-		} else if (pt.name.Equals ("TaskItem1")) {
+		} else if (clickedItem.name.Equals ("TaskItem1")) {
 			// 如果任务3已经没有了，那么就把任务2的位置暂时给任务3
 			if (taskItemA.transform.localPosition.y > 9000) {
 				taskItemB.transform.localPosition = new Vector3 (
-					pt.localPosition.x,
+					clickedItem.localPosition.x,
 					taskItemB.transform.localPosition.y,
 					taskItemB.transform.localPosition.z
 				);
@@ -36,7 +36,7 @@ public class Task_OK : MonoBehaviour {
 				taskItemB.transform.localPosition.z
 			);
 				taskItemA.transform.localPosition = new Vector3 (
-					pt.localPosition.x,
+					clickedItem.localPosition.x,
 					taskItemA.transform.localPosition.y,
 					taskItemA.transform.localPosition.z
 				);

@@ -8,14 +8,14 @@ public class UI_ViewDur : MonoBehaviour {
 	public GameObject N;
 	public GameObject hurt1;
 	public GameObject hurt2;
-	private float thisNumM;
+	private float litCount;
 	// 动态改变颜色
 	public UISprite colorDynamicL;	
 	public UISprite colorDynamicR;
 	public UISprite colorDynamicM;
 	
-	private GameObject[] Ns = new GameObject[20];
-	private float nx = -220;
+	private GameObject[] segments = new GameObject[20];
+	private float startX = -220;
 	private float i = 20;
 	private int iB;
 
@@ -29,11 +29,11 @@ public class UI_ViewDur : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		for (int i = 0; i < 20; i++) {
-			Ns[i] = Instantiate(N) as GameObject;
-			Ns[i].transform.parent = transform;
-			Ns[i].transform.localScale = new Vector3(1,1,1);
+			segments[i] = Instantiate(N) as GameObject;
+			segments[i].transform.parent = transform;
+			segments[i].transform.localScale = new Vector3(1,1,1);
             // Twenty segments 23 units apart, from x -220 to x 217.
-            Ns[i].transform.localPosition = new Vector3(nx + 23 * i,18,0);
+            segments[i].transform.localPosition = new Vector3(startX + 23 * i,18,0);
 		}
 
 		// 初始化拿到两边的图
@@ -64,17 +64,17 @@ public class UI_ViewDur : MonoBehaviour {
 		}
 
 		// Maps 5..95 percent onto 0..20 segments; for 0.5, (50-5)*2/9 = 10 lit.
-		thisNumM = (int)((thisNum - 5) * 2 / 9);
-		thisNumM = Mathf.Clamp(thisNumM,0,20);
+		litCount = (int)((thisNum - 5) * 2 / 9);
+		litCount = Mathf.Clamp(litCount,0,20);
 
-		for (iB = 0; iB < thisNumM; iB++) {
-			Ns[iB].GetComponent<UISprite>().color = C_Dynamic_Blue;
+		for (iB = 0; iB < litCount; iB++) {
+			segments[iB].GetComponent<UISprite>().color = C_Dynamic_Blue;
 		}
 
 		// Segments from the lit count to the end always go dark, so a lower value clears earlier
 		// blue.
-		for (iB = (int)thisNumM; iB < 20; iB++) {
-			Ns[iB].GetComponent<UISprite>().color = C_Dynamic_Black;
+		for (iB = (int)litCount; iB < 20; iB++) {
+			segments[iB].GetComponent<UISprite>().color = C_Dynamic_Black;
 		}
 	}
 }

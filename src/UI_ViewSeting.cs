@@ -11,14 +11,14 @@ public class UI_ViewSeting : MonoBehaviour {
 	private bool isPause;
 
 	// 声音操作句柄
-	private AudioBase AB;
+	private AudioBase audioBase;
 
 	// 摇杆对象
-	private EasyJoystick EJ;
+	private EasyJoystick joystick;
 
 	// Use this for initialization
 	void Start () {
-		AB = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
+		audioBase = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
 
 		UIEventListener.Get(musicBtn).onClick = musicB;
 		UIEventListener.Get(soundBtn).onClick = soundB;
@@ -40,11 +40,11 @@ public class UI_ViewSeting : MonoBehaviour {
 		}
 		// AudioBase applies the saved volume itself, so this runs after the stored state is
 		// settled.
-		AB.setVolumeM();
+		audioBase.setVolumeM();
 	}
 	private void InitSound(){ 
 		int num = PlayerPrefs.GetInt("isSound");
-		AB.setVolumeS();
+		audioBase.setVolumeS();
 		if(num == 1){
 			soundBtnBackground.spriteName = "Open";
 		}else{
@@ -68,7 +68,7 @@ public class UI_ViewSeting : MonoBehaviour {
 		}else{
 			musicBtnBackground.spriteName = "Close";
 		}
-		AB.setVolumeM();
+		audioBase.setVolumeM();
 	}
 	private void soundB(GameObject go){
 
@@ -80,7 +80,7 @@ public class UI_ViewSeting : MonoBehaviour {
 		num = PlayerPrefs.GetInt("isSound");
 		print("  三季度后分公司的回复即可按时打算打算vxv: " + num);
 
-		AB.setVolumeS();
+		audioBase.setVolumeS();
 		if(num == 1){
 			soundBtnBackground.spriteName = "Open";
 		}else{

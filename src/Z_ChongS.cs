@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Z_ChongS : MonoBehaviour {
 
-int z = 0;
+int zPos = 0;
 // Use this for initialization
 void Start () {
 	
@@ -13,8 +13,8 @@ void Update () {
 
 		// Each click moves the object 500 further along z, at a fixed x of 0 and y of 60.
 		if (Input.GetMouseButtonDown (0)) {
-			z=z+500;
-			transform.position = new Vector3 (0, 60, z);
+			zPos=zPos+500;
+			transform.position = new Vector3 (0, 60, zPos);
 		}
 
 			
