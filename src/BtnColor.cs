@@ -10,7 +10,7 @@ public class BtnColor : MonoBehaviour {
     public UISprite S3;
 
     public UILabel num;
-    string name;
+    string s1Name;
     UIButton selfBtn;
 
     Color blue = new Color(0.000f, 0.996f,  0.996f, 1.0f); 
@@ -34,26 +34,26 @@ public class BtnColor : MonoBehaviour {
             // Keeps the first two "_" parts, e.g. "btn_Shop_Normal" becomes "btn_Shop_Down". The
             // name needs at least two parts or the index throws.
             string[] sArray = S1.spriteName.Split('_');
-            name = sArray[0] + "_" + sArray[1] + "_Down";
-            S1.spriteName = name;
+            s1Name = sArray[0] + "_" + sArray[1] + "_Down";
+            S1.spriteName = s1Name;
         }
         if (S2)
         {
-            string name2 = S2.spriteName;
+            string s2Name = S2.spriteName;
             
-            string[] s2Array = name2.Split('_');
+            string[] s2Array = s2Name.Split('_');
             // Keeps only the second part and adds a "Label_" prefix, e.g. "Label_Shop_Normal"
             // becomes "Label_Shop_Down".
-            name2 = "Label_" + s2Array[1] + "_Down";
-            S2.spriteName = name2;
+            s2Name = "Label_" + s2Array[1] + "_Down";
+            S2.spriteName = s2Name;
         }
         if (S3)
         {
-            string name3 = S3.spriteName;
+            string s3Name = S3.spriteName;
             
-            string[] s3Array = name3.Split('_');
-            name3 = "Label_" + s3Array[1] + "_Down";
-            S3.spriteName = name3;
+            string[] s3Array = s3Name.Split('_');
+            s3Name = "Label_" + s3Array[1] + "_Down";
+            S3.spriteName = s3Name;
         }
         if (num)
         {
@@ -68,24 +68,24 @@ public class BtnColor : MonoBehaviour {
         if (S1)
         {
             string[] sArray = S1.spriteName.Split('_');
-            name = sArray[0] + "_" + sArray[1] + "_Normal";
-            S1.spriteName = name;
+            s1Name = sArray[0] + "_" + sArray[1] + "_Normal";
+            S1.spriteName = s1Name;
         }
         if (S2)
         {
-            string name2 = S2.spriteName;
+            string s2Name = S2.spriteName;
             
-            string[] s2Array = name2.Split('_');
-            name2 = "Label_" + s2Array[1] + "_Normal";
-            S2.spriteName = name2;
+            string[] s2Array = s2Name.Split('_');
+            s2Name = "Label_" + s2Array[1] + "_Normal";
+            S2.spriteName = s2Name;
         }
         if (S3)
         {
-            string name3 = S3.spriteName;
+            string s3Name = S3.spriteName;
            
-            string[] s3Array = name3.Split('_');
-            name3 = "Label_" + s3Array[1] + "_Normal";
-            S3.spriteName = name3;
+            string[] s3Array = s3Name.Split('_');
+            s3Name = "Label_" + s3Array[1] + "_Normal";
+            S3.spriteName = s3Name;
         }
         if (num)
         {

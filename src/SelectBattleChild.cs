@@ -5,14 +5,14 @@ public UILabel nameUI;
 public UISprite[] Starts;
 public UILabel planeHave;
 
-public void initBattle(string n,int s,string h)
+public void initBattle(string battleName,int stars,string planeName)
 {
-	this.nameUI.text = n;
-	// Starts needs at least three sprites. s at or below 0 lights none, and s of 3 or more lights
+	this.nameUI.text = battleName;
+	// Starts needs at least three sprites. stars at or below 0 lights none, and stars of 3 or more lights
 	// all.
 	for(int i=0;i<3;i++)
 	{
-		if(i<s)
+		if(i<stars)
 		{
 			Starts[i].spriteName = "LabelStarLight";
 		}
@@ -21,12 +21,12 @@ public void initBattle(string n,int s,string h)
 			Starts[i].spriteName= "LabelDark";
 		}
 	}
-	if(h!=null)
+	if(planeName!=null)
 	{
-		 h="*完成关卡 解锁"+h;
+		 planeName="*完成关卡 解锁"+planeName;
 	}
-	 // A null h leaves the label text null.
-	 planeHave.text = h;
+	 // A null planeName leaves the label text null.
+	 planeHave.text = planeName;
 
 }
 

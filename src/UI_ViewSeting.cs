@@ -31,9 +31,9 @@ public class UI_ViewSeting : MonoBehaviour {
 
 	private void InitMusic(){ 
 		// A missing key reads as 0, so music starts shown as Close until it is first set.
-		int num = PlayerPrefs.GetInt("isMusic");
+		int musicState = PlayerPrefs.GetInt("isMusic");
 
-		if(num == 1){
+		if(musicState == 1){
 			musicBtnBackground.spriteName = "Open";
 		}else{
 			musicBtnBackground.spriteName = "Close";
@@ -43,9 +43,9 @@ public class UI_ViewSeting : MonoBehaviour {
 		audioBase.setVolumeM();
 	}
 	private void InitSound(){ 
-		int num = PlayerPrefs.GetInt("isSound");
+		int soundState = PlayerPrefs.GetInt("isSound");
 		audioBase.setVolumeS();
-		if(num == 1){
+		if(soundState == 1){
 			soundBtnBackground.spriteName = "Open";
 		}else{
 			soundBtnBackground.spriteName = "Close";
@@ -55,15 +55,15 @@ public class UI_ViewSeting : MonoBehaviour {
 	private void musicB(GameObject go){
 
 		print("ssd");
-		int num = PlayerPrefs.GetInt("isMusic");
+		int musicState = PlayerPrefs.GetInt("isMusic");
 		// 先拿到储存的音乐声音值
-		print("  xvx按时打算打算vxv: " + num);
+		print("  xvx按时打算打算vxv: " + musicState);
 
 		// Flips between 0 and 1; any other stored value turns into 1.
-		PlayerPrefs.SetInt("isMusic",num == 0 ? 1 : 0);
-		num = PlayerPrefs.GetInt("isMusic");
+		PlayerPrefs.SetInt("isMusic",musicState == 0 ? 1 : 0);
+		musicState = PlayerPrefs.GetInt("isMusic");
 
-		if(num == 1){
+		if(musicState == 1){
 			musicBtnBackground.spriteName = "Open";
 		}else{
 			musicBtnBackground.spriteName = "Close";
@@ -74,14 +74,14 @@ public class UI_ViewSeting : MonoBehaviour {
 
 		print("ssd2");
 
-		int num = PlayerPrefs.GetInt("isSound");
-		PlayerPrefs.SetInt("isSound",num == 0 ? 1 : 0);
+		int soundState = PlayerPrefs.GetInt("isSound");
+		PlayerPrefs.SetInt("isSound",soundState == 0 ? 1 : 0);
 
-		num = PlayerPrefs.GetInt("isSound");
-		print("  三季度后分公司的回复即可按时打算打算vxv: " + num);
+		soundState = PlayerPrefs.GetInt("isSound");
+		print("  三季度后分公司的回复即可按时打算打算vxv: " + soundState);
 
 		audioBase.setVolumeS();
-		if(num == 1){
+		if(soundState == 1){
 			soundBtnBackground.spriteName = "Open";
 		}else{
 			soundBtnBackground.spriteName = "Close";
