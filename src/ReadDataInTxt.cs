@@ -66,17 +66,17 @@ public class ReadDataInTxt : MonoBehaviour {
 		{
 			if (rows[i].Length>1)
 			{
-				_ShopGoods goods = new _ShopGoods();
+				_ShopGoods sg = new _ShopGoods();
 
-				goods.GoodsID = rows[i][0].Trim();
-				goods.GoodsType = rows[i][1];
-				goods.GoodsNumber = int.Parse (rows[i][2]);
-				goods.GoodsPrices = int.Parse (rows[i][3]);
+				sg.GoodsID = rows[i][0].Trim();
+				sg.GoodsType = rows[i][1];
+				sg.GoodsNumber = int.Parse (rows[i][2]);
+				sg.GoodsPrices = int.Parse (rows[i][3]);
 				
 
 				// No duplicate check is made here, so these rows sit alongside the fixed offers
 				// that ShopGoods adds in its own Start.
-				BaseState.SGs.Add(goods);
+				BaseState.SGs.Add(sg);
 			}
 		}
 		

@@ -256,7 +256,7 @@ public class TaskMgr : MonoBehaviour
     /// <param name="task"></param>
     private GameObject SpawnTasks(List<_Task> tasks, bool isReplace)
     {
-        GameObject taskObject = null;
+        GameObject go = null;
         Vector3 taskScale = new Vector3(3, 3, 3);
 
         Dictionary<TaskType, string> dicContent = new Dictionary<TaskType, string>();
@@ -308,21 +308,21 @@ public class TaskMgr : MonoBehaviour
 
             #region 实例化对象
 
-            taskObject = Instantiate(m_TaskPrefab) as GameObject;    
-            taskObject.name = taskObject.name + "_" + i;
-            taskObject.transform.parent = m_ParentTransform;
+            go = Instantiate(m_TaskPrefab) as GameObject;    
+            go.name = go.name + "_" + i;
+            go.transform.parent = m_ParentTransform;
             // m_CurReplacePos only becomes non-zero after a replace. The replacement object then
             // takes the slot of the task it replaced, instead of slot i.
             if (m_CurReplacePos != Vector3.zero)
             {
-                taskObject.transform.localPosition = m_CurReplacePos;
+                go.transform.localPosition = m_CurReplacePos;
             }
             else
             {
-                taskObject.transform.localPosition = m_TaskPos[i];
+                go.transform.localPosition = m_TaskPos[i];
             }
-            taskObject.transform.localScale = taskScale;
-            taskObject.transform.FindChild("1LabelTaskName").GetComponent<UILabel>().text = tasks[i].TaskName;
+            go.transform.localScale = taskScale;
+            go.transform.FindChild("1LabelTaskName").GetComponent<UILabel>().text = tasks[i].TaskName;
 			switch (tasks[i].TaskTypes)
 			{
 				case TaskType.None:
@@ -352,20 +352,20 @@ public class TaskMgr : MonoBehaviour
             {
                 taskContent = dicContent[tasks[i].TaskTypes] + tasks[i].TaskParameter2 + taskContent;
             }
-			taskObject.transform.FindChild("2LabelTaskContent").GetComponent<UILabel>().text = taskContent;
-			taskObject.transform.FindChild("3LabelTaskTarget").GetComponent<UILabel>().text = tasks[i].TaskProgress + "/" + tasks[i].TaskParameter2.ToString();
+			go.transform.FindChild("2LabelTaskContent").GetComponent<UILabel>().text = taskContent;
+			go.transform.FindChild("3LabelTaskTarget").GetComponent<UILabel>().text = tasks[i].TaskProgress + "/" + tasks[i].TaskParameter2.ToString();
             if (tasks[i].TaskRewardType == "1")
             {
-                taskObject.transform.FindChild("4LabelTaskReward").FindChild("Spritejiangli1").GetComponent<UISprite>().spriteName = "Label_Gold";
+                go.transform.FindChild("4LabelTaskReward").FindChild("Spritejiangli1").GetComponent<UISprite>().spriteName = "Label_Gold";
             }
             else if (tasks[i].TaskRewardType == "2")
             {
-                taskObject.transform.FindChild("4LabelTaskReward").FindChild("Spritejiangli1").GetComponent<UISprite>().spriteName = "Label_Power";
+                go.transform.FindChild("4LabelTaskReward").FindChild("Spritejiangli1").GetComponent<UISprite>().spriteName = "Label_Power";
             }
-            taskObject.transform.FindChild("4LabelTaskReward").GetComponent<UILabel>().text = "奖励       " + tasks[i].TaskRewardCount;
+            go.transform.FindChild("4LabelTaskReward").GetComponent<UILabel>().text = "奖励       " + tasks[i].TaskRewardCount;
 
-            taskObject.transform.FindChild("0LabelTaskID").GetComponent<UILabel>().text = tasks[i].TaskID;
-            Transform OKButton = taskObject.transform.FindChild("OkButton");
+            go.transform.FindChild("0LabelTaskID").GetComponent<UILabel>().text = tasks[i].TaskID;
+            Transform OKButton = go.transform.FindChild("OkButton");
             // Here the claim button shows only when progress equals the target exactly.
             // ListenerTaskProgress later turns it on for progress at or above the target.
             if (tasks[i].TaskProgress == tasks[i].TaskParameter2)
@@ -382,19 +382,19 @@ public class TaskMgr : MonoBehaviour
             // has been used, no task shows one.
             if (isReplace)
             {
-                taskObject.transform.FindChild("ReplaceButton").gameObject.SetActive(false);
+                go.transform.FindChild("ReplaceButton").gameObject.SetActive(false);
             }
             else
             {
-                UIEventListener.Get(taskObject.transform.FindChild("ReplaceButton").gameObject).onClick = ReplaceTaskOnClick;
+                UIEventListener.Get(go.transform.FindChild("ReplaceButton").gameObject).onClick = ReplaceTaskOnClick;
             }
             if (IsReplaceOK())
             {
-                taskObject.transform.FindChild("ReplaceButton").gameObject.SetActive(false);
+                go.transform.FindChild("ReplaceButton").gameObject.SetActive(false);
             }
             else if (!isReplace)
             {
-                taskObject.transform.FindChild("ReplaceButton").gameObject.SetActive(true);
+                go.transform.FindChild("ReplaceButton").gameObject.SetActive(true);
             }
 
             #endregion
@@ -404,7 +404,7 @@ public class TaskMgr : MonoBehaviour
             // kept, so spawning the same ID twice leaves the first object registered.
             if (!m_DicCurTaskListObj.ContainsKey(tasks[i].TaskID))
             {
-                m_DicCurTaskListObj.Add(tasks[i].TaskID, taskObject.transform);
+                m_DicCurTaskListObj.Add(tasks[i].TaskID, go.transform);
             }
             if (!m_DicTaskReward.ContainsKey(tasks[i].TaskID))
             {
@@ -414,17 +414,17 @@ public class TaskMgr : MonoBehaviour
             {
                 m_DicTaskType.Add(tasks[i].TaskID, (int)tasks[i].TaskTypes);
             }
-            if (!m_DicTaskTimeObj.ContainsKey(taskObject))
+            if (!m_DicTaskTimeObj.ContainsKey(go))
             {
-                m_DicTaskTimeObj.Add(taskObject, tasks[i].TaskGetTime);
+                m_DicTaskTimeObj.Add(go, tasks[i].TaskGetTime);
             }
             if (!m_DicTaskTarget.ContainsKey(tasks[i].TaskID))
             {
                 m_DicTaskTarget.Add(tasks[i].TaskID, tasks[i].TaskParameter2);
             }
-            if (!m_DicCurTaskInstace.ContainsKey(taskObject))
+            if (!m_DicCurTaskInstace.ContainsKey(go))
             {
-                m_DicCurTaskInstace.Add(taskObject, tasks[i]); 
+                m_DicCurTaskInstace.Add(go, tasks[i]); 
             }
             #endregion
 
@@ -434,7 +434,7 @@ public class TaskMgr : MonoBehaviour
         // ReplaceTaskOnClick uses it to start the flip tween.
         if (isReplace)
         {
-            return taskObject;
+            return go;
         }
         else
         {

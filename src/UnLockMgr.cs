@@ -131,10 +131,10 @@ public class UnLockMgr : MonoBehaviour
         UIEventListener.Get(m_MsgDiaogOKBtn).onClick += OKBtnOnClick;
         UIEventListener.Get(btn_MeiQian).onClick = YesMeiQian;
     }
-    AudioBase m_Audio;
+    AudioBase audioBase;
     public void initZijiLock() {
         TestShi.transform.localPosition = new Vector3(2222,2222,0);
-        m_Audio = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
+        audioBase = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
         m_ButtonFunction = GameObject.Find("Panel_Main").GetComponent<Button_Function>();
         string usedUnLockFX = GetIsUseUnLockFX();
         if (!string.IsNullOrEmpty(usedUnLockFX))
@@ -203,14 +203,14 @@ public class UnLockMgr : MonoBehaviour
                     m_Copy[copyIDTemp - 1].transform.parent.FindChild(copyIDTemp.ToString()).collider.enabled = true;
 
                     Transform btn = m_Copy[copyIDTemp - 1].transform.parent.FindChild(copyIDTemp.ToString());
-                    GameObject tweenTarget = btn.GetComponent<UIButton>().tweenTarget;
-                    if (tweenTarget.GetComponent<TweenColor>())
+                    GameObject go = btn.GetComponent<UIButton>().tweenTarget;
+                    if (go.GetComponent<TweenColor>())
                     {
-                        tweenTarget.GetComponent<TweenColor>().value = Color.white;
+                        go.GetComponent<TweenColor>().value = Color.white;
                     }
                     else
                     {
-                        tweenTarget.GetComponent<UISprite>().color = Color.white;
+                        go.GetComponent<UISprite>().color = Color.white;
                     }
                     
                     btn.FindChild("Sprite_CanZhan").GetComponent<UISprite>().color = Color.white;
@@ -227,14 +227,14 @@ public class UnLockMgr : MonoBehaviour
                         // is shifted by one from the normal-mode lookup.
                         Transform btn = m_Copy[copyIDTemp].transform.parent.FindChild((copyIDTemp + 1).ToString());
                         btn.collider.enabled = true;
-                         GameObject tweenTarget = btn.GetComponent<UIButton>().tweenTarget;
-                        if (tweenTarget.GetComponent<TweenColor>())
+                         GameObject go = btn.GetComponent<UIButton>().tweenTarget;
+                        if (go.GetComponent<TweenColor>())
                         {
-                            tweenTarget.GetComponent<TweenColor>().value = Color.white;
+                            go.GetComponent<TweenColor>().value = Color.white;
                         }
                         else
                         {
-                            tweenTarget.GetComponent<UISprite>().color = Color.white;
+                            go.GetComponent<UISprite>().color = Color.white;
                         }
                         // Elite entries in the used-effect list keep the full ID (offset + 3001),
                         // while normal entries keep only the offset.
@@ -255,14 +255,14 @@ public class UnLockMgr : MonoBehaviour
                             copyIDTemp = 0;
                             btn =  m_Copy[copyIDTemp].transform.parent.FindChild((copyIDTemp + 1).ToString());
                             btn.collider.enabled = true;
-                            tweenTarget = btn.GetComponent<UIButton>().tweenTarget;
-                            if (tweenTarget.GetComponent<TweenColor>())
+                            go = btn.GetComponent<UIButton>().tweenTarget;
+                            if (go.GetComponent<TweenColor>())
                             {
-                                tweenTarget.GetComponent<TweenColor>().value = Color.white;
+                                go.GetComponent<TweenColor>().value = Color.white;
                             }
                             else
                             {
-                                tweenTarget.GetComponent<UISprite>().color = Color.white;
+                                go.GetComponent<UISprite>().color = Color.white;
                             }
                             btn.FindChild("Background").GetComponent<UISprite>().color = Color.white;
                             btn.FindChild("Sprite_CanZhan").GetComponent<UISprite>().color = Color.white;
@@ -286,14 +286,14 @@ public class UnLockMgr : MonoBehaviour
                         
                         Transform btn = m_Copy[copyIDTemp].transform.parent.FindChild((copyIDTemp + 1).ToString());
                         btn.collider.enabled = false;
-                        GameObject tweenTarget = btn.GetComponent<UIButton>().tweenTarget;
-                        if (tweenTarget.GetComponent<TweenColor>())
+                        GameObject go = btn.GetComponent<UIButton>().tweenTarget;
+                        if (go.GetComponent<TweenColor>())
                         {
-                            tweenTarget.GetComponent<TweenColor>().value = Color.gray;
+                            go.GetComponent<TweenColor>().value = Color.gray;
                         }
                         else
                         {
-                            tweenTarget.GetComponent<UISprite>().color = Color.gray;
+                            go.GetComponent<UISprite>().color = Color.gray;
                         }
                         btn.FindChild("Sprite_CanZhan").GetComponent<UISprite>().color = Color.gray;
                             
@@ -308,15 +308,15 @@ public class UnLockMgr : MonoBehaviour
                         
                         Transform btn = m_Copy[copyIDTemp].transform.parent.FindChild((copyIDTemp + 1).ToString());
                         btn.collider.enabled = false;
-                        GameObject tweenTarget = btn.GetComponent<UIButton>().tweenTarget;
+                        GameObject go = btn.GetComponent<UIButton>().tweenTarget;
                         btn.FindChild("Sprite_CanZhan").GetComponent<UISprite>().color = Color.gray;
-                        if (tweenTarget.GetComponent<TweenColor>())
+                        if (go.GetComponent<TweenColor>())
                         {
-                            tweenTarget.GetComponent<TweenColor>().value = Color.gray;
+                            go.GetComponent<TweenColor>().value = Color.gray;
                         }
                         else
                         {
-                            tweenTarget.GetComponent<UISprite>().color = Color.gray;
+                            go.GetComponent<UISprite>().color = Color.gray;
                         }
                         
                     }
@@ -382,7 +382,7 @@ public class UnLockMgr : MonoBehaviour
                             // The effect is recorded before it is created, so it plays at most
                             // once per level across sessions.
                             SetIsUseUnLockFX((copyIDTemp+3001).ToString());
-                            GameObject fx = Instantiate(m_UnLockCopyFXPrefab);
+                            GameObject fx = Instantiate(m_UnLockCopyFXPrefab) as GameObject;
                             fx.transform.parent = m_Copy[copyIDTemp - 1].transform.parent;
                             fx.transform.localPosition = m_Copy[copyIDTemp - 1].transform.localPosition;
                             m_TempFX = fx;
@@ -414,7 +414,7 @@ public class UnLockMgr : MonoBehaviour
                         {
                             Debug.Log("播放特效");
                             SetIsUseUnLockFX((copyIDTemp).ToString());
-                            GameObject fx = Instantiate(m_UnLockCopyFXPrefab);
+                            GameObject fx = Instantiate(m_UnLockCopyFXPrefab) as GameObject;
                             fx.transform.parent = m_Copy[copyIDTemp - 1].transform.parent;
                             fx.transform.localPosition = m_Copy[copyIDTemp - 1].transform.localPosition;
                             
@@ -581,7 +581,7 @@ public class UnLockMgr : MonoBehaviour
 
          
 
-        m_Audio.PlayAMBuy();
+        audioBase.PlayAMBuy();
         Instantiate(m_UnLockFXPrefab);
         Invoke("HiddenLockIcon", 1.45f);
         m_PlaneLockSprite.SetActive(false);
