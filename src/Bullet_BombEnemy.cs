@@ -123,7 +123,7 @@ public class Bullet_BombEnemy : MonoBehaviour
                         aimPoint = myBezier.GetPointAtTime(maxPointNum * curPoint * sampleStep);
                         transform.LookAt(aimPoint);
                         // This is a fixed random offset around the player, at most ±3 in x, ±2 in
-                        // y and 1 to 3 in z, so bombs don't all converge on one point.
+                        // y and 1 or 2 in z, so bombs don't all converge on one point.
                         endPosRan = new Vector3(Random.Range(-endPosRanX, endPosRanX), Random.Range(-endPosRanY, endPosRanY), Random.Range(1, 3));
                     }
                 }		
@@ -204,12 +204,12 @@ public class Bullet_BombEnemy : MonoBehaviour
                 WeiYan.GetComponent<DestroyMySelf>().isCountDown = true;
                 audioBase.PlaysSound_ADH();
                 Destroy(gameObject);
-                UI_ViewBlood uiViewBlood = GameObject.FindWithTag("bloodBody").GetComponent<UI_ViewBlood>();
+                UI_ViewBlood bloodView = GameObject.FindWithTag("bloodBody").GetComponent<UI_ViewBlood>();
                 BaseState.playerBlood -= DDBaseDamage;
                 // The damage is zeroed right after it is applied, so a second trigger event in the
                 // same frame deals no more.
                 DDBaseDamage = 0;
-                uiViewBlood.ViewBlood();
+                bloodView.ViewBlood();
                 CameraShake cameraShake = GameObject.FindWithTag("MainCamera").GetComponent<CameraShake>();    
                 // The shake lasts 25 Update frames; CameraShake counts it down.
                 cameraShake.shakeNum=25;                

@@ -20,7 +20,7 @@ public class Button_Function : MonoBehaviour
     public UIProgressBar DD;//导弹进度
     public UIProgressBar MZ;//瞄准进度    
     public UIProgressBar NJ;//耐久进度
-    private AudioBase m_Audio;
+    private AudioBase audioBase;
     
     public UI_ViewDur JQQ;//机枪（获得）文字信息描述
     public UI_ViewDur DDD;//导弹
@@ -96,7 +96,7 @@ public class Button_Function : MonoBehaviour
     void Start()
     {
         
-        m_Audio = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
+        audioBase = GameObject.FindWithTag("audio").GetComponent<AudioBase>();
         // Overwrites "status" with the same fixed value every time this menu starts.
         PlayerPrefs.SetString("status", "1234,5678,9");
 
@@ -480,7 +480,7 @@ public class Button_Function : MonoBehaviour
             Global.UpdateDiamondsCount(-coin);
         }
 
-        m_Audio.PlayUP();
+        audioBase.PlayUP();
 
         LogMgr.Log(string.Format("--消费了{0},数量：{1}", type, coin));
         //分别升级,记录下

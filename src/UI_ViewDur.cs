@@ -15,12 +15,12 @@ public class UI_ViewDur : MonoBehaviour {
 	public UISprite colorDynamicM;
 	
 	private GameObject[] segments = new GameObject[20];
-	private float startX = -220;
+	private float firstSegmentX = -220;
 	private float i = 20;
 	private int iB;
 
 	// 颜色
-	private Color C_Dynamic_Blue = new Color(191f/255,170f/255,0/255);
+	private Color C_Dynamic_Yellow = new Color(191f/255,170f/255,0/255);
 	private Color C_Dynamic_Black = new Color(114f/255,119f/255,120f/255,81f/255);
 
 	// 血量
@@ -33,7 +33,7 @@ public class UI_ViewDur : MonoBehaviour {
 			segments[i].transform.parent = transform;
 			segments[i].transform.localScale = new Vector3(1,1,1);
             // Twenty segments 23 units apart, from x -220 to x 217.
-            segments[i].transform.localPosition = new Vector3(startX + 23 * i,18,0);
+            segments[i].transform.localPosition = new Vector3(firstSegmentX + 23 * i,18,0);
 		}
 
 		// 初始化拿到两边的图
@@ -54,13 +54,13 @@ public class UI_ViewDur : MonoBehaviour {
 		thisNum *= 100;
 
 		if(thisNum > 95){
-			colorDynamicR.color = C_Dynamic_Blue;
-			colorDynamicL.color = C_Dynamic_Blue;
+			colorDynamicR.color = C_Dynamic_Yellow;
+			colorDynamicL.color = C_Dynamic_Yellow;
 		}else if (thisNum < 5){
 			colorDynamicL.color = colorDynamicR.color = C_Dynamic_Black;
 		}else{
 			colorDynamicR.color = C_Dynamic_Black;
-			colorDynamicL.color = C_Dynamic_Blue;
+			colorDynamicL.color = C_Dynamic_Yellow;
 		}
 
 		// Maps 5..95 percent onto 0..20 segments; for 0.5, (50-5)*2/9 = 10 lit.
@@ -68,7 +68,7 @@ public class UI_ViewDur : MonoBehaviour {
 		litCount = Mathf.Clamp(litCount,0,20);
 
 		for (iB = 0; iB < litCount; iB++) {
-			segments[iB].GetComponent<UISprite>().color = C_Dynamic_Blue;
+			segments[iB].GetComponent<UISprite>().color = C_Dynamic_Yellow;
 		}
 
 		// Segments from the lit count to the end always go dark, so a lower value clears earlier

@@ -90,9 +90,9 @@ public class UI_ViewPause : MonoBehaviour {
 	void InitMusic()
 	{
 		// An unset key reads as 0, so music shows Close until it has been turned on.
-		int musicSetting 	= PlayerPrefs.GetInt("isMusic");
-		Debug.Log("jinlaile:"+musicSetting);
-		if (musicSetting == 1)
+		int musicState 	= PlayerPrefs.GetInt("isMusic");
+		Debug.Log("jinlaile:"+musicState);
+		if (musicState == 1)
 		{
 			musicBtnBackground.spriteName = "Open";
 		}else{
@@ -103,10 +103,10 @@ public class UI_ViewPause : MonoBehaviour {
 	
 	void InitSound()
    {
-		int soundSetting 	= PlayerPrefs.GetInt("isSound");
-		Debug.Log("jinlaile:"+soundSetting);
+		int soundState 	= PlayerPrefs.GetInt("isSound");
+		Debug.Log("jinlaile:"+soundState);
 		audioBase.setVolumeS();
-		if (soundSetting == 1)
+		if (soundState == 1)
 		{
 			soundBtnBackground.spriteName = "Open";
 		}else{
@@ -116,12 +116,12 @@ public class UI_ViewPause : MonoBehaviour {
 	
 	private void musicB(GameObject go){
 
-		int musicSetting 	= PlayerPrefs.GetInt("isMusic");
-		Debug.Log("jinlaile:"+musicSetting);
+		int musicState 	= PlayerPrefs.GetInt("isMusic");
+		Debug.Log("jinlaile:"+musicState);
 		// Flips between 0 and 1, then reads the value back to choose the sprite.
-		PlayerPrefs.SetInt("isMusic",(musicSetting == 0)?1:0);
-		 musicSetting 	= PlayerPrefs.GetInt("isMusic");
-		if (musicSetting == 1)
+		PlayerPrefs.SetInt("isMusic",(musicState == 0)?1:0);
+		 musicState 	= PlayerPrefs.GetInt("isMusic");
+		if (musicState == 1)
 		{
 			musicBtnBackground.spriteName = "Open";
 		}else{
@@ -131,12 +131,12 @@ public class UI_ViewPause : MonoBehaviour {
 	}
 
 	private void soundB(GameObject go){
-		int soundSetting 	= PlayerPrefs.GetInt("isSound");
-		Debug.Log("jinlaile:"+soundSetting);
-		PlayerPrefs.SetInt("isSound",(soundSetting == 0)?1:0);
-		soundSetting 	= PlayerPrefs.GetInt("isSound");
+		int soundState 	= PlayerPrefs.GetInt("isSound");
+		Debug.Log("jinlaile:"+soundState);
+		PlayerPrefs.SetInt("isSound",(soundState == 0)?1:0);
+		soundState 	= PlayerPrefs.GetInt("isSound");
 		audioBase.setVolumeS();
-		if (soundSetting == 1)
+		if (soundState == 1)
 		{
 			soundBtnBackground.spriteName = "Open";
 		}else{
